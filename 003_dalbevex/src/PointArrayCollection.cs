@@ -1,0 +1,31 @@
+using System.Collections.Generic;
+using System.Drawing;
+using System.Collections;
+
+namespace dalbevex
+{
+    public class PointArrayCollection : System.Collections.CollectionBase
+    {
+        public void Add(Point[] newPointArray)
+        {
+            List.Add(newPointArray);
+        }
+        /// <summary>
+        /// Removes the first y entries, working from the back so the indices still to be removed do
+        /// not shift. Throws if y exceeds Count.
+        /// </summary>
+        public void RemoveRange(int x, int y)
+        {
+            for (int i = y - 1; i >= 0; i--)
+            {
+                List.RemoveAt(i);
+            }
+        }
+
+        public Point[] this[int pointIndex]
+        {
+            get { return ((Point[])List[pointIndex]); }
+            set { List[pointIndex] = value; }
+        }
+    }
+}
