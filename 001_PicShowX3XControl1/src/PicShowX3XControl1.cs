@@ -98,6 +98,34 @@ namespace PicShowX3XControl1
     public delegate void IPicShowX3Events_OnStopEventHandler();
 
     /// <summary>
+    /// The control's events as .NET events; IPicShowX3Events_EventProvider connects them.
+    /// </summary>
+    [ComEventInterface(typeof(IPicShowX3Events), typeof(IPicShowX3Events_EventProvider)), ComVisible(false), TypeLibType(TypeLibTypeFlags.FHidden)]
+    public interface IPicShowX3Events_Event
+    {
+        event IPicShowX3Events_OnCanResizeEventHandler OnCanResize;
+        event IPicShowX3Events_OnClickEventHandler OnClick;
+        event IPicShowX3Events_OnChangeEventHandler OnChange;
+        event IPicShowX3Events_OnCompleteEventHandler OnComplete;
+        event IPicShowX3Events_OnConstrainedResizeEventHandler OnConstrainedResize;
+        event IPicShowX3Events_OnDblClickEventHandler OnDblClick;
+        event IPicShowX3Events_OnMouseEnterEventHandler OnMouseEnter;
+        event IPicShowX3Events_OnMouseLeaveEventHandler OnMouseLeave;
+        event IPicShowX3Events_OnKeyPressEventHandler OnKeyPress;
+        event IPicShowX3Events_OnProgressEventHandler OnProgress;
+        event IPicShowX3Events_OnResizeEventHandler OnResize;
+        event IPicShowX3Events_OnStopEventHandler OnStop;
+    }
+
+    /// <summary>
+    /// The coclass interface: creating it creates PicShowX3Class.
+    /// </summary>
+    [ComImport, Guid("F5FF0D8F-7895-4226-BAD8-5BB3A9484A54"), CoClass(typeof(PicShowX3Class))]
+    public interface PicShowX3 : IPicShowX3, IPicShowX3Events_Event
+    {
+    }
+
+    /// <summary>
     /// ComSourceInterfaces takes a double-null-terminated list of fully qualified interface names.
     /// Renaming this namespace or IPicShowX3Events without updating the string stops events from
     /// connecting.
@@ -109,6 +137,64 @@ namespace PicShowX3XControl1
         /// InternalCall externs have no managed body. The runtime forwards each call to the COM
         /// object by its DispId, so changing a number redirects the call.
         /// </summary>
+        [DispId(201)]
+        public virtual extern bool AutoSize { [MethodImpl(MethodImplOptions.InternalCall)] get; [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        [DispId(202)]
+        public virtual extern TxBevelCut BevelInner { [MethodImpl(MethodImplOptions.InternalCall)] get; [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        [DispId(203)]
+        public virtual extern TxBevelCut BevelOuter { [MethodImpl(MethodImplOptions.InternalCall)] get; [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        [DispId(204)]
+        public virtual extern TxBevelKind BevelKind { [MethodImpl(MethodImplOptions.InternalCall)] get; [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        [DispId(205)]
+        public virtual extern TxBackgroundMode BgMode { [MethodImpl(MethodImplOptions.InternalCall)] get; [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        [DispId(206), ComAliasName("stdole.IPictureDisp")]
+        public virtual extern stdole.IPictureDisp BgPicture { [MethodImpl(MethodImplOptions.InternalCall)] get; [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        [DispId(207)]
+        public virtual extern bool Center { [MethodImpl(MethodImplOptions.InternalCall)] get; [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        [DispId(-501), ComAliasName("stdole.OLE_COLOR")]
+        public virtual extern uint Color { [MethodImpl(MethodImplOptions.InternalCall)] get; [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        [DispId(208)]
+        public virtual extern ushort Delay { [MethodImpl(MethodImplOptions.InternalCall)] get; [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        [DispId(209)]
+        public virtual extern bool DockSite { [MethodImpl(MethodImplOptions.InternalCall)] get; [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        [DispId(210)]
+        public virtual extern short DragCursor { [MethodImpl(MethodImplOptions.InternalCall)] get; [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        [DispId(211)]
+        public virtual extern TxDragMode DragMode { [MethodImpl(MethodImplOptions.InternalCall)] get; [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        [DispId(-514)]
+        public virtual extern bool Enabled { [MethodImpl(MethodImplOptions.InternalCall)] get; [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        [DispId(212)]
+        public virtual extern bool ExactTiming { [MethodImpl(MethodImplOptions.InternalCall)] get; [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        [DispId(213), ComAliasName("stdole.OLE_COLOR")]
+        public virtual extern uint FrameColor { [MethodImpl(MethodImplOptions.InternalCall)] get; [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        [DispId(214)]
+        public virtual extern int FrameWidth { [MethodImpl(MethodImplOptions.InternalCall)] get; [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        [DispId(215)]
+        public virtual extern bool Manual { [MethodImpl(MethodImplOptions.InternalCall)] get; [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        [DispId(216)]
+        public virtual extern bool OverDraw { [MethodImpl(MethodImplOptions.InternalCall)] get; [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        [DispId(217)]
+        public virtual extern bool ParentColor { [MethodImpl(MethodImplOptions.InternalCall)] get; [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        [DispId(-523), ComAliasName("stdole.IPictureDisp")]
+        public virtual extern stdole.IPictureDisp Picture { [MethodImpl(MethodImplOptions.InternalCall)] get; [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        [DispId(218)]
+        public virtual extern bool Proportional { [MethodImpl(MethodImplOptions.InternalCall)] get; [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        [DispId(219)]
+        public virtual extern bool Reverse { [MethodImpl(MethodImplOptions.InternalCall)] get; [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        [DispId(220)]
+        public virtual extern bool Stretch { [MethodImpl(MethodImplOptions.InternalCall)] get; [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        [DispId(221)]
+        public virtual extern ushort Step { [MethodImpl(MethodImplOptions.InternalCall)] get; [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        [DispId(222)]
+        public virtual extern byte Style { [MethodImpl(MethodImplOptions.InternalCall)] get; [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        [DispId(223)]
+        public virtual extern string StyleName { [MethodImpl(MethodImplOptions.InternalCall)] get; [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        [DispId(224)]
+        public virtual extern bool Threaded { [MethodImpl(MethodImplOptions.InternalCall)] get; [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        [DispId(225)]
+        public virtual extern TxThreadPriority ThreadPriority { [MethodImpl(MethodImplOptions.InternalCall)] get; [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        [DispId(226)]
+        public virtual extern bool Visible { [MethodImpl(MethodImplOptions.InternalCall)] get; [MethodImpl(MethodImplOptions.InternalCall)] set; }
         [DispId(227), MethodImpl(MethodImplOptions.InternalCall)]
         public virtual extern void Execute();
         [DispId(228), MethodImpl(MethodImplOptions.InternalCall)]
@@ -117,6 +203,12 @@ namespace PicShowX3XControl1
         public virtual extern void Clear();
         [DispId(230), MethodImpl(MethodImplOptions.InternalCall)]
         public virtual extern int GetStyleNames([In, MarshalAs(UnmanagedType.Interface)] StdVCL.IStrings Names);
+        [DispId(231)]
+        public virtual extern bool Busy { [MethodImpl(MethodImplOptions.InternalCall)] get; }
+        [DispId(232)]
+        public virtual extern bool Empty { [MethodImpl(MethodImplOptions.InternalCall)] get; }
+        [DispId(233)]
+        public virtual extern short Progress { [MethodImpl(MethodImplOptions.InternalCall)] get; [MethodImpl(MethodImplOptions.InternalCall)] set; }
         [DispId(234), MethodImpl(MethodImplOptions.InternalCall)]
         public virtual extern void setkey([In, MarshalAs(UnmanagedType.BStr)] string str);
         [DispId(235), MethodImpl(MethodImplOptions.InternalCall)]
@@ -134,6 +226,12 @@ namespace PicShowX3XControl1
         public virtual extern void SetFrameColor([In, ComAliasName("stdole.OLE_COLOR")] uint Value);
         [DispId(240), MethodImpl(MethodImplOptions.InternalCall)]
         public virtual extern void SetFrameWidth([In] int Value);
+        [DispId(241)]
+        public virtual extern bool DoubleBuffered { [MethodImpl(MethodImplOptions.InternalCall)] get; [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        [DispId(242)]
+        public virtual extern bool AlignDisabled { [MethodImpl(MethodImplOptions.InternalCall)] get; }
+        [DispId(243)]
+        public virtual extern int VisibleDockClientCount { [MethodImpl(MethodImplOptions.InternalCall)] get; }
         [DispId(244), MethodImpl(MethodImplOptions.InternalCall)]
         public virtual extern int DrawTextBiDiModeFlagsReadingOnly();
         [DispId(245), MethodImpl(MethodImplOptions.InternalCall)]
@@ -146,6 +244,18 @@ namespace PicShowX3XControl1
         public virtual extern bool UseRightToLeftScrollBar();
         [DispId(249), MethodImpl(MethodImplOptions.InternalCall)]
         public virtual extern void SetSubComponent([In] bool IsSubComponent);
+        public virtual extern event IPicShowX3Events_OnCanResizeEventHandler OnCanResize;
+        public virtual extern event IPicShowX3Events_OnClickEventHandler OnClick;
+        public virtual extern event IPicShowX3Events_OnChangeEventHandler OnChange;
+        public virtual extern event IPicShowX3Events_OnCompleteEventHandler OnComplete;
+        public virtual extern event IPicShowX3Events_OnConstrainedResizeEventHandler OnConstrainedResize;
+        public virtual extern event IPicShowX3Events_OnDblClickEventHandler OnDblClick;
+        public virtual extern event IPicShowX3Events_OnMouseEnterEventHandler OnMouseEnter;
+        public virtual extern event IPicShowX3Events_OnMouseLeaveEventHandler OnMouseLeave;
+        public virtual extern event IPicShowX3Events_OnKeyPressEventHandler OnKeyPress;
+        public virtual extern event IPicShowX3Events_OnProgressEventHandler OnProgress;
+        public virtual extern event IPicShowX3Events_OnResizeEventHandler OnResize;
+        public virtual extern event IPicShowX3Events_OnStopEventHandler OnStop;
     }
 
     /// <summary>

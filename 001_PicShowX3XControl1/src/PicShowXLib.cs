@@ -12,6 +12,64 @@ namespace PicShowX3XControl1
     [ComImport, Guid("f5ff0d8f-7895-4226-bad8-5bb3a9484a54"), TypeLibType(4160)]
     public interface IPicShowX3
     {
+        [DispId(0xc9)]
+        bool AutoSize { get; set; }
+        [DispId(0xca)]
+        TxBevelCut BevelInner { get; set; }
+        [DispId(0xcb)]
+        TxBevelCut BevelOuter { get; set; }
+        [DispId(0xcc)]
+        TxBevelKind BevelKind { get; set; }
+        [DispId(0xcd)]
+        TxBackgroundMode BgMode { get; set; }
+        [DispId(0xce), ComAliasName("stdole.IPictureDisp")]
+        IPictureDisp BgPicture { get; set; }
+        [DispId(0xcf)]
+        bool Center { get; set; }
+        [DispId(-501), ComAliasName("stdole.OLE_COLOR")]
+        uint Color { get; set; }
+        [DispId(0xd0)]
+        ushort Delay { get; set; }
+        [DispId(0xd1)]
+        bool DockSite { get; set; }
+        [DispId(0xd2)]
+        short DragCursor { get; set; }
+        [DispId(0xd3)]
+        TxDragMode DragMode { get; set; }
+        [DispId(-514)]
+        bool Enabled { get; set; }
+        [DispId(0xd4)]
+        bool ExactTiming { get; set; }
+        [DispId(0xd5), ComAliasName("stdole.OLE_COLOR")]
+        uint FrameColor { get; set; }
+        [DispId(0xd6)]
+        int FrameWidth { get; set; }
+        [DispId(0xd7)]
+        bool Manual { get; set; }
+        [DispId(0xd8)]
+        bool OverDraw { get; set; }
+        [DispId(0xd9)]
+        bool ParentColor { get; set; }
+        [DispId(-523), ComAliasName("stdole.IPictureDisp")]
+        IPictureDisp Picture { get; set; }
+        [DispId(0xda)]
+        bool Proportional { get; set; }
+        [DispId(0xdb)]
+        bool Reverse { get; set; }
+        [DispId(0xdc)]
+        bool Stretch { get; set; }
+        [DispId(0xdd)]
+        ushort Step { get; set; }
+        [DispId(0xde)]
+        byte Style { get; set; }
+        [DispId(0xdf)]
+        string StyleName { get; set; }
+        [DispId(0xe0)]
+        bool Threaded { get; set; }
+        [DispId(0xe1)]
+        TxThreadPriority ThreadPriority { get; set; }
+        [DispId(0xe2)]
+        bool Visible { get; set; }
         [DispId(0xe3)]
         void Execute();
         [DispId(0xe4)]
@@ -20,6 +78,12 @@ namespace PicShowX3XControl1
         void Clear();
         [DispId(0xe6)]
         int GetStyleNames([In, MarshalAs(UnmanagedType.Interface)] IStrings Names);
+        [DispId(0xe7)]
+        bool Busy { get; }
+        [DispId(0xe8)]
+        bool Empty { get; }
+        [DispId(0xe9)]
+        short Progress { get; set; }
         [DispId(0xea)]
         void setkey([In, MarshalAs(UnmanagedType.BStr)] string str);
         [DispId(0xeb)]
@@ -38,6 +102,12 @@ namespace PicShowX3XControl1
         void SetFrameColor([In, ComAliasName("stdole.OLE_COLOR")] uint Value);
         [DispId(240)]
         void SetFrameWidth([In] int Value);
+        [DispId(0xf1)]
+        bool DoubleBuffered { get; set; }
+        [DispId(0xf2)]
+        bool AlignDisabled { get; }
+        [DispId(0xf3)]
+        int VisibleDockClientCount { get; }
         [DispId(0xf4)]
         int DrawTextBiDiModeFlagsReadingOnly();
         [DispId(0xf5)]
@@ -808,5 +878,24 @@ namespace PicShowX3XControl1
                 }
             }
         }
+    }
+
+    /// <summary>
+    /// The events of IPicShowX3Events_Event, each joined to its add and remove method.
+    /// </summary>
+    internal sealed partial class IPicShowX3Events_EventProvider
+    {
+        event IPicShowX3Events_OnCanResizeEventHandler IPicShowX3Events_Event.OnCanResize { add { add_OnCanResize(value); } remove { remove_OnCanResize(value); } }
+        event IPicShowX3Events_OnClickEventHandler IPicShowX3Events_Event.OnClick { add { add_OnClick(value); } remove { remove_OnClick(value); } }
+        event IPicShowX3Events_OnChangeEventHandler IPicShowX3Events_Event.OnChange { add { add_OnChange(value); } remove { remove_OnChange(value); } }
+        event IPicShowX3Events_OnCompleteEventHandler IPicShowX3Events_Event.OnComplete { add { add_OnComplete(value); } remove { remove_OnComplete(value); } }
+        event IPicShowX3Events_OnConstrainedResizeEventHandler IPicShowX3Events_Event.OnConstrainedResize { add { add_OnConstrainedResize(value); } remove { remove_OnConstrainedResize(value); } }
+        event IPicShowX3Events_OnDblClickEventHandler IPicShowX3Events_Event.OnDblClick { add { add_OnDblClick(value); } remove { remove_OnDblClick(value); } }
+        event IPicShowX3Events_OnMouseEnterEventHandler IPicShowX3Events_Event.OnMouseEnter { add { add_OnMouseEnter(value); } remove { remove_OnMouseEnter(value); } }
+        event IPicShowX3Events_OnMouseLeaveEventHandler IPicShowX3Events_Event.OnMouseLeave { add { add_OnMouseLeave(value); } remove { remove_OnMouseLeave(value); } }
+        event IPicShowX3Events_OnKeyPressEventHandler IPicShowX3Events_Event.OnKeyPress { add { add_OnKeyPress(value); } remove { remove_OnKeyPress(value); } }
+        event IPicShowX3Events_OnProgressEventHandler IPicShowX3Events_Event.OnProgress { add { add_OnProgress(value); } remove { remove_OnProgress(value); } }
+        event IPicShowX3Events_OnResizeEventHandler IPicShowX3Events_Event.OnResize { add { add_OnResize(value); } remove { remove_OnResize(value); } }
+        event IPicShowX3Events_OnStopEventHandler IPicShowX3Events_Event.OnStop { add { add_OnStop(value); } remove { remove_OnStop(value); } }
     }
 }

@@ -1,0 +1,9 @@
+// Stand-in for the OLE automation type library (stdole): the picture interface that the
+// PicShowX3 declarations pass pictures through. Here a picture is a managed Image.
+namespace stdole
+{
+    public interface IPictureDisp
+    {
+        System.Drawing.Image Image { get; }
+    }
+}
