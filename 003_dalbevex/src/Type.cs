@@ -12,9 +12,6 @@ namespace dalbevex
 		public Type()
 		{
 		}
-		/// <summary>
-		/// The indexer reads entries back as int, and its setter stores plain ints.
-		/// </summary>
 		internal void Add( mainForm.ImageType type)
 		{
 			List.Add(type);
@@ -23,9 +20,9 @@ namespace dalbevex
 			{
 				List.RemoveAt(i);
 		}
-		public int this[int intIndex]
+		internal mainForm.ImageType this[int intIndex]
 		{
-			get {return (int)List[intIndex];}
+			get {return (mainForm.ImageType)List[intIndex];}
 			set {List[intIndex]=value;}
 		}
 	}

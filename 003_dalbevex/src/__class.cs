@@ -11,7 +11,6 @@ using WMPLib;
 using WMEncoderLib;
 using System.Text;
 using System.Runtime.InteropServices;
-using CustomValidation;
 using System.Web;
 using Microsoft.Win32;
 namespace dalbevex

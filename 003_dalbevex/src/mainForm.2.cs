@@ -197,23 +197,23 @@ namespace dalbevex
                 switch (BGStylecomboBox.SelectedIndex)
                 {
                     case 0:
-                        axPicShowX1.BgMode = TxBackgroundMode.NoBg;
+                        axPicShowX1.BgMode = TxBackgroundMode.bmNone;
                         axPicShowX1.OverDraw = true;
                         break;
 
                     case 1:
                         axPicShowX1.OverDraw = false;
-                        axPicShowX1.BgMode = TxBackgroundMode.AutoColor;
+                        axPicShowX1.BgMode = TxBackgroundMode.bmTiled;
                         break;
 
                     case 2:
                         axPicShowX1.OverDraw = false;
-                        axPicShowX1.BgMode = TxBackgroundMode.FixedColor;
+                        axPicShowX1.BgMode = TxBackgroundMode.bmStretched;
                         break;
 
                     case 3:
                         axPicShowX1.OverDraw = false;
-                        axPicShowX1.BgMode = TxBackgroundMode.FixedPicture;
+                        axPicShowX1.BgMode = TxBackgroundMode.bmCentered;
                         break;
                 }
             }
@@ -636,7 +636,7 @@ namespace dalbevex
                     this.Pictures.RemoveAt(this.Pictures.Count - 1);
                 }
                 this.Pictures2.RemoveAt(this.Pictures2.Count - 1);
-                this.listView1.Items.RemoveAt(this.Pictures2.Count - 1);
+                this.listView1.Items.RemoveAt(this.Pictures2.Count);
                 MessageBox.Show(exception.Message);
             }
         }

@@ -1,8 +1,6 @@
 namespace dalbevex
 {
     using AxPicShowX3XControl1;
-    using common;
-    using CustomValidation;
     using System;
     using System.Collections;
     using System.Data;

@@ -35,27 +35,6 @@ namespace dalbevex
             }
         }
         #endregion
-        private enum ImageType
-        {
-            Eraser,
-            Circle,
-            FillCircle,
-            Rectangle,
-            FillRectangle,
-            Ellipse,
-            FillEllipse,
-            Line,
-            Path,
-            CircleAt,
-            Polygon,
-            Curve,
-            ClosedCurve,
-            Beziers,
-            Point,
-            Text,
-            Set,
-            Pick,
-        };
         #region BGStylecomboBox_SelectedIndexChanged
         /// <summary>
         /// The combo index is stored as the same digit (0 to 3). Only index 0 draws with OverDraw
@@ -69,23 +48,23 @@ namespace dalbevex
         		switch (BGStylecomboBox.SelectedIndex)
                 {
                     case 0:
-                        axPicShowX1.BgMode = PicShowX3XControl1.TxBackgroundMode.bgModeUp;
+                        axPicShowX1.BgMode = PicShowX3XControl1.TxBackgroundMode.bmNone;
                         axPicShowX1.OverDraw = true;
                         ini1.IniWriteValue("布局", "背景显示方式", "0");
                         break;
                     case 1:
                         axPicShowX1.OverDraw = false;
-                        axPicShowX1.BgMode = PicShowX3XControl1.TxBackgroundMode.bgModeTile;
+                        axPicShowX1.BgMode = PicShowX3XControl1.TxBackgroundMode.bmTiled;
                         ini1.IniWriteValue("布局", "背景显示方式", "1");
                         break;
                     case 2:
                         axPicShowX1.OverDraw = false;
-                        axPicShowX1.BgMode = PicShowX3XControl1.TxBackgroundMode.bgModeCenter;
+                        axPicShowX1.BgMode = PicShowX3XControl1.TxBackgroundMode.bmStretched;
                         ini1.IniWriteValue("布局", "背景显示方式", "2");
                         break;
                     case 3:
                         axPicShowX1.OverDraw = false;
-                        axPicShowX1.BgMode = PicShowX3XControl1.TxBackgroundMode.bgModeFull;
+                        axPicShowX1.BgMode = PicShowX3XControl1.TxBackgroundMode.bmCentered;
                         ini1.IniWriteValue("布局", "背景显示方式", "3");
                         break;
                 }

@@ -415,7 +415,7 @@ namespace dalbevex
             Rectangle, FillRectangle,
             Circle, FillCircle,
             Ellipse, FillEllipse,
-            Path, Eraser, Text, CircleAt,
+            Path, Eraser, Text, cusText = Text, CircleAt,
             Polygon, 
             Curve,
             ClosedCurve,
