@@ -6,4 +6,13 @@ namespace stdole
     {
         System.Drawing.Image Image { get; }
     }
+
+    /// <summary>
+    /// A picture object holding a managed Image.
+    /// </summary>
+    public class StdPicture : IPictureDisp
+    {
+        public StdPicture(System.Drawing.Image image) { Image = image; }
+        public System.Drawing.Image Image { get; private set; }
+    }
 }
