@@ -107,6 +107,7 @@ namespace dalbevex
                         // sleep blocks the UI thread.
                         Application.DoEvents();
                         System.Threading.Thread.Sleep(2000);
+                        this.axWindowsMediaplayer1.PlayStateChange -= new AxWMPLib._WMPOCXEvents_PlayStateChangeEventHandler(axWindowsMediaPlayer1_PlayStateChange);
                         playNext();
                         // Returns 0 only when neither path exists. Every other path returns 1.
                         return 0;
