@@ -61,6 +61,7 @@ namespace dalbevex
                 if (appExit)
                 {
                     Application.Exit();
+                    return;
                 }
                 if (base.WindowState == FormWindowState.Minimized)
                 {
