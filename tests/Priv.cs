@@ -27,29 +27,45 @@ namespace dalbevex.Tests
         }
 
         /// <summary>
-        /// Closes every message box or dialog that opens from now on (they are modal and would
-        /// wait for a user) and keeps their texts.
+        /// Closes every message box or dialog, file and colour dialogs aside, that opens from now
+        /// on (they are modal and would wait for a user); the list returned keeps their texts
+        /// from this call on.
         /// </summary>
         public static System.Collections.Generic.List<string> AutoClose()
         {
-            var seen = new System.Collections.Generic.List<string>();
-            Timer t = new Timer { Interval = 100 };
-            t.Tick += delegate
+            seen.Clear();
+            if (closer == null || closerThread != System.Threading.Thread.CurrentThread)
             {
-                foreach (Form f in new System.Collections.ArrayList(Application.OpenForms))
+                StopAutoClose();
+                closerThread = System.Threading.Thread.CurrentThread;
+                closer = new Timer { Interval = 100 };
+                closer.Tick += delegate
                 {
-                    if (f.Modal)
+                    foreach (Form f in new System.Collections.ArrayList(Application.OpenForms))
                     {
-                        string text = f.Text;
-                        foreach (Control c in f.Controls) text += "|" + c.Text;
-                        seen.Add(text);
-                        f.Close();
+                        if (f.Modal && !(f.GetType().DeclaringType == typeof(CommonDialog)))
+                        {
+                            string text = f.Text;
+                            foreach (Control c in f.Controls) text += "|" + c.Text;
+                            seen.Add(text);
+                            f.Close();
+                        }
                     }
-                }
-            };
-            t.Start();
+                };
+            }
+            closer.Start();
             return seen;
         }
+
+        /// <summary>Lets modal dialogs stay open again, for tests that drive them.</summary>
+        public static void StopAutoClose()
+        {
+            if (closer != null) closer.Stop();
+        }
+
+        static readonly System.Collections.Generic.List<string> seen = new System.Collections.Generic.List<string>();
+        static Timer closer;
+        static System.Threading.Thread closerThread;
 
         /// <summary>Runs the message loop until done() holds or the time is over; returns done().</summary>
         public static bool Pump(Func<bool> done, int ms = 5000)

@@ -317,7 +317,8 @@ namespace dalbevex
                     }
                     else
                     {
-                        this.PicNameStatusLabel2.Text = Path.GetFileName(this.RtfFileName) + " : 第 " + this.CurPicture.ToString() + " 页";
+                        // A document's first page is reported by addArray as page 0.
+                        this.PicNameStatusLabel2.Text = Path.GetFileName(this.RtfFileName) + " : 第 " + Math.Max(this.CurPicture, 1).ToString() + " 页";
                     }
                     this.axPicShowX1.Execute();
                 }

@@ -327,7 +327,7 @@ namespace dalbevex
             System.Windows.Forms.Application.DoEvents();
             this.startOpen(System.Windows.Forms.Application.StartupPath + @"\help.rtf");
             this.getIni();
-            this.Stylelabel.Text = "[#" + this.StylecomboBox.SelectedIndex.ToString() + "]";
+            this.Stylelabel.Text = "[#" + (this.StylecomboBox.SelectedIndex + 1).ToString() + "]";
             this.axPicShowX1.Proportional = this.PlacecheckBox3.Checked;
             this.axPicShowX1.Center = this.PlacecheckBox1.Checked;
             this.axPicShowX1.Stretch = this.PlacecheckBox2.Checked;
