@@ -12,7 +12,7 @@ namespace dalbevex.Tests
     {
         /// <summary>
         /// Shows the form with its settings in dir, plays a list of two pictures (opened as a
-        /// recent document), and turns the pen on with the line tool.
+        /// recent document), turns the pen on with the line tool and goes to the first slide.
         /// </summary>
         static mainForm PenOnPictures(string dir)
         {
@@ -30,6 +30,7 @@ namespace dalbevex.Tests
             Priv.Call(form, "文档1ToolStripMenuItem_Click", wd1, EventArgs.Empty);
             Priv.Get<CheckBox>(form, "激活画笔checkBox1").Checked = true;
             Priv.Call(form, "AddLine_Click", Priv.Get<Button>(form, "AddLine"), EventArgs.Empty);
+            Priv.Call(form, "Fristbutton_Click", null, EventArgs.Empty);
             return form;
         }
 
@@ -40,6 +41,34 @@ namespace dalbevex.Tests
             Priv.Call(box, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, x0, y0, 0));
             Priv.Call(box, "OnMouseMove", new MouseEventArgs(MouseButtons.Left, 0, x1, y1, 0));
             Priv.Call(box, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, x1, y1, 0));
+        }
+
+        [Fact]
+        public void ADrawnShapeStaysWithItsSlideWhenPagingAwayAndBack()
+        {
+            string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "annot-" + Guid.NewGuid())).FullName;
+            try
+            {
+                using (mainForm form = PenOnPictures(dir))
+                {
+                    string slide = Priv.Get<string>(form, "ShownImage");
+                    Drag(form, 50, 60, 150, 90);
+                    DShape line = Priv.Get<DShapeList>(form, "drawingList")[0];
+                    Assert.IsType<DLine>(line);
+
+                    Priv.Call(form, "button6_Click", null, EventArgs.Empty);
+                    Assert.NotEqual(slide, Priv.Get<string>(form, "ShownImage"));
+                    Assert.Equal(0, Priv.Get<DShapeList>(form, "drawingList").Count);
+
+                    Priv.Call(form, "Prevbutton_Click", null, EventArgs.Empty);
+                    Assert.Equal(slide, Priv.Get<string>(form, "ShownImage"));
+                    DShapeList back = Priv.Get<DShapeList>(form, "drawingList");
+                    Assert.Equal(1, back.Count);
+                    Assert.Same(line, back[0]);
+                    form.Hide();
+                }
+            }
+            finally { Directory.Delete(dir, true); }
         }
 
         [Fact]

@@ -13,6 +13,7 @@ namespace dalbevex.Tests
         {
             string dir = Path.Combine(Path.GetTempPath(), "win" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
+            Priv.AutoClose(); // the help is not in the test host's folder
             try
             {
                 using (mainForm form = new mainForm(""))

@@ -1,0 +1,142 @@
+using System;
+using System.Collections;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+
+namespace dalbevex.Tests
+{
+    public class ExportTests
+    {
+        /// <summary>
+        /// Shows the form as a user starts it (settings in dir, manual paging). While it lives,
+        /// the first file dialog is answered with path, typed and confirmed as a user would, and
+        /// every other modal form (message box) is closed; Priv.AutoClose would close the dialog.
+        /// </summary>
+        static mainForm Shown(string dir, string path)
+        {
+            Timer t = new Timer { Interval = 50 };
+            t.Tick += delegate
+            {
+                foreach (Form f in new ArrayList(Application.OpenForms))
+                {
+                    if (!f.Modal) continue;
+                    if (f.GetType().DeclaringType != typeof(CommonDialog))
+                        f.Close();
+                    else if (path != null && f.Visible)
+                    {
+                        f.Controls.OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
+                        path = null;
+                        ((Button)f.AcceptButton).PerformClick();
+                    }
+                }
+            };
+            t.Start();
+            mainForm form = new mainForm("");
+            form.Disposed += delegate { t.Dispose(); };
+            Priv.Set(form, "INIPath", Path.Combine(dir, "ini.ini"));
+            // Mono's dialog opens in the folder the last dialog used (~/.mono/mwf_config) or in
+            // ~/Desktop, and refuses to confirm while that folder is missing; it keeps this one.
+            Priv.Get<OpenFileDialog>(form, "openFileDialog1").InitialDirectory = Path.GetTempPath();
+            form.Show();
+            Priv.Get<RadioButton>(form, "manualTimeRadioButton2").Checked = true;
+            return form;
+        }
+
+        [Fact]
+        public void PicturesGoToAPresentationAndComeBackAsSlidesInOrder()
+        {
+            string d = Path.Combine(Path.GetTempPath(), "ppt" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(d);
+            // Ten pictures make 幻灯片10 and 幻灯片11, which sort wrongly as plain text.
+            Color[] colors = Enumerable.Range(0, 10).Select(k => Color.FromArgb(k < 5 ? 51 * (k + 1) : 0, k < 5 ? 0 : 51 * (k - 4), 102)).ToArray();
+            ArrayList pictures = new ArrayList();
+            for (int k = 0; k < colors.Length; k++)
+            {
+                string fn = Path.Combine(d, "p" + k + ".bmp");
+                using (Bitmap b = new Bitmap(40, 30))
+                {
+                    using (Graphics g = Graphics.FromImage(b)) g.Clear(colors[k]);
+                    b.Save(fn);
+                }
+                pictures.Add(new picInfo(fn, new Size(40, 30)));
+            }
+            try
+            {
+                string ppt = Path.Combine(d, "deck.ppt");
+                using (mainForm form = Shown(d, ppt))
+                {
+                    Priv.Set(form, "Pictures", pictures);
+                    Priv.Set(form, "sourceType", "image");
+                    Priv.Call(form, "转换成PowerPoint文件ToolStripMenuItem_Click", null, null);
+
+                    // Opened as button2_Click opens a .ppt.
+                    ppt2jpg open = new ppt2jpg(d);
+                    open.addPPT += (AddPPT)Delegate.CreateDelegate(typeof(AddPPT), form, typeof(mainForm).GetMethod("ppt_addPPT", BindingFlags.Instance | BindingFlags.NonPublic));
+                    Assert.True(open.loadFile(ppt));
+
+                    ArrayList slides = Priv.Get<ArrayList>(form, "Pictures2");
+                    Assert.Equal(Enumerable.Range(1, 11).Select(n => "幻灯片" + n + ".gif"), slides.Cast<string>().Select(Path.GetFileName));
+                    Assert.Equal(11, Priv.Get<ArrayList>(form, "Pictures").Count);
+                    Assert.Equal(slides.Cast<string>().Select(Path.GetFileName), Priv.Get<ListView>(form, "listView1").Items.Cast<ListViewItem>().Select(i => i.Text));
+                    for (int k = 0; k < colors.Length; k++)
+                    {
+                        // The stand-in draws 720x540 slides; a 40x30 picture sits at (355, 260).
+                        using (Bitmap b = new Bitmap((string)slides[k]))
+                        {
+                            Color c = b.GetPixel(375, 275);
+                            Assert.True(Math.Abs(c.R - colors[k].R) + Math.Abs(c.G - colors[k].G) + Math.Abs(c.B - colors[k].B) < 40, "slide " + (k + 1) + " is " + c);
+                        }
+                    }
+                    Assert.Equal("image", Priv.Get<string>(form, "sourceType"));
+                }
+            }
+            finally
+            {
+                Directory.Delete(d, true);
+                string temp = Path.Combine(Application.StartupPath, "temp");
+                if (Directory.Exists(temp)) foreach (string f in Directory.GetFiles(temp, "幻灯片*")) File.Delete(f);
+            }
+        }
+
+        [Fact]
+        public void EveryPageOfADocumentBecomesOneJpeg()
+        {
+            string d = Path.Combine(Path.GetTempPath(), "jpg" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Path.Combine(d, "temp"));
+            // The folder is made from the chosen name relative to the current folder, which the
+            // Windows file dialog moves to the chosen one and Mono's leaves alone.
+            string name = "pages" + Guid.NewGuid().ToString("N");
+            try
+            {
+                using (mainForm form = Shown(d, Path.Combine(d, name)))
+                {
+                    rtfToPicClass r = new rtfToPicClass(d);
+                    r.addArray += (AddArray)Delegate.CreateDelegate(typeof(AddArray), form, typeof(mainForm).GetMethod("addArray", BindingFlags.Instance | BindingFlags.NonPublic));
+                    Priv.Set(form, "prtf", r);
+                    int h = Priv.Get<SplitContainer>(form, "splitContainer1").Panel2.Height - 2 * (int)Priv.Get<NumericUpDown>(form, "numericUpDown1").Value;
+                    string file = Path.Combine(d, "three.rtf");
+                    // One letter to a page.
+                    File.WriteAllText(file, @"{\rtf1\ansi\deff0{\fonttbl{\f0 Arial;}}\f0\fs" + (int)(0.9 * (h - 20)) + @" A\par B\par C}");
+                    Assert.True(r.loadFile(file));
+                    Priv.Set(form, "RtfFileName", file);
+                    Priv.Set(form, "sourceType", "file");
+                    Priv.Call(form, "button6_Click", null, null);
+                    Priv.Call(form, "button6_Click", null, null);
+
+                    Priv.Call(form, "转换成jpg文件ToolStripMenuItem_Click", null, null);
+                    Assert.Equal(new[] { "1.jpg", "2.jpg", "3.jpg" }, Directory.GetFiles(name).Select(Path.GetFileName).OrderBy(s => s));
+                    using (Bitmap b = new Bitmap(Path.Combine(name, "3.jpg"))) Assert.Equal(h, b.Height);
+                }
+            }
+            finally
+            {
+                Directory.Delete(d, true);
+                if (Directory.Exists(name)) Directory.Delete(name, true);
+            }
+        }
+    }
+}
