@@ -43,6 +43,22 @@ namespace dalbevex.Tests
             return r;
         }
 
+        /// <summary>
+        /// Opens dir\three.rtf in the form as startOpen does, one letter to a page (a line of it
+        /// takes about 0.7 of the page); returns the page height.
+        /// </summary>
+        internal static int ThreePages(mainForm form, string dir)
+        {
+            rtfToPicClass r = Renderer(form, dir);
+            int h = Priv.Get<SplitContainer>(form, "splitContainer1").Panel2.Height - 2 * (int)Priv.Get<NumericUpDown>(form, "numericUpDown1").Value;
+            string file = Path.Combine(dir, "three.rtf");
+            File.WriteAllText(file, @"{\rtf1\ansi\deff0{\fonttbl{\f0 Arial;}}\f0\fs" + (int)(0.9 * (h - 20)) + @" A\par B\par C}");
+            Assert.True(r.loadFile(file));
+            Priv.Set(form, "RtfFileName", file);
+            Priv.Set(form, "sourceType", "file");
+            return h;
+        }
+
         static string Dir()
         {
             string d = Path.Combine(Path.GetTempPath(), "doc" + Guid.NewGuid().ToString("N"));
@@ -58,14 +74,7 @@ namespace dalbevex.Tests
             {
                 using (mainForm form = Shown(d))
                 {
-                    rtfToPicClass r = Renderer(form, d);
-                    // One line of the letter takes about 0.7 of the page, so each letter is a page.
-                    int h = Priv.Get<SplitContainer>(form, "splitContainer1").Panel2.Height - 2 * (int)Priv.Get<NumericUpDown>(form, "numericUpDown1").Value;
-                    string file = Path.Combine(d, "three.rtf");
-                    File.WriteAllText(file, @"{\rtf1\ansi\deff0{\fonttbl{\f0 Arial;}}\f0\fs" + (int)(0.9 * (h - 20)) + @" A\par B\par C}");
-                    Assert.True(r.loadFile(file));
-                    Priv.Set(form, "RtfFileName", file);
-                    Priv.Set(form, "sourceType", "file");
+                    ThreePages(form, d);
                     ToolStripStatusLabel label = Priv.Get<ToolStripStatusLabel>(form, "PicNameStatusLabel2");
                     Func<string, string> show = handler =>
                     {

@@ -106,7 +106,7 @@ namespace dalbevex.Tests
         public void EveryPageOfADocumentBecomesOneJpeg()
         {
             string d = Path.Combine(Path.GetTempPath(), "jpg" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(Path.Combine(d, "temp"));
+            Directory.CreateDirectory(d);
             // The folder is made from the chosen name relative to the current folder, which the
             // Windows file dialog moves to the chosen one and Mono's leaves alone.
             string name = "pages" + Guid.NewGuid().ToString("N");
@@ -114,16 +114,7 @@ namespace dalbevex.Tests
             {
                 using (mainForm form = Shown(d, Path.Combine(d, name)))
                 {
-                    rtfToPicClass r = new rtfToPicClass(d);
-                    r.addArray += (AddArray)Delegate.CreateDelegate(typeof(AddArray), form, typeof(mainForm).GetMethod("addArray", BindingFlags.Instance | BindingFlags.NonPublic));
-                    Priv.Set(form, "prtf", r);
-                    int h = Priv.Get<SplitContainer>(form, "splitContainer1").Panel2.Height - 2 * (int)Priv.Get<NumericUpDown>(form, "numericUpDown1").Value;
-                    string file = Path.Combine(d, "three.rtf");
-                    // One letter to a page.
-                    File.WriteAllText(file, @"{\rtf1\ansi\deff0{\fonttbl{\f0 Arial;}}\f0\fs" + (int)(0.9 * (h - 20)) + @" A\par B\par C}");
-                    Assert.True(r.loadFile(file));
-                    Priv.Set(form, "RtfFileName", file);
-                    Priv.Set(form, "sourceType", "file");
+                    int h = DocumentTests.ThreePages(form, d);
                     Priv.Call(form, "button6_Click", null, null);
                     Priv.Call(form, "button6_Click", null, null);
 

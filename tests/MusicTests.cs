@@ -39,6 +39,14 @@ namespace dalbevex.Tests
         {
             WithMusic(new[] { "gone.wav", "b.wav" }, (form, wavs, shown) =>
             {
+                // Each entry, also the one after a skipped file, holds one subscription to the
+                // player while it plays; a second one would end the next entry at once.
+                var subscriptions = new List<int>();
+                Priv.Get<ToolStripStatusLabel>(form, "playFileNameLabel1").TextChanged += delegate
+                {
+                    object player = Priv.Get<object>(Priv.Get<object>(form, "背景音乐play"), "axWindowsMediaplayer1");
+                    subscriptions.Add(Priv.Get<Delegate>(player, "PlayStateChange")?.GetInvocationList().Length ?? 0);
+                };
                 Playlist(form, dlg =>
                 {
                     foreach (string w in wavs)
@@ -49,6 +57,7 @@ namespace dalbevex.Tests
                 });
                 Assert.True(Priv.Pump(() => shown.Count >= 3, 10000), string.Join(",", shown));
                 Assert.Equal(new[] { "gone.wav", "b.wav", "gone.wav" }, shown.Take(3));
+                Assert.Equal(new[] { 1, 1, 1 }, subscriptions.Take(3));
                 Playlist(form, dlg => Priv.Get<RadioButton>(dlg, "停止radioButton").Checked = true);
                 int n = shown.Count;
                 Priv.Pump(() => false, 3000);
