@@ -14,19 +14,12 @@ namespace dalbevex.Tests
     {
         /// <summary>
         /// Shows the form as a user starts it (settings in dir, manual paging), closing the message
-        /// boxes that open while it lives (the help is not in the test host's folder).
+        /// boxes that open (the help is not in the test host's folder).
         /// </summary>
-        static mainForm Shown(string dir)
+        internal static mainForm Shown(string dir)
         {
-            System.Windows.Forms.Timer t = new System.Windows.Forms.Timer { Interval = 100 };
-            t.Tick += delegate
-            {
-                foreach (Form f in new ArrayList(Application.OpenForms))
-                    if (f.Modal) f.Close();
-            };
-            t.Start();
+            Priv.AutoClose();
             mainForm form = new mainForm("");
-            form.Disposed += delegate { t.Dispose(); };
             Priv.Set(form, "INIPath", Path.Combine(dir, "ini.ini"));
             form.Show();
             Priv.Get<RadioButton>(form, "manualTimeRadioButton2").Checked = true;

@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
@@ -12,37 +13,15 @@ namespace dalbevex.Tests
     public class ExportTests
     {
         /// <summary>
-        /// Shows the form as a user starts it (settings in dir, manual paging). While it lives,
-        /// the first file dialog is answered with path, typed and confirmed as a user would, and
-        /// every other modal form (message box) is closed; Priv.AutoClose would close the dialog.
+        /// Shows the form as DocumentTests does; the first file dialog is answered with path.
         /// </summary>
         static mainForm Shown(string dir, string path)
         {
-            Timer t = new Timer { Interval = 50 };
-            t.Tick += delegate
-            {
-                foreach (Form f in new ArrayList(Application.OpenForms))
-                {
-                    if (!f.Modal) continue;
-                    if (f.GetType().DeclaringType != typeof(CommonDialog))
-                        f.Close();
-                    else if (path != null && f.Visible)
-                    {
-                        f.Controls.OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
-                        path = null;
-                        ((Button)f.AcceptButton).PerformClick();
-                    }
-                }
-            };
-            t.Start();
-            mainForm form = new mainForm("");
-            form.Disposed += delegate { t.Dispose(); };
-            Priv.Set(form, "INIPath", Path.Combine(dir, "ini.ini"));
+            mainForm form = DocumentTests.Shown(dir);
             // Mono's dialog opens in the folder the last dialog used (~/.mono/mwf_config) or in
             // ~/Desktop, and refuses to confirm while that folder is missing; it keeps this one.
             Priv.Get<OpenFileDialog>(form, "openFileDialog1").InitialDirectory = Path.GetTempPath();
-            form.Show();
-            Priv.Get<RadioButton>(form, "manualTimeRadioButton2").Checked = true;
+            Priv.AnswerFileDialogs(form, new Queue<string>(new[] { path }));
             return form;
         }
 

@@ -84,7 +84,7 @@ namespace dalbevex.Tests
             closer.Tick += delegate
             {
                 foreach (Form f in Application.OpenForms.OfType<Form>().ToArray())
-                    if (f.Modal && !(f is playlistfrm) && NameBox(f) == null) f.Close();
+                    if (f.Modal && !(f is playlistfrm) && Priv.NameBox(f) == null) f.Close();
             };
             closer.Start();
             try
@@ -144,22 +144,11 @@ namespace dalbevex.Tests
             {
                 foreach (string name in new[] { Path.GetDirectoryName(path), path })
                 {
-                    NameBox(f).Text = name;
+                    Priv.NameBox(f).Text = name;
                     ((Button)f.AcceptButton).PerformClick();
                 }
-            }, f => f.Modal && NameBox(f) != null);
+            }, f => f.Modal && Priv.NameBox(f) != null);
             Priv.Call(dlg, "btn添加_Click", dlg, EventArgs.Empty);
-        }
-
-        /// <summary>The file name box of Mono's file dialog: its only editable combo box.</summary>
-        static ComboBox NameBox(Control c)
-        {
-            foreach (Control x in c.Controls)
-            {
-                ComboBox b = x is ComboBox && ((ComboBox)x).DropDownStyle == ComboBoxStyle.DropDown ? (ComboBox)x : NameBox(x);
-                if (b != null) return b;
-            }
-            return null;
         }
 
         static string Wav(string path)

@@ -11,30 +11,6 @@ namespace dalbevex.Tests
 {
     public class PictureTests
     {
-        /// <summary>
-        /// Answers each file dialog that opens with the next text of names, typed into its file
-        /// name box and confirmed as a user would, once it shows, while form lives. Priv.AutoClose
-        /// leaves file dialogs open and closes the message boxes.
-        /// </summary>
-        static void Answer(Form form, Queue<string> names)
-        {
-            int open = 0;
-            Timer t = new Timer { Interval = 100 };
-            t.Tick += delegate
-            {
-                foreach (Form f in new ArrayList(Application.OpenForms))
-                {
-                    ComboBox name = f.Controls.OfType<ComboBox>().FirstOrDefault(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown);
-                    if (!f.Modal || name == null || names.Count == 0 || ++open < 3) continue;
-                    open = 0;
-                    name.Text = names.Dequeue();
-                    ((Button)f.AcceptButton).PerformClick();
-                }
-            };
-            t.Start();
-            form.Disposed += delegate { t.Dispose(); };
-        }
-
         static string[] Rows(mainForm form)
         {
             return Priv.Get<ListView>(form, "listView1").Items.Cast<ListViewItem>().Select(i => i.Text).ToArray();
@@ -51,7 +27,7 @@ namespace dalbevex.Tests
             names.Enqueue(string.Join(" ", new[] { "one.png", "bad.jpg", "two.jpg" }.Select(n => "\"" + Path.Combine(dir, n) + "\"")));
             Priv.AutoClose();
             mainForm form = new mainForm("");
-            Answer(form, names);
+            Priv.AnswerFileDialogs(form, names);
             Priv.Set(form, "INIPath", Path.Combine(dir, "ini.ini"));
             // Mono's dialog deadlocks when confirmed while it still makes thumbnails of the
             // pictures in its folder, so it opens in an empty one, which is kept: Mono remembers

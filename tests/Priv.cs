@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 
@@ -66,6 +67,36 @@ namespace dalbevex.Tests
         static readonly System.Collections.Generic.List<string> seen = new System.Collections.Generic.List<string>();
         static Timer closer;
         static System.Threading.Thread closerThread;
+
+        /// <summary>
+        /// While form lives, answers each file dialog that opens with the next text of names,
+        /// typed into its file name box and confirmed as a user would once it has shown for a
+        /// while. AutoClose leaves file dialogs open and closes the message boxes.
+        /// </summary>
+        public static void AnswerFileDialogs(Form form, System.Collections.Generic.Queue<string> names)
+        {
+            int open = 0;
+            Timer t = new Timer { Interval = 100 };
+            t.Tick += delegate
+            {
+                foreach (Form f in new System.Collections.ArrayList(Application.OpenForms))
+                {
+                    ComboBox name = NameBox(f);
+                    if (!f.Modal || name == null || names.Count == 0 || ++open < 3) continue;
+                    open = 0;
+                    name.Text = names.Dequeue();
+                    ((Button)f.AcceptButton).PerformClick();
+                }
+            };
+            t.Start();
+            form.Disposed += delegate { t.Dispose(); };
+        }
+
+        /// <summary>The file name box of Mono's file dialog f (its only editable plain combo box), or null.</summary>
+        public static ComboBox NameBox(Form f)
+        {
+            return f.Controls.OfType<ComboBox>().FirstOrDefault(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown);
+        }
 
         /// <summary>Runs the message loop until done() holds or the time is over; returns done().</summary>
         public static bool Pump(Func<bool> done, int ms = 5000)

@@ -19,7 +19,7 @@ namespace dalbevex.Tests
         [Fact]
         public void HasIdCountsTheTrialFromTheFirstRunAndRejectsAForgedStart()
         {
-            Priv.AutoClose();
+            var seen = Priv.AutoClose();
             using (mainForm form = new mainForm(""))
             {
                 RegistryKey key = Registry.LocalMachine.CreateSubKey(@"Software\alrovio");
@@ -29,6 +29,7 @@ namespace dalbevex.Tests
                 Assert.Equal(2, (int)Priv.Call(form, "hasID"));
                 key.SetValue("start", DateTime.Now.AddDays(-40).ToString("yyyy年MM月dd日"));
                 Assert.Equal(3, (int)Priv.Call(form, "hasID"));
+                Assert.Contains(seen, s => s.Contains("提示信息"));
                 key.DeleteValue("start", false);
             }
         }
