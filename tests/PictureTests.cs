@@ -17,16 +17,16 @@ namespace dalbevex.Tests
         }
 
         /// <summary>
-        /// Chooses one.png, bad.jpg (not a picture) and two.jpg through 选择图片 on a shown form.
+        /// Chooses one.png, bad.jpg (not a picture) and two.jpg through 选择图片 on a form shown with token.
         /// </summary>
-        static mainForm Chosen(string dir, Queue<string> names, out List<string> seen)
+        internal static mainForm Chosen(string dir, Queue<string> names, out List<string> seen, string token = "")
         {
             using (Bitmap b = new Bitmap(320, 240)) b.Save(Path.Combine(dir, "one.png"));
             using (Bitmap b = new Bitmap(300, 200)) b.Save(Path.Combine(dir, "two.jpg"), System.Drawing.Imaging.ImageFormat.Jpeg);
             File.WriteAllText(Path.Combine(dir, "bad.jpg"), "not a picture");
             names.Enqueue(string.Join(" ", new[] { "one.png", "bad.jpg", "two.jpg" }.Select(n => "\"" + Path.Combine(dir, n) + "\"")));
             Priv.AutoClose();
-            mainForm form = new mainForm("");
+            mainForm form = new mainForm(token);
             Priv.AnswerFileDialogs(form, names);
             Priv.Set(form, "INIPath", Path.Combine(dir, "ini.ini"));
             // Mono's dialog deadlocks when confirmed while it still makes thumbnails of the

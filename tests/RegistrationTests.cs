@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.IO;
 using System.Security.Cryptography;
 using System.Text;
 using System.Windows.Forms;
@@ -17,7 +19,47 @@ namespace dalbevex.Tests
         }
 
         [Fact]
-        public void HasIdCountsTheTrialFromTheFirstRunAndRejectsAForgedStart()
+        public void SignedInOpenRecordsTheTrialAndTheMachineCodesAndWatermarksUntilRegistered()
+        {
+            string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "pics-" + Guid.NewGuid())).FullName;
+            Registry.LocalMachine.DeleteSubKeyTree(@"Software\alrovio", false);
+            RegistryKey key = Registry.LocalMachine.CreateSubKey(@"Software\alrovio");
+            try
+            {
+                List<string> seen;
+                // Started as Program.Main starts it: signed in, then 选择图片.
+                using (mainForm form = PictureTests.Chosen(dir, new Queue<string>(), out seen, "LOGIN_TOKEN_PLACEHOLDER"))
+                {
+                    Assert.Equal(DateTime.Now.ToString("yyyy年MM月dd日"), key.GetValue("start"));
+                    Assert.NotNull(key.GetValue("startID"));
+                    Assert.StartsWith(new HardwareInfo().GetCpuID(), (string)key.GetValue("cpuID"));
+                    Assert.NotEqual("", key.GetValue("diskID", ""));
+                    Assert.Contains(@"\temp\", Priv.Get<string>(form, "LoadedImage"));
+                    Assert.DoesNotContain(seen, s => s.Contains("提示信息"));
+                    form.Hide();
+                }
+                // 40 days on, with the digest of two empty codes stored as the registration code.
+                string start = DateTime.Now.AddDays(-40).ToString("yyyy年MM月dd日");
+                key.SetValue("start", start);
+                key.SetValue("startID", new Padstr().MD5Encrypt(start, "V2.0.1"));
+                key.SetValue("新锐幻灯片ID", new Padstr().MD5Encrypt("", ""));
+                using (mainForm form = PictureTests.Chosen(dir, new Queue<string>(), out seen, "LOGIN_TOKEN_PLACEHOLDER"))
+                {
+                    Assert.Contains(seen, s => s.Contains("提示信息"));
+                    Assert.Contains(@"\temp\", Priv.Get<string>(form, "LoadedImage"));
+                    form.Hide();
+                }
+            }
+            finally
+            {
+                Priv.StopAutoClose();
+                Registry.LocalMachine.DeleteSubKeyTree(@"Software\alrovio", false);
+                Directory.Delete(dir, true);
+            }
+        }
+
+        [Fact]
+        public void HasIdKeepsTheTrialWithinThirtyDaysAndRejectsAForgedStart()
         {
             var seen = Priv.AutoClose();
             using (mainForm form = new mainForm(""))
@@ -25,9 +67,9 @@ namespace dalbevex.Tests
                 RegistryKey key = Registry.LocalMachine.CreateSubKey(@"Software\alrovio");
                 key.DeleteValue("start", false);
                 Assert.Equal(1, (int)Priv.Call(form, "hasID"));
-                Assert.Equal(DateTime.Now.ToString("yyyy年MM月dd日"), key.GetValue("start"));
                 Assert.Equal(2, (int)Priv.Call(form, "hasID"));
-                key.SetValue("start", DateTime.Now.AddDays(-40).ToString("yyyy年MM月dd日"));
+                Assert.DoesNotContain(seen, s => s.Contains("提示信息"));
+                key.SetValue("start", DateTime.Now.AddDays(-1).ToString("yyyy年MM月dd日"));
                 Assert.Equal(3, (int)Priv.Call(form, "hasID"));
                 Assert.Contains(seen, s => s.Contains("提示信息"));
                 key.DeleteValue("start", false);
