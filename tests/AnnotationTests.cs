@@ -93,6 +93,12 @@ namespace dalbevex.Tests
 
                     Priv.Call(form, "RedoButton_Click", null, EventArgs.Empty);
                     Assert.Contains(note, box.Controls.Cast<Control>());
+
+                    // Undoing the line also drops the preview of the last drag.
+                    Priv.Call(form, "UndoButton_Click", null, EventArgs.Empty);
+                    Priv.Call(form, "UndoButton_Click", null, EventArgs.Empty);
+                    Assert.Equal(0, Priv.Get<DShapeList>(form, "drawingList").Count);
+                    Assert.Equal(Point.Empty, Priv.Get<MousePoint>(form, "newPoint").EndP);
                     form.Hide();
                 }
             }

@@ -52,10 +52,17 @@ namespace dalbevex.Tests
                     Priv.Set(form, "sourceType", "image");
                     Priv.Call(form, "转换成PowerPoint文件ToolStripMenuItem_Click", null, null);
 
-                    // Opened as button2_Click opens a .ppt.
-                    ppt2jpg open = new ppt2jpg(d);
-                    open.addPPT += (AddPPT)Delegate.CreateDelegate(typeof(AddPPT), form, typeof(mainForm).GetMethod("ppt_addPPT", BindingFlags.Instance | BindingFlags.NonPublic));
-                    Assert.True(open.loadFile(ppt));
+                    // Opened as button2_Click opens a .ppt, and as a .pot.
+                    File.Copy(ppt, Path.ChangeExtension(ppt, ".pot"));
+                    foreach (string file in new[] { Path.ChangeExtension(ppt, ".pot"), ppt })
+                    {
+                        Priv.Get<ListView>(form, "listView1").Items.Clear();
+                        ppt2jpg open = new ppt2jpg(Application.StartupPath);
+                        open.addPPT += (AddPPT)Delegate.CreateDelegate(typeof(AddPPT), form, typeof(mainForm).GetMethod("ppt_addPPT", BindingFlags.Instance | BindingFlags.NonPublic));
+                        Assert.True(open.loadFile(file));
+                        Assert.Equal(11, Priv.Get<ArrayList>(form, "Pictures2").Count);
+                    }
+                    Priv.Get<Timer>(form, "timer1").Stop();
 
                     ArrayList slides = Priv.Get<ArrayList>(form, "Pictures2");
                     Assert.Equal(Enumerable.Range(1, 11).Select(n => "幻灯片" + n + ".gif"), slides.Cast<string>().Select(Path.GetFileName));
@@ -71,6 +78,14 @@ namespace dalbevex.Tests
                         }
                     }
                     Assert.Equal("image", Priv.Get<string>(form, "sourceType"));
+
+                    // The show starts at slide 1. Back from the last slide, slide 10 (not shown
+                    // yet) is shown from a BMP copy.
+                    Assert.Equal("幻灯片1.gif", Path.GetFileName(Priv.Get<string>(form, "ShownImage")));
+                    Priv.Call(form, "Lastbutton_Click", null, null);
+                    Priv.Call(form, "Prevbutton_Click", null, null);
+                    Assert.Equal("幻灯片10.gif", Path.GetFileName(Priv.Get<string>(form, "ShownImage")));
+                    using (Bitmap b = new Bitmap(Priv.Get<string>(form, "LoadedImage"))) Assert.Equal(720, b.Width);
                 }
             }
             finally
@@ -78,6 +93,7 @@ namespace dalbevex.Tests
                 Directory.Delete(d, true);
                 string temp = Path.Combine(Application.StartupPath, "temp");
                 if (Directory.Exists(temp)) foreach (string f in Directory.GetFiles(temp, "幻灯片*")) File.Delete(f);
+                foreach (string f in new[] { "deck", "deck.ppt", "deck.pot" }) if (Directory.Exists(Path.Combine(temp, f))) Directory.Delete(Path.Combine(temp, f), true);
             }
         }
 
@@ -86,8 +102,7 @@ namespace dalbevex.Tests
         {
             string d = Path.Combine(Path.GetTempPath(), "jpg" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(d);
-            // The folder is made from the chosen name relative to the current folder, which the
-            // Windows file dialog moves to the chosen one and Mono's leaves alone.
+            // The folder of the chosen name is made in the chosen folder, not the current one.
             string name = "pages" + Guid.NewGuid().ToString("N");
             try
             {
@@ -98,8 +113,9 @@ namespace dalbevex.Tests
                     Priv.Call(form, "button6_Click", null, null);
 
                     Priv.Call(form, "转换成jpg文件ToolStripMenuItem_Click", null, null);
-                    Assert.Equal(new[] { "1.jpg", "2.jpg", "3.jpg" }, Directory.GetFiles(name).Select(Path.GetFileName).OrderBy(s => s));
-                    using (Bitmap b = new Bitmap(Path.Combine(name, "3.jpg"))) Assert.Equal(h, b.Height);
+                    Assert.Equal(new[] { "1.jpg", "2.jpg", "3.jpg" }, Directory.GetFiles(Path.Combine(d, name)).Select(Path.GetFileName).OrderBy(s => s));
+                    using (Bitmap b = new Bitmap(Path.Combine(d, name, "3.jpg"))) Assert.Equal(h, b.Height);
+                    Assert.False(Directory.Exists(name));
                 }
             }
             finally

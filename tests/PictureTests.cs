@@ -61,8 +61,8 @@ namespace dalbevex.Tests
                         shown.Add(Priv.Get<string>(form, "ShownImage"));
                         Priv.Call(form, "button6_Click", null, EventArgs.Empty);
                     }
-                    Assert.Equal(shown[0], shown[2]);
-                    Assert.NotEqual(shown[0], shown[1]);
+                    // The first picture comes first, then the second, then the first again.
+                    Assert.Equal(new[] { "one.png", "two.jpg", "one.png" }, shown.Cast<string>().Select(Path.GetFileName));
                     Assert.Equal(Priv.Get<ListView>(form, "listView1").SelectedItems[0].Text, Path.GetFileName(Priv.Get<string>(form, "ShownImage")));
                     form.Hide();
                 }
@@ -90,6 +90,7 @@ namespace dalbevex.Tests
                     names.Enqueue(list);
                     Priv.Call(form, "打开ToolStripMenuItem_Click", null, EventArgs.Empty);
                     Assert.Equal(new[] { "one.png", "two.jpg" }, Rows(form));
+                    Assert.Equal(files[0], Priv.Get<string>(form, "ShownImage"));
                     Assert.Equal(files, Priv.Get<ArrayList>(form, "Pictures2").Cast<string>());
 
                     Priv.Call(form, "文档1ToolStripMenuItem_Click", Priv.Get<ToolStripMenuItem>(form, "WD1ToolStripMenuItem"), EventArgs.Empty);

@@ -832,7 +832,7 @@ namespace dalbevex
                 {
                     using (Bitmap bitmap4 = new Bitmap(this.LoadedImage))
                     {
-                        bitmap4.Save(Path.GetFileNameWithoutExtension(this.openFileDialog1.FileName) + @"\" + i.ToString() + ".jpg", ImageFormat.Jpeg);
+                        bitmap4.Save(Path.GetDirectoryName(this.openFileDialog1.FileName) + @"\" + Path.GetFileNameWithoutExtension(this.openFileDialog1.FileName) + @"\" + i.ToString() + ".jpg", ImageFormat.Jpeg);
                         base.Cursor = Cursors.WaitCursor;
                         this.PicNameStatusLabel2.Text = "转换-->" + Path.GetDirectoryName(this.openFileDialog1.FileName) + @"\" + Path.GetFileNameWithoutExtension(this.openFileDialog1.FileName) + @"\" + i.ToString() + ".jpg";
                         Application.DoEvents();

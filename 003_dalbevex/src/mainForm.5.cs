@@ -430,6 +430,8 @@ namespace dalbevex
                             pointArray.RemoveAt(pointArray.Count - 1);
                             regionArrayCollectionUndo.Add(regionArrayCollection[regionArrayCollection.Count - 1]);
                             regionArrayCollection.RemoveAt(regionArrayCollection.Count - 1);
+                            newPoint = new MousePoint(0, 0);
+                            mousePath = new System.Drawing.Drawing2D.GraphicsPath();
                         }
                     }
                     this.drawImageType.RemoveAt(this.drawImageType.Count - 1);

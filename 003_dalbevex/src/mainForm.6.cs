@@ -706,8 +706,8 @@ namespace dalbevex
             this.openFileDialog1.FileName = "";
             this.openFileDialog1.Multiselect = false;
             this.openFileDialog1.Title = "转换成jpg文件：";
-            // The dialog is used to pick a name. The folder created from that name receives the
-            // exported images.
+            // The dialog is used to pick a name. The folder of that name, made in the chosen
+            // folder, receives the exported images.
             this.openFileDialog1.Filter = "目录(*.)|*.";
             this.openFileDialog1.CheckFileExists = false;
             this.openFileDialog1.CheckPathExists = true;
@@ -718,15 +718,16 @@ namespace dalbevex
                 return;
             }
             {
-                if (Directory.Exists(Path.GetFileNameWithoutExtension(this.openFileDialog1.FileName)))
+                string folder = Path.GetDirectoryName(this.openFileDialog1.FileName) + @"\" + Path.GetFileNameWithoutExtension(this.openFileDialog1.FileName);
+                if (Directory.Exists(folder))
                 {
                     try
                     {
-                        Directory.Delete(Path.GetFileNameWithoutExtension(this.openFileDialog1.FileName), true);
+                        Directory.Delete(folder, true);
                     }
                     catch { }
                 }
-                Directory.CreateDirectory(Path.GetFileNameWithoutExtension(this.openFileDialog1.FileName));
+                Directory.CreateDirectory(folder);
                 this.toolStripProgressBar1.Value = 10;
                 this.toolStripProgressBar1.Visible = true;
                 this.timer2.Start();
@@ -893,14 +894,13 @@ namespace dalbevex
 
         private void Save标注()
         {
-            // Slide 0 is treated as slide 1, so this method never writes 标注管理arrary[0].
-            if (CurPicture <= 0) { CurPicture = 1; }
             int i, j;
             lock (this)
             {
-                // With no drawn items nothing is stored, but the CurPicture clamp above has
-                // already run.
+                // With no drawn items nothing is stored.
                 if (this.drawImageType.Count == 0) { return; }
+                // Slide 0 is treated as slide 1, so this method never writes 标注管理arrary[0].
+                if (CurPicture <= 0) { CurPicture = 1; }
                 // The 14-slot header describes one slide's annotations: slot 0 is where the header
                 // sits in 标注arraryList, slot 1 is the total item count, and slots 2 to 13 are the
                 // per-collection counts in the same order the collections are appended below.

@@ -38,8 +38,8 @@ namespace dalbevex
                 switch (Path.GetExtension(fn).ToLower())
                 {
 
-                    // .ppt exports GIF images and .pot exports JPG. Any other extension exports
-                    // nothing but still returns true.
+                    // .ppt and .pot export GIF images. Any other extension exports nothing but
+                    // still returns true.
                     case ".ppt":
                         lock (this)
                         {
@@ -59,7 +59,7 @@ namespace dalbevex
                         lock (this)
                         {
                             pptSlide = powerpoint.Presentations.Open(fn, Office.MsoTriState.msoCTrue, Office.MsoTriState.msoCTrue, Office.MsoTriState.msoFalse);
-                            pptSlide.SaveAs(appPath, PpSaveAsFileType.ppSaveAsJPG, Office.MsoTriState.msoCTrue);
+                            pptSlide.SaveAs(appPath, PpSaveAsFileType.ppSaveAsGIF, Office.MsoTriState.msoCTrue);
                             pptSlide.Close();
                         }
                         if (addPPT != null) { addPPT(appPath.Substring(0, appPath.Length - 4)); }
