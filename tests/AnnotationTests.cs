@@ -46,7 +46,7 @@ namespace dalbevex.Tests
         [Fact]
         public void ADrawnShapeStaysWithItsSlideWhenPagingAwayAndBack()
         {
-            string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "annot-" + Guid.NewGuid())).FullName;
+            string dir = Priv.TempDir("annot-");
             try
             {
                 using (mainForm form = PenOnPictures(dir))
@@ -74,7 +74,7 @@ namespace dalbevex.Tests
         [Fact]
         public void UndoingANoteRemovesTheNoteAndNotAShape()
         {
-            string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "annot-" + Guid.NewGuid())).FullName;
+            string dir = Priv.TempDir("annot-");
             try
             {
                 using (mainForm form = PenOnPictures(dir))

@@ -52,17 +52,10 @@ namespace dalbevex.Tests
             return h;
         }
 
-        static string Dir()
-        {
-            string d = Path.Combine(Path.GetTempPath(), "doc" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(d);
-            return d;
-        }
-
         [Fact]
         public void NextPrevAndFirstPageThroughADocumentAndWrapToTheFirstFile()
         {
-            string d = Dir();
+            string d = Priv.TempDir("doc");
             try
             {
                 using (mainForm form = Shown(d))
@@ -97,7 +90,7 @@ namespace dalbevex.Tests
         [Fact]
         public void LoadFileTakesRtfAndTextAndRefusesWhatItCannotRead()
         {
-            string d = Dir();
+            string d = Priv.TempDir("doc");
             try
             {
                 rtfToPicClass r = new rtfToPicClass(d);
@@ -124,7 +117,7 @@ namespace dalbevex.Tests
         [Fact]
         public void DocIsWrittenAsRtfAndLoadedOnTheFormsThread()
         {
-            string d = Dir();
+            string d = Priv.TempDir("doc");
             try
             {
                 using (mainForm form = new mainForm(""))

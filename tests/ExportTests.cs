@@ -28,8 +28,7 @@ namespace dalbevex.Tests
         [Fact]
         public void PicturesGoToAPresentationAndComeBackAsSlidesInOrder()
         {
-            string d = Path.Combine(Path.GetTempPath(), "ppt" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(d);
+            string d = Priv.TempDir("ppt");
             // Ten pictures make 幻灯片10 and 幻灯片11, which sort wrongly as plain text.
             Color[] colors = Enumerable.Range(0, 10).Select(k => Color.FromArgb(k < 5 ? 51 * (k + 1) : 0, k < 5 ? 0 : 51 * (k - 4), 102)).ToArray();
             ArrayList pictures = new ArrayList();
@@ -100,8 +99,7 @@ namespace dalbevex.Tests
         [Fact]
         public void EveryPageOfADocumentBecomesOneJpeg()
         {
-            string d = Path.Combine(Path.GetTempPath(), "jpg" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(d);
+            string d = Priv.TempDir("jpg");
             // The folder of the chosen name is made in the chosen folder, not the current one.
             string name = "pages" + Guid.NewGuid().ToString("N");
             try

@@ -11,8 +11,7 @@ namespace dalbevex.Tests
         // Controls raise their own Click/KeyUp (Priv.Call "OnClick"), so handlers run through InitializeComponent's wiring.
         static void Shown(Action<mainForm> test)
         {
-            string dir = Path.Combine(Path.GetTempPath(), "win" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(dir);
+            string dir = Priv.TempDir("win");
             Priv.AutoClose(); // the help is not in the test host's folder
             try
             {

@@ -72,8 +72,7 @@ namespace dalbevex.Tests
         /// </summary>
         static void WithMusic(string[] names, Action<mainForm, string[], List<string>> body)
         {
-            string dir = Path.Combine(Path.GetTempPath(), "music" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(dir);
+            string dir = Priv.TempDir("music");
             string[] wavs = names.Select(n => Wav(Path.Combine(dir, n))).ToArray();
             byte[][] files = Files.Select(f => File.Exists(f) ? File.ReadAllBytes(f) : null).ToArray();
             object[] settings;

@@ -43,7 +43,7 @@ namespace dalbevex.Tests
         [Fact]
         public void ChosenPicturesAreListedWithoutTheNonPictureAndNextShowsThemInTurn()
         {
-            string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "pics-" + Guid.NewGuid())).FullName;
+            string dir = Priv.TempDir("pics-");
             try
             {
                 List<string> seen;
@@ -73,7 +73,7 @@ namespace dalbevex.Tests
         [Fact]
         public void APictureListSavesReopensAndReopensFromTheRecentMenu()
         {
-            string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "pics-" + Guid.NewGuid())).FullName;
+            string dir = Priv.TempDir("pics-");
             try
             {
                 string list = Path.Combine(dir, "list.xml");

@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -96,6 +97,12 @@ namespace dalbevex.Tests
         public static ComboBox NameBox(Form f)
         {
             return f.Controls.OfType<ComboBox>().FirstOrDefault(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown);
+        }
+
+        /// <summary>A new empty folder under the temp folder, its name starting with prefix.</summary>
+        public static string TempDir(string prefix)
+        {
+            return Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), prefix + Guid.NewGuid().ToString("N"))).FullName;
         }
 
         /// <summary>Runs the message loop until done() holds or the time is over; returns done().</summary>

@@ -18,8 +18,7 @@ namespace dalbevex.Tests
         [Fact]
         public void RecordingTheSlideAreaWritesTheFileAndMainFormFollowsEachStep()
         {
-            string dir = Path.Combine(Path.GetTempPath(), "rec" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(dir);
+            string dir = Priv.TempDir("rec");
             var saved = Save();
             try
             {
@@ -66,8 +65,7 @@ namespace dalbevex.Tests
         [Fact]
         public void FullScreenRecordingsAreNumberedOneAfterAnother()
         {
-            string dir = Path.Combine(Path.GetTempPath(), "rec" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(dir);
+            string dir = Priv.TempDir("rec");
             var saved = Save();
             try
             {

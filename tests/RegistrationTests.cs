@@ -21,7 +21,7 @@ namespace dalbevex.Tests
         [Fact]
         public void SignedInOpenRecordsTheTrialAndTheMachineCodesAndWatermarksUntilRegistered()
         {
-            string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "pics-" + Guid.NewGuid())).FullName;
+            string dir = Priv.TempDir("pics-");
             Registry.LocalMachine.DeleteSubKeyTree(@"Software\alrovio", false);
             RegistryKey key = Registry.LocalMachine.CreateSubKey(@"Software\alrovio");
             try

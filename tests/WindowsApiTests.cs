@@ -11,8 +11,7 @@ namespace dalbevex.Tests
         [Fact]
         public void SettingsChangedInOneFormComeBackThroughGetIniInTheNext()
         {
-            string dir = Path.Combine(Path.GetTempPath(), "ini" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(dir);
+            string dir = Priv.TempDir("ini");
             string path = dir + @"\ini.ini";
             try
             {
