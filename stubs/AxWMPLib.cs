@@ -26,13 +26,14 @@ namespace AxWMPLib
     public class AxWindowsMediaPlayer : Control, ISupportInitialize
     {
         private readonly List<IWMPMedia> items = new List<IWMPMedia>();
+        private readonly WindowsMediaPlayerClass player = new WindowsMediaPlayerClass();
         private readonly Timer timer = new Timer();
         private int current = -1;
         private WMPPlayState state = WMPPlayState.wmppsUndefined;
 
         public AxWindowsMediaPlayer()
         {
-            currentPlaylist = new Playlist(items);
+            currentPlaylist = new Playlist(this);
             Ctlcontrols = new PlayerControls(this);
             timer.Tick += Tick;
         }
@@ -44,6 +45,8 @@ namespace AxWMPLib
         public WMPPlayState playState { get { return state; } }
         public IWMPPlaylist currentPlaylist { get; private set; }
         public IWMPControls Ctlcontrols { get; private set; }
+
+        public IWMPMedia newMedia(string bstrURL) { return player.newMedia(bstrURL); }
 
         public void BeginInit() { }
         public void EndInit() { }
@@ -58,17 +61,13 @@ namespace AxWMPLib
                 SetState(WMPPlayState.wmppsStopped);
         }
 
-        /// <summary>Starts the current item, or the next one in the playlist when there is none or it has ended.</summary>
+        /// <summary>Starts the current item (the first one when there is none) from its beginning; an ended item plays again.</summary>
         private void Play()
         {
-            if (timer.Enabled)
+            if (timer.Enabled || items.Count == 0)
                 return;
-            if (current < 0 || state == WMPPlayState.wmppsMediaEnded)
-            {
-                if (current + 1 >= items.Count)
-                    return;
-                current++;
-            }
+            if (current < 0)
+                current = 0;
             timer.Interval = 1;
             timer.Start();
         }
@@ -102,9 +101,11 @@ namespace AxWMPLib
 
         private class Playlist : IWMPPlaylist
         {
-            private readonly List<IWMPMedia> items;
-            public Playlist(List<IWMPMedia> items) { this.items = items; }
-            public void appendItem(IWMPMedia pIWMPMedia) { items.Add(pIWMPMedia); }
+            private readonly AxWindowsMediaPlayer player;
+            public Playlist(AxWindowsMediaPlayer player) { this.player = player; }
+            public void appendItem(IWMPMedia pIWMPMedia) { player.items.Add(pIWMPMedia); }
+            /// <summary>Empties the playlist; the item that played is no longer current.</summary>
+            public void clear() { player.items.Clear(); player.current = -1; }
         }
 
         private class PlayerControls : IWMPControls

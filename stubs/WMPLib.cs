@@ -21,6 +21,7 @@ namespace WMPLib
     public interface IWMPPlaylist
     {
         void appendItem(IWMPMedia pIWMPMedia);
+        void clear();
     }
 
     public interface IWMPControls

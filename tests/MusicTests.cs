@@ -31,6 +31,29 @@ namespace dalbevex.Tests
                 });
                 Assert.True(Priv.Pump(() => shown.Count >= 4, 10000), string.Join(",", shown));
                 Assert.Equal(new[] { "a.wav", "c.wav", "b.wav", "a.wav" }, shown.Take(4));
+                // The player holds the announced entry alone, so that entry is the one it plays.
+                var items = Priv.Get<List<WMPLib.IWMPMedia>>(Priv.Get<object>(Priv.Get<object>(form, "背景音乐play"), "axWindowsMediaplayer1"), "items");
+                Assert.Equal(shown.Last(), Path.GetFileName(Assert.Single(items).sourceURL));
+            });
+        }
+
+        [Fact]
+        public void AListWhoseFilesAreAllMissingStopsOnceEachWasTried()
+        {
+            WithMusic(new[] { "x.wav", "y.wav" }, (form, wavs, shown) =>
+            {
+                // Puts a file back after six tries, so a list that kept trying could not hang the test.
+                Priv.Get<ToolStripStatusLabel>(form, "playFileNameLabel1").TextChanged += delegate { if (shown.Count == 6) Wav(wavs[0]); };
+                Playlist(form, dlg =>
+                {
+                    foreach (string w in wavs)
+                        AddFile(dlg, w);
+                    Priv.Get<RadioButton>(dlg, "顺序radioButton").Checked = true;
+                    Priv.Call(dlg, "btn保存_Click", dlg, EventArgs.Empty);
+                    foreach (string w in wavs)
+                        File.Delete(w);
+                });
+                Assert.Equal(new[] { "x.wav", "y.wav" }, shown);
             });
         }
 

@@ -76,12 +76,18 @@ namespace dalbevex.Tests
                     Priv.Get<RadioButton>(ve, "rbScreen").Checked = true;
                     Assert.Equal("0", Priv.Get<TextBox>(ve, "tbX").Text);
                     Priv.Get<CheckBox>(ve, "ckbAutoId").Checked = true;
-                    Priv.Get<TextBox>(ve, "tbFileSave").Text = Path.Combine(dir, "take");
+                    // A name without extension in a folder with a dot still gets .wmv.
+                    string folder = Directory.CreateDirectory(Path.Combine(dir, "v1.0")).FullName;
+                    Priv.Get<TextBox>(ve, "tbFileSave").Text = Path.Combine(folder, "take");
                     foreach (string name in new[] { "take00000.wmv", "take00001.wmv" })
                     {
+                        // A recording stopped while paused leaves the next one's pause button pausing.
                         Priv.Call(ve, "buttonCap_Click", ve, EventArgs.Empty);
+                        Priv.Call(ve, "buttonCapPas_Click", ve, EventArgs.Empty);
                         Priv.Call(ve, "buttonCapStop_Click", ve, EventArgs.Empty);
-                        Assert.Contains("cropping left 0, top 0, right 0, bottom 0", File.ReadAllText(Path.Combine(dir, name)));
+                        string text = File.ReadAllText(Path.Combine(folder, name));
+                        Assert.Contains("cropping left 0, top 0, right 0, bottom 0", text);
+                        Assert.Matches("(?s)Started.*Paused.*Stopped", text);
                     }
                 }
             }

@@ -40,6 +40,8 @@ namespace dalbevex
         XmlDataBase xd = new XmlDataBase();
         ArrayList PlayItemArrary;
         private int playArraryPos;
+        // Entries found missing one after another; playback stops once every entry was missed.
+        private int missed;
         public playElement playItem;
         public Control播放器()
         {
@@ -108,23 +110,26 @@ namespace dalbevex
                         Application.DoEvents();
                         System.Threading.Thread.Sleep(2000);
                         this.axWindowsMediaplayer1.PlayStateChange -= new AxWMPLib._WMPOCXEvents_PlayStateChangeEventHandler(axWindowsMediaPlayer1_PlayStateChange);
-                        playNext();
+                        if (++missed < PlayItemArrary.Count)
+                        {
+                            playNext();
+                        }
                         // Returns 0 only when neither path exists. Every other path returns 1.
                         return 0;
                     }
                 }
-                WMPLib.WindowsMediaPlayerClass p1 = new WMPLib.WindowsMediaPlayerClass();
-                // The media is built from a separate player object and then appended to the
-                // embedded control's current playlist.
-                WMPLib.IWMPMedia p2 = p1.newMedia(p);
+                // The media is built by the embedded control and replaces its current playlist.
+                WMPLib.IWMPMedia p2 = axWindowsMediaplayer1.newMedia(p);
+                axWindowsMediaplayer1.currentPlaylist.clear();
                 axWindowsMediaplayer1.currentPlaylist.appendItem(p2);
                 axWindowsMediaplayer1.Ctlcontrols.play();
+                missed = 0;
             }
             catch (Exception x)
             {
                 MessageBox.Show(x.Message.ToString());
+                this.axWindowsMediaplayer1.PlayStateChange -= new AxWMPLib._WMPOCXEvents_PlayStateChangeEventHandler(axWindowsMediaPlayer1_PlayStateChange);
                 playNext();
-                base.Dispose();
                 return 1;
             }
             return 1;
@@ -293,9 +298,7 @@ namespace dalbevex
             return false;
         }
         /// <summary>
-        /// A missing value makes GetValue return null, and ToString then throws. The catch turns
-        /// this into an empty string. The key is opened for writing and created if absent, even
-        /// when only reading.
+        /// A missing value or key reads as an empty string. The keys are opened read-only.
         /// </summary>
         private string LoadSetting(string strSetting)
         {
@@ -303,10 +306,10 @@ namespace dalbevex
             try
             {
                 RegistryKey LocalMachine = Registry.LocalMachine;
-                RegistryKey Software = LocalMachine.OpenSubKey("Software", true);
-                RegistryKey pluseSoftware = Software.CreateSubKey("新锐幻灯片");
+                RegistryKey Software = LocalMachine.OpenSubKey("Software");
+                RegistryKey pluseSoftware = Software.OpenSubKey("新锐幻灯片");
                 //读取注册表
-                strName = pluseSoftware.GetValue(strSetting).ToString();
+                strName = pluseSoftware.GetValue(strSetting, "").ToString();
                 pluseSoftware.Close();
                 Software.Close();
             }

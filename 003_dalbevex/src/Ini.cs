@@ -38,7 +38,7 @@ namespace dalbevex
             try
             {
                 FileStream fs = new FileStream(path, FileMode.Open, FileAccess.Read);
-                FileStream fs1 = new FileStream(path + "1", FileMode.OpenOrCreate);
+                FileStream fs1 = new FileStream(path + "1", FileMode.Create);
                 StreamReader sr = new StreamReader(fs, Encoding.Default);
                 StreamWriter sw = new StreamWriter(fs1, Encoding.Default);
                 string lin = null;

@@ -68,6 +68,9 @@ namespace dalbevex
         private static extern IntPtr GetDC(IntPtr hWnd);
 
         [DllImport("user32.dll")]
+        private static extern int ReleaseDC(IntPtr hWnd, IntPtr hDC);
+
+        [DllImport("user32.dll")]
         private static extern IntPtr GetWindowRect(IntPtr hWnd, ref RECT rect);
         
         [DllImport("user32.dll")]
@@ -591,9 +594,8 @@ namespace dalbevex
             {
                 RegistryKey softwareKey = Registry.LocalMachine.OpenSubKey("Software", true);
                 RegistryKey hotCaptureKey = softwareKey.CreateSubKey("alrovio");
-                // A missing value makes GetValue return null, ToString then throws, and the caller
-                // gets "". CreateSubKey creates the key even when only reading.
-                str = hotCaptureKey.GetValue(strSetting).ToString();
+                // A missing value reads as "". CreateSubKey creates the key even when only reading.
+                str = hotCaptureKey.GetValue(strSetting, "").ToString();
                 hotCaptureKey.Close();
                 softwareKey.Close();
             }
@@ -618,6 +620,7 @@ namespace dalbevex
             // 记下当前的矩形
             ControlPaint.DrawReversibleFrame(rect, color, FrameStyle.Thick);
             lastrect = rect;
+            ReleaseDC(IntPtr.Zero, hDC);
         }
         private void LoadProfilesTocbb()
         {
@@ -729,9 +732,9 @@ namespace dalbevex
                     return;
                 }
                 string strfileWMV = tbFileSave.Text;
-                // A dot at position 0 or none at all means no extension, so .wmv is added before
-                // the name is split.
-                if (strfileWMV.LastIndexOf(".") <= 0)
+                // A dot at the start of the file name or none in it means no extension, so .wmv is
+                // added before the name is split.
+                if (strfileWMV.LastIndexOf(".") <= strfileWMV.LastIndexOfAny(new char[] { '\\', '/' }) + 1)
                 {
                     strfileWMV += ".wmv";
                 }
@@ -825,9 +828,10 @@ namespace dalbevex
             catch (Exception weep)
             {
                 MessageBox.Show(weep.Message  + "\n\n" + weep.GetType().ToString());
+                return;
             }
-            // Validation failures above return early and skip this call. A thrown exception still
-            // reaches it, so the host is told "enabled" even when the start failed.
+            // Validation failures above return early and skip this call, and so does a thrown
+            // exception.
             if (eventEnableTime1 != null)
                 eventEnableTime1(true);
         }
@@ -897,6 +901,13 @@ namespace dalbevex
                             {
                                 int iAu = wea.get_AudioCodec(0);
                                 sp.EnumAudioCodec(iAu, out objAuFriendlyName);
+                            }
+                            catch (Exception excep )
+                            {
+                                
+                            }
+                            try
+                            {
                                 int iVd = wea.get_VideoCodec(0);
                                 sp.EnumVideoCodec(iVd, out objVdFriendlyName);
                             }
@@ -948,6 +959,7 @@ namespace dalbevex
             foreach (Control ccc in Controls)
                 ccc.Enabled = true;
             buttonCapPas.Enabled = false;
+            buttonCapPas.Text = "暂停录制";
             buttonCapStop.Enabled = false;
             buttonPlay.Enabled = true;
             if (CaptureTimeEnable1 != null)

@@ -14,29 +14,32 @@ namespace dalbevex
 	/// </summary>
 	public class copyRight
 	{
-		public copyRight(string fn)
+		public copyRight(string fn, string text)
 		{
-			Bitmap bmp=new Bitmap(fn);
-			Graphics g=Graphics.FromImage(bmp);//创建临时图片
-			IntPtr dc= g.GetHdc ();
-			IntPtr font=CreateFont ( 50,20,0,0,FW_HEAVY,1,0,0,0,0,0,0,FF_SWISS,"宋体");
-			// Text drawn between BeginPath and EndPath only builds a path. StrokePath then draws
-			// its outline with the current pen, so the letters come out hollow.
-			BeginPath ( dc) ;
-			// 1 is TRANSPARENT, declared below.
-			SetBkMode ( dc, 1 ) ;
-			IntPtr oldFont=SelectObject (dc ,  font ) ;
-			TextOut ( dc, 10, 0, @"this.textBox1.Text", @"this.textBox1.Text".Length * 2 ) ;
-			SelectObject ( dc,  oldFont ) ;
-			//EndPath（）：关闭当前的描绘完成路径闭合。
-			EndPath ( dc);
-			//StrokePath（）：使用线形笔画路径。
-			StrokePath ( dc ) ;
-			// The DC is released before Save so the GDI drawing is in the bitmap.
-			g.ReleaseHdc ( dc ) ;
-			// GDI+ keeps the source file locked while bmp exists, so the result is saved as BMP
-			// under a new name, fn plus "1".
-			bmp.Save(fn +"1",System.Drawing.Imaging.ImageFormat.Bmp);
+			using (Bitmap bmp=new Bitmap(fn))
+			using (Graphics g=Graphics.FromImage(bmp))//创建临时图片
+			{
+				IntPtr dc= g.GetHdc ();
+				IntPtr font=CreateFont ( 50,20,0,0,FW_HEAVY,1,0,0,0,0,0,0,FF_SWISS,"宋体");
+				// Text drawn between BeginPath and EndPath only builds a path. StrokePath then draws
+				// its outline with the current pen, so the letters come out hollow.
+				BeginPath ( dc) ;
+				// 1 is TRANSPARENT, declared below.
+				SetBkMode ( dc, 1 ) ;
+				IntPtr oldFont=SelectObject (dc ,  font ) ;
+				TextOut ( dc, 10, 0, text, text.Length ) ;
+				SelectObject ( dc,  oldFont ) ;
+				DeleteObject ( font ) ;
+				//EndPath（）：关闭当前的描绘完成路径闭合。
+				EndPath ( dc);
+				//StrokePath（）：使用线形笔画路径。
+				StrokePath ( dc ) ;
+				// The DC is released before Save so the GDI drawing is in the bitmap.
+				g.ReleaseHdc ( dc ) ;
+				// GDI+ keeps the source file locked while bmp exists, so the result is saved as BMP
+				// under a new name, fn plus "1".
+				bmp.Save(fn +"1",System.Drawing.Imaging.ImageFormat.Bmp);
+			}
 		}
         [DllImport("gdi32")]private static extern  IntPtr CreateFont (
          int H, // 逻辑高度 
@@ -81,7 +84,8 @@ namespace dalbevex
 			IntPtr  hdc     // 设备环境句柄
 			) ;
 		
-		[DllImport("gdi32")]
+		// Unicode, so nCount counts the characters of lpString.
+		[DllImport("gdi32", CharSet = CharSet.Unicode)]
 		private  static extern int TextOut (
 			IntPtr  hdc    ,  // 设备环境句柄
 			int x            ,  // 显示字符串的区域左上角的X坐标
@@ -92,6 +96,10 @@ namespace dalbevex
 		[DllImport("gdi32")]
 		private  static extern IntPtr SelectObject (
 			IntPtr  hdc    ,   // 设备环境句柄
+			IntPtr hObject        // GDI对象（如Font，Pen）
+			) ;
+		[DllImport("gdi32")]
+		private  static extern bool DeleteObject (
 			IntPtr hObject        // GDI对象（如Font，Pen）
 			) ;
 

@@ -602,19 +602,20 @@ namespace dalbevex
         private void picReSize(string fn)
         {
             bool added = false;
+            Image image = null;
             try
             {
-                Image image = new Bitmap(fn);
+                image = new Bitmap(fn);
                 this.Pictures.Add(new picInfo(fn, new Size(image.Width, image.Height)));
                 added = true;
                 Rectangle workingArea = Screen.GetWorkingArea(this);
                 if (image.Width > workingArea.Width)
                 {
-                    Graphics graphics = Graphics.FromImage(image);
+                    Graphics graphics;
                     Image image2 = new Bitmap(workingArea.Width - (((int) this.numericUpDown1.Value) * 2), workingArea.Height - (((int) this.numericUpDown1.Value) * 2));
                     graphics = Graphics.FromImage(image2);
                     graphics.DrawImage(image, new Rectangle(0, 0, image2.Width, image2.Height), new Rectangle(0, 0, image.Width, image.Height), GraphicsUnit.Pixel);
-                    string filename = Application.StartupPath + @"\temp\" + Path.GetFileNameWithoutExtension(fn) + ".jpeg";
+                    string filename = Application.StartupPath + @"\temp\" + Path.GetFileNameWithoutExtension(fn) + "_" + fn.GetHashCode().ToString("x8") + ".jpeg";
                     if (!this.logined)
                     {
                         FontStyle strikeout = FontStyle.Regular;
@@ -627,12 +628,17 @@ namespace dalbevex
                     }
                     image2.Save(filename, ImageFormat.Jpeg);
                     this.Pictures[this.Pictures.Count - 1] = new picInfo(filename, new Size(image2.Width, image2.Height));
+                    graphics.Dispose();
                     image2.Dispose();
                 }
                 image.Dispose();
             }
             catch (Exception exception)
             {
+                if (image != null)
+                {
+                    image.Dispose();
+                }
                 if (added)
                 {
                     this.Pictures.RemoveAt(this.Pictures.Count - 1);
@@ -708,7 +714,7 @@ namespace dalbevex
                                             SizeF ef2 = graphics.MeasureString("新锐幻灯片 www.vendor.example", new Font("宋体", (float) emSize, strikeout));
                                             graphics.DrawString("新锐幻灯片 www.vendor.example", new Font("宋体", (float) emSize, strikeout), new SolidBrush(Color.Red), new RectangleF(((bitmap2.Width - ef2.Width) - 5f) / 2f, ((bitmap2.Height - ef2.Height) - 10f) / 2f, ef2.Width, 100f));
                                             graphics.DrawRectangle(new Pen(Color.BurlyWood), ((bitmap2.Width - ef2.Width) - 6f) / 2f, ((bitmap2.Height - ef2.Height) - 14f) / 2f, ef2.Width, ef2.Height);
-                                            this.LoadedImage = Application.StartupPath + @"\temp\" + Path.GetFileNameWithoutExtension(this.LoadedImage) + ".jpeg";
+                                            this.LoadedImage = Application.StartupPath + @"\temp\" + Path.GetFileNameWithoutExtension(this.LoadedImage) + "_" + this.LoadedImage.GetHashCode().ToString("x8") + ".jpeg";
                                             bitmap.Dispose();
                                             bitmap2.Save(this.LoadedImage, ImageFormat.Jpeg);
                                             this.Pictures[this.CurPicture] = new picInfo(this.LoadedImage, new Size(bitmap2.Width, bitmap2.Height));
@@ -720,7 +726,7 @@ namespace dalbevex
                                             SizeF ef2 = graphics.MeasureString("新锐幻灯片 www.vendor.example", new Font("宋体", (float) emSize, strikeout));
                                             graphics.DrawString("新锐幻灯片 www.vendor.example", new Font("宋体", (float) emSize, strikeout), new SolidBrush(Color.Red), new RectangleF(((bitmap.Width - ef2.Width) - 5f) / 2f, ((bitmap.Height - ef2.Height) - 10f) / 2f, ef2.Width, 100f));
                                             graphics.DrawRectangle(new Pen(Color.BurlyWood), ((bitmap.Width - ef2.Width) - 6f) / 2f, ((bitmap.Height - ef2.Height) - 14f) / 2f, ef2.Width, ef2.Height);
-                                            this.LoadedImage = Application.StartupPath + @"\temp\" + Path.GetFileNameWithoutExtension(this.LoadedImage) + ".jpeg";
+                                            this.LoadedImage = Application.StartupPath + @"\temp\" + Path.GetFileNameWithoutExtension(this.LoadedImage) + "_" + this.LoadedImage.GetHashCode().ToString("x8") + ".jpeg";
                                             bitmap.Save(this.LoadedImage, ImageFormat.Jpeg);
                                             this.Pictures[this.CurPicture] = new picInfo(this.LoadedImage, new Size(bitmap.Width, bitmap.Height));
                                             bitmap.Dispose();
@@ -741,7 +747,7 @@ namespace dalbevex
                                 Bitmap bitmap3 = new Bitmap(this.LoadedImage);
                                 try
                                 {
-                                    this.LoadedImage = Application.StartupPath + @"\temp\" + Path.GetFileNameWithoutExtension(this.LoadedImage) + ".bmp";
+                                    this.LoadedImage = Application.StartupPath + @"\temp\" + Path.GetFileNameWithoutExtension(this.LoadedImage) + "_" + this.LoadedImage.GetHashCode().ToString("x8") + ".bmp";
                                     bitmap3.Save(this.LoadedImage, ImageFormat.Bmp);
                                     this.Pictures[this.CurPicture] = new picInfo(this.LoadedImage, new Size(bitmap3.Width, bitmap3.Height));
                                 }
