@@ -97,6 +97,39 @@ namespace dalbevex.Tests
         }
 
         [Fact]
+        public void TheShownPageIsSavedAsAJpegAndTheSlideTimerRunsOnAfterTheDialog()
+        {
+            string d = Priv.TempDir("jpg");
+            string file = Path.Combine(d, "page.jpg");
+            try
+            {
+                using (mainForm form = Shown(d, file))
+                {
+                    DocumentTests.ThreePages(form, d);
+                    Timer timer1 = Priv.Get<Timer>(form, "timer1");
+                    timer1.Start();
+                    // The open dialog deactivates the form, as a window manager reports it.
+                    var deactivate = new Timer { Interval = 50 };
+                    deactivate.Tick += delegate
+                    {
+                        if (!Application.OpenForms.OfType<Form>().Any(f => f.Modal)) return;
+                        deactivate.Dispose();
+                        Priv.Call(form, "Form3_Deactivate", form, EventArgs.Empty);
+                    };
+                    deactivate.Start();
+                    Priv.Call(form, "当前另存为jpg文件ToolStripMenuItem_Click", null, EventArgs.Empty);
+                    using (Bitmap b = new Bitmap(file)) Assert.Equal(Priv.Get<Control>(form, "axPicShowX1").Size, b.Size);
+                    Assert.True(timer1.Enabled);
+                    timer1.Stop();
+                }
+            }
+            finally
+            {
+                Directory.Delete(d, true);
+            }
+        }
+
+        [Fact]
         public void EveryPageOfADocumentBecomesOneJpeg()
         {
             string d = Priv.TempDir("jpg");

@@ -34,6 +34,22 @@ namespace dalbevex.Tests
                 // The player holds the announced entry alone, so that entry is the one it plays.
                 var items = Priv.Get<List<WMPLib.IWMPMedia>>(Priv.Get<object>(Priv.Get<object>(form, "背景音乐play"), "axWindowsMediaplayer1"), "items");
                 Assert.Equal(shown.Last(), Path.GetFileName(Assert.Single(items).sourceURL));
+                // The change log keeps each value in its own column and reads it back from there.
+                Assert.Contains("<beizhu>添加:MT0</beizhu>", File.ReadAllText(Files[1]));
+                Assert.Equal("添加:MT0", new updateListElementIO().read(0)[0].beiZhu);
+
+                // A list emptied in the dialog is saved empty.
+                Playlist(form, dlg =>
+                {
+                    foreach (ListViewItem item in Priv.Get<ListView>(dlg, "lvY").Items)
+                        item.Selected = true;
+                    Priv.Call(dlg, "btn剔出_Click", dlg, EventArgs.Empty);
+                    if (Priv.Get<Button>(dlg, "btn保存").Enabled)
+                        Priv.Call(dlg, "btn保存_Click", dlg, EventArgs.Empty);
+                });
+                int rows = -1;
+                Playlist(form, dlg => rows = Priv.Get<ListView>(dlg, "lvY").Items.Count);
+                Assert.Equal(0, rows);
             });
         }
 

@@ -71,6 +71,74 @@ namespace dalbevex.Tests
         }
 
         [Fact]
+        public void PicturesOfOneNameKeepTheirOwnCopiesAndAWideGifIsTaken()
+        {
+            string dir = Priv.TempDir("pics-");
+            try
+            {
+                var names = new Queue<string>();
+                List<string> seen;
+                using (mainForm form = Chosen(dir, names, out seen))
+                {
+                    // Added to the list: a red one.png from another folder, and a GIF wider than the screen.
+                    string other = Directory.CreateDirectory(Path.Combine(dir, "other")).FullName;
+                    using (Bitmap b = new Bitmap(320, 240))
+                    {
+                        using (Graphics g = Graphics.FromImage(b)) g.Clear(Color.Red);
+                        b.Save(Path.Combine(other, "one.png"));
+                    }
+                    using (Bitmap b = new Bitmap(Screen.PrimaryScreen.WorkingArea.Width + 200, 100)) b.Save(Path.Combine(other, "wide.gif"), System.Drawing.Imaging.ImageFormat.Gif);
+                    names.Enqueue("\"" + Path.Combine(other, "one.png") + "\" \"" + Path.Combine(other, "wide.gif") + "\"");
+                    Priv.Call(form, "button1_Click", null, EventArgs.Empty);
+                    Assert.Equal(new[] { "one.png", "two.jpg", "one.png", "wide.gif" }, Rows(form));
+                    Assert.Single(seen);
+
+                    for (int i = 0; i < 4; i++)
+                        Priv.Call(form, "button6_Click", null, EventArgs.Empty);
+                    string[] copies = Priv.Get<ArrayList>(form, "Pictures").Cast<picInfo>().Select(p => p.fn).ToArray();
+                    Assert.NotEqual(copies[0], copies[2]);
+                    using (Bitmap b = new Bitmap(copies[0])) Assert.True(b.GetPixel(2, 2).R < 60);
+                    using (Bitmap b = new Bitmap(copies[2])) Assert.True(b.GetPixel(2, 2).R > 200);
+                    form.Hide();
+                }
+            }
+            finally { Directory.Delete(dir, true); }
+        }
+
+        [Fact]
+        public void DraggingTheNextPictureToTheFrontShowsItNextAndLeavingTheListKeepsTheSpeed()
+        {
+            string dir = Priv.TempDir("pics-");
+            try
+            {
+                List<string> seen;
+                using (mainForm form = Chosen(dir, new Queue<string>(), out seen))
+                {
+                    ListView list = Priv.Get<ListView>(form, "listView1");
+                    Timer timer1 = Priv.Get<Timer>(form, "timer1");
+                    int interval = Priv.Get<TrackBar>(form, "trackBar1").Value * 1000;
+                    DragEventArgs drag = new DragEventArgs(new DataObject(list.Items[1]), 0, 0, 0, DragDropEffects.Move, DragDropEffects.Move);
+                    // A drag that passes over the list and ends elsewhere leaves the timer as it was.
+                    Priv.Call(form, "myListView_DragEnter", list, drag);
+                    Priv.Call(form, "myListView_DragLeave", list, EventArgs.Empty);
+                    Assert.Equal(interval, timer1.Interval);
+
+                    // one.png is shown, so two.jpg is next; dropped before one.png, it stays next.
+                    Priv.Call(form, "myListView_DragEnter", list, drag);
+                    list.InsertionMark.Index = 0;
+                    list.InsertionMark.AppearsAfterItem = false;
+                    Priv.Call(form, "myListView_DragDrop", list, drag);
+                    Assert.Equal(new[] { "two.jpg", "one.png" }, Rows(form));
+                    Priv.Call(form, "button6_Click", null, EventArgs.Empty);
+                    Assert.Equal("two.jpg", Path.GetFileName(Priv.Get<string>(form, "ShownImage")));
+                    Assert.Equal(interval, timer1.Interval);
+                    form.Hide();
+                }
+            }
+            finally { Directory.Delete(dir, true); }
+        }
+
+        [Fact]
         public void APictureListSavesReopensAndReopensFromTheRecentMenu()
         {
             string dir = Priv.TempDir("pics-");

@@ -72,6 +72,7 @@ namespace dalbevex
                     // The minimum size becomes the size of "II" in the chosen font.
                     this.MinimumSize = getMinimumSize();
                 }
+                dlg.Dispose();
             }
         }
 
@@ -149,6 +150,7 @@ namespace dalbevex
             SizeF size;
             Graphics g1 = this.CreateGraphics();
             size = g1.MeasureString("II", this.Font);
+            g1.Dispose();
             return new Size((int)size.Width, (int)size.Height);
 
         }
@@ -163,6 +165,7 @@ namespace dalbevex
             Graphics g1 = this.CreateGraphics();
             // The extra "I" adds one character of width beyond the text.
             size = g1.MeasureString(this.Text + "I", this.Font);
+            g1.Dispose();
             return new Size((int)size.Width, (int)size.Height);
 
         }

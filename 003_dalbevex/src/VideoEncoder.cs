@@ -48,13 +48,14 @@ namespace dalbevex
             }
             catch (Exception ex)
             {
+                // A half-built encoder is not handed out: the caller gets the failure.
+                throw;
             }
         }
         [STAThread]
         public int startEncoding()
         {
-            // Returns 0 after Start, or -1 on any exception, including a null Encoder left by a
-            // failed constructor.
+            // Returns 0 after Start, or -1 on any exception.
             try
             {
                 Encoder.PrepareToEncode(true);
@@ -67,8 +68,7 @@ namespace dalbevex
             return 0;
         }
         /// <summary>
-        /// Replaces the placeholder metadata from the constructor. This throws if construction
-        /// failed before Descr was set.
+        /// Replaces the placeholder metadata from the constructor.
         /// </summary>
         public void setFileInfo(string AuthorName, string CopyrightInfo, string FileDescription, string RatingInfo, string TitleInfo)
         {
@@ -100,9 +100,6 @@ namespace dalbevex
             }
         }
 
-        /// <summary>
-        /// Throws if the constructor failed before Encoder was created.
-        /// </summary>
         public void stopEncoder()
         {
             Encoder.Stop();

@@ -88,9 +88,10 @@ namespace dalbevex
 			try
 			{
 				myDs = new DataSet();
-                FileStream fsRead = new FileStream(strDataFile, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
-                myDs.ReadXml(strDataFile);
-                fsRead.Close();
+                using (FileStream fsRead = new FileStream(strDataFile, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
+                {
+                    myDs.ReadXml(strDataFile);
+                }
 			}
 			catch(Exception ex)
 			{
@@ -105,13 +106,14 @@ namespace dalbevex
 		/// <summary>
 		/// 保存XML数据库
 		/// </summary>
-		void Save()
+		bool Save()
 		{
 			try
 			{
                 // The schema is written with the data so that reopening the file restores the
                 // column types.
                 myDs.WriteXml(strDataFile, XmlWriteMode.WriteSchema);				
+				return true;
 			}
 			catch(Exception ex)
 			{
@@ -120,6 +122,7 @@ namespace dalbevex
 				xmlLog.StrDepartment = "保存XML数据";
 				xmlLog.StrFileName = "Com.Sem.Tools.XmlDataBase";
 				xmlLog.StrDescription = ex.Message;
+				return false;
 			}
 		}
 
@@ -173,8 +176,7 @@ namespace dalbevex
 					dr[strFields[i]] = strData[i];
 				}
 				myDs.Tables[0].Rows.Add(dr);				
-				Save();
-				return true;
+				return Save();
 			}
 			catch(Exception ex)
 			{
@@ -207,8 +209,7 @@ namespace dalbevex
 						dr[i][strFields[j]] = strData[j];
 					}
 				}
-				Save();
-				return true;
+				return Save();
 			}
 			catch(Exception ex)
 			{
@@ -236,8 +237,7 @@ namespace dalbevex
 				// Without a filter all rows go.
 				foreach(DataRow r in dr)
 					r.Delete();				
-				Save();
-				return true;
+				return Save();
 			}
 			catch(Exception ex)
 			{
@@ -318,9 +318,8 @@ namespace dalbevex
 			// Only the template's schema is read, so the file starts with empty tables.
 			myDs.ReadXmlSchema(strTemplateFile);
 
-			// Save catches its own errors, so this returns true whenever the schema loads.
-			Save();
-			return true;
+			// Returns false when the file cannot be written.
+			return Save();
 		}
 
 		/// <summary>

@@ -143,6 +143,7 @@ namespace dalbevex
                                     image.Dispose();
                                     bitmap.Save(this.LoadedImage, ImageFormat.Jpeg);
                                     this.Pictures[this.CurPicture] = new picInfo(this.LoadedImage, bitmap.Size);
+                                    graphics.Dispose();
                                     bitmap.Dispose();
                                 }
                                 else
@@ -153,6 +154,7 @@ namespace dalbevex
                                     this.LoadedImage = (System.Windows.Forms.Application.StartupPath + @"\temp\") + (Path.GetFileNameWithoutExtension(this.LoadedImage) + "_" + this.LoadedImage.GetHashCode().ToString("x8") + ".jpeg");
                                     image.Save(this.LoadedImage, ImageFormat.Jpeg);
                                     this.Pictures[this.CurPicture] = new picInfo(this.LoadedImage, image.Size);
+                                    graphics.Dispose();
                                     image.Dispose();
                                 }
                             }
@@ -264,8 +266,8 @@ namespace dalbevex
                 double num = 0.0;
                 Random random = new Random();
                 num = random.NextDouble();
-                // NextDouble is below 1, so the product ranges from 0 up to StyleCount - 1.
-                this.axPicShowX1.Style = (byte) ((int) (num * this.StyleCount));
+                // NextDouble is below 1, so the style ranges from 1 up to StyleCount.
+                this.axPicShowX1.Style = (byte) ((int) (num * this.StyleCount) + 1);
             }
             if (this.StyleradioButton2.Checked)
             {

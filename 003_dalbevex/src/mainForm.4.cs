@@ -452,6 +452,10 @@ namespace dalbevex
                     g1.ReleaseHdc(hdc1);
 
                     curBmp.Save(Application.StartupPath + "\\Myplay.bmp", System.Drawing.Imaging.ImageFormat.Bmp);
+                    g1.Dispose();
+                    g2.Dispose();
+                    curBmp.Dispose();
+                    DeleteDC(hdc2);
                 }
             }
             catch { }
@@ -558,7 +562,6 @@ namespace dalbevex
                         this.pictureBox1.Size = new Size(0, 0);
                     }
                     this.pictureBox1.SendToBack();
-                    this.pictureBox1.Image = null;
                     try
                     {
                         if (this.pictureBox1 != null)

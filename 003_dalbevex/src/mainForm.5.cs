@@ -56,7 +56,7 @@ namespace dalbevex
 								}
 								else
 								{
-									this.regionPath = new System.Drawing.Drawing2D.GraphicsPath(new Point[]{new Point(newPoint.StartP.X, newPoint.StartP.Y - 10), new Point(newPoint.EndP.X, newPoint.StartP.Y - 10), new Point(newPoint.EndP.X, newPoint.EndP.Y + 10), new Point(newPoint.StartP.X, newPoint.EndP.Y + 10), new Point(newPoint.StartP.X, newPoint.StartP.Y - 10)}, new byte[]{0, 1, 1, 1, 1});
+									this.regionPath = new System.Drawing.Drawing2D.GraphicsPath(new Point[]{new Point(newPoint.StartP.X, newPoint.StartP.Y - 10), new Point(newPoint.EndP.X, newPoint.EndP.Y - 10), new Point(newPoint.EndP.X, newPoint.EndP.Y + 10), new Point(newPoint.StartP.X, newPoint.StartP.Y + 10), new Point(newPoint.StartP.X, newPoint.StartP.Y - 10)}, new byte[]{0, 1, 1, 1, 1});
 								}
 								this.regionPath.CloseFigure();
 								regionCollection.Add(new Region(regionPath));
@@ -171,8 +171,7 @@ namespace dalbevex
 		/// </summary>
 		private void  Drawing_MouseUp()
 		{
-			System.Drawing.Graphics gr = this.CreateGraphics();
-			gr = System.Drawing.Graphics.FromHwndInternal(pictureBox1.Handle);
+			System.Drawing.Graphics gr = System.Drawing.Graphics.FromHwndInternal(pictureBox1.Handle);
 			
 			switch (newType)
 			{
@@ -230,6 +229,7 @@ namespace dalbevex
 			}
 			
 			drawingList.DrawList(gr);
+			gr.Dispose();
 		}
         /// <summary>
         /// Undo and redo are enabled from the stack sizes on every paint. The shape being dragged
@@ -740,8 +740,8 @@ namespace dalbevex
         }
 
         /// <summary>
-        /// Auto-advance is slowed tenfold while a slide is dragged. The drop restores it from
-        /// trackBar1, in seconds times 1000.
+        /// Auto-advance is slowed tenfold while a slide is dragged over the list. Leaving the list
+        /// or the drop restores it from trackBar1, in seconds times 1000.
         /// </summary>
         private void myListView_DragEnter(object sender, DragEventArgs e)
         {
@@ -776,6 +776,7 @@ namespace dalbevex
         {
             // An index of -1 hides the mark. DragDrop treats -1 as nothing to do.
             listView1.InsertionMark.Index = -1;
+            timer1.Interval = trackBar1.Value * 1000;
         }
 
         /// <summary>
@@ -808,15 +809,20 @@ namespace dalbevex
                 Pictures2.Insert(targetIndex, tmp2);
                 Pictures2.RemoveAt(removeIndex);
 
-                // Keeps CurPicture on the same slide when the dragged one crosses it. For example,
-                // with source 1, current 3 and target 5, the current slide moves from 3 to 2.
+                // Keeps CurPicture on the same slide when the dragged one crosses it, is dropped at
+                // it or is it. For example, with source 1, current 3 and target 5, the current
+                // slide moves from 3 to 2.
                 if (CurPicture < targetIndex && selectedLVI.Index < CurPicture)
                 {
                     CurPicture--;
                 }
-                else if (CurPicture > targetIndex && selectedLVI.Index > CurPicture)
+                else if (CurPicture >= targetIndex && selectedLVI.Index > CurPicture)
                 {
                     CurPicture++;
+                }
+                else if (selectedLVI.Index == CurPicture)
+                {
+                    CurPicture = targetIndex <= CurPicture ? targetIndex : targetIndex - 1;
                 }
                 // A ListViewItem cannot sit in a ListView twice, so a clone is inserted.
                 // selectedLVI is removed only afterwards, because Pictures was indexed by its

@@ -94,9 +94,9 @@ namespace dalbevex
 
         private void 转换成PowerPoint文件ToolStripMenuItem_Click(object sender, System.EventArgs e)
         {
-            // The timer state is saved before stopping so that both the OK and cancel paths can
-            // restore it from settings.
-            this.SaveSetting("timer1.Enabled", System.Convert.ToString(this.timer1.Enabled));
+            // The timer state is kept before stopping so that both the OK and cancel paths can
+            // restore it; the Deactivate handler that the dialog raises writes its own setting.
+            bool timerEnabled = this.timer1.Enabled;
             this.timer1.Stop();
             this.openFileDialog1.FileName = "";
             this.openFileDialog1.Multiselect = false;
@@ -248,12 +248,12 @@ namespace dalbevex
                 this.timer2.Stop();
                 System.Windows.Forms.Application.DoEvents();
                 // The timer comes back as it was before the export, not unconditionally on.
-                this.timer1.Enabled = System.Convert.ToBoolean(this.LoadSetting("timer1.Enabled"));
+                this.timer1.Enabled = timerEnabled;
             }
             else
             {
                 this.openFileDialog1.CheckFileExists = true;
-                this.timer1.Enabled = System.Convert.ToBoolean(this.LoadSetting("timer1.Enabled"));
+                this.timer1.Enabled = timerEnabled;
                 return;
             }
         }
@@ -701,7 +701,8 @@ namespace dalbevex
         }
         private void 转换成jpg文件ToolStripMenuItem_Click(object sender, System.EventArgs e)
         {
-            this.SaveSetting("timer1.Enabled", System.Convert.ToString(this.timer1.Enabled));
+            // Kept here, apart from the setting that the Deactivate handler writes during the dialog.
+            bool timerEnabled = this.timer1.Enabled;
             this.timer1.Stop();
             this.openFileDialog1.FileName = "";
             this.openFileDialog1.Multiselect = false;
@@ -714,7 +715,7 @@ namespace dalbevex
             if (this.openFileDialog1.ShowDialog() != System.Windows.Forms.DialogResult.OK)
             {
                 this.openFileDialog1.CheckFileExists = true;
-                this.timer1.Enabled = System.Convert.ToBoolean(this.LoadSetting("timer1.Enabled"));
+                this.timer1.Enabled = timerEnabled;
                 return;
             }
             {
@@ -795,7 +796,7 @@ namespace dalbevex
                 Thread.Sleep(10);
                 this.timer2.Stop();
                 System.Windows.Forms.Application.DoEvents();
-                this.timer1.Enabled = System.Convert.ToBoolean(this.LoadSetting("timer1.Enabled"));
+                this.timer1.Enabled = timerEnabled;
             }
         }
 

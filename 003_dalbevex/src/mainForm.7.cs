@@ -155,7 +155,7 @@ namespace dalbevex
             {
                 RegistryKey retkey = Registry.LocalMachine.OpenSubKey("Software", true);
                 RegistryKey subkey = retkey.CreateSubKey("新锐幻灯片");
-                strUsb = subkey.GetValue(strSetting).ToString();
+                strUsb = subkey.GetValue(strSetting, "").ToString();
                 subkey.Close();
                 retkey.Close();
             }
@@ -220,9 +220,9 @@ namespace dalbevex
         /// </summary>
         private void 当前另存为jpg文件ToolStripMenuItem_Click(object sender, System.EventArgs e)
         {
-            // The timer state is stashed under the same registry value the Deactivate handler
-            // uses, and it is restored on every exit path.
-            SaveSetting("timer1.Enabled", Convert.ToString(timer1.Enabled));
+            // The timer state is kept here, apart from the registry value that the Deactivate
+            // handler writes while the dialog is open, and it is restored on every exit path.
+            bool timerEnabled = timer1.Enabled;
             this.timer1.Stop();
             openFileDialog1.FileName = "";
             openFileDialog1.Multiselect = false;
@@ -236,7 +236,7 @@ namespace dalbevex
             {
                 openFileDialog1.CheckFileExists = true;
 
-                timer1.Enabled = Convert.ToBoolean(LoadSetting("timer1.Enabled"));
+                timer1.Enabled = timerEnabled;
 
                 return;
             }
@@ -291,6 +291,10 @@ namespace dalbevex
                         myG.ReleaseHdc(hdcScrn);
                         gp.ReleaseHdc(hDCBitmap);
                         bmp.Save(openFileDialog1.FileName, ImageFormat.Jpeg);
+                        gp.Dispose();
+                        myG.Dispose();
+                        bmp.Dispose();
+                        DeleteDC(MydcScrn);
                     }
                 }
                 this.PicNameStatusLabel2.Text = "当前页面已保存。";
@@ -306,7 +310,7 @@ namespace dalbevex
             System.Threading.Thread.Sleep(10);
             this.timer2.Stop();
             Application.DoEvents();
-            timer1.Enabled = Convert.ToBoolean(LoadSetting("timer1.Enabled"));
+            timer1.Enabled = timerEnabled;
         }
 
         private void Capturetimer3_Tick(object sender, System.EventArgs e)

@@ -48,6 +48,9 @@ namespace dalbevex
             string lpszOutput, // 无用，可以设定位NULL
             IntPtr lpInitData  // 任意的打印机数据
         );
+
+        [DllImport("gdi32.dll")]
+        private static extern bool DeleteDC(IntPtr hdc);
         #endregion
 
         #region MEMBERS

@@ -297,10 +297,8 @@ namespace dalbevex
                 this.lvY.Select();
             }
             catch{}
-            // Save is enabled only while items remain.
-            if(this.lvY.Items.Count>0)
-            {this.btn保存.Enabled=true;}else
-            {this.btn保存.Enabled=false;}
+            // Save is enabled, also when no items remain, so an emptied list can be written.
+            this.btn保存.Enabled=true;
   
         }
 
@@ -355,8 +353,8 @@ namespace dalbevex
                 playItem.beiZhu=ofd.FileName;
                 PlayItemArrary.Add(playItem);
 
-                // The timestamp is local time formatted with the "u" pattern.
-                updateItemArray.Add(new updateListElement(DateTime.Now.ToString("u"),"播放任务列表",playItem.itemIndex,"添加:MT"+playItem.itemIndex.ToString(),"本机","本机"));
+                // The timestamp is universal time formatted with the "u" pattern.
+                updateItemArray.Add(new updateListElement(DateTime.UtcNow.ToString("u"),"播放任务列表",playItem.itemIndex,"添加:MT"+playItem.itemIndex.ToString(),"本机","本机"));
                 this.lvY.Items.Clear();
                 this.arrayTolistview();
                 this.lvY.Refresh();
@@ -399,8 +397,8 @@ namespace dalbevex
 
         /// <summary>
         /// Reads a value under HKEY_LOCAL_MACHINE\Software\新锐幻灯片 and creates the key if it is
-        /// missing. Any failure returns an empty string, including a missing value (GetValue gives
-        /// null) or no write access to HKLM.
+        /// missing. A missing value, or any failure such as no write access to HKLM, returns an
+        /// empty string.
         /// </summary>
         private string LoadSetting(string strSetting)
         {
@@ -413,7 +411,7 @@ namespace dalbevex
                 //若该主键存在，获取该主键的引用
                 RegistryKey key;
                 key = regkey.CreateSubKey("新锐幻灯片");
-                strReturn = key.GetValue(strSetting).ToString();
+                strReturn = key.GetValue(strSetting, "").ToString();
                 key.Close();
                 regkey.Close();
             }

@@ -26,12 +26,14 @@ namespace dalbevex
             bool l;
             l = false;
              this.FN = Path.GetFileName(fn);
-            appPath = appPath + "\\" + FN;
+            // A local, so a second call on this instance exports beside the first.
+            string appPath = this.appPath + "\\" + FN;
            
             // Any COM failure while starting PowerPoint or exporting makes loadFile return false.
+            PowerPoint.ApplicationClass powerpoint = null;
             try
             {
-                PowerPoint.ApplicationClass powerpoint = new PowerPoint.ApplicationClass();
+                powerpoint = new PowerPoint.ApplicationClass();
                 PowerPoint.Presentation pptSlide;
 
                 // 调用powerpoint
@@ -71,6 +73,11 @@ namespace dalbevex
             catch
             {
                 l = false;
+            }
+            finally
+            {
+                // Quitting also closes a presentation that a failure left open.
+                if (powerpoint != null) powerpoint.Quit();
             }
             return l;
         }

@@ -103,6 +103,8 @@ namespace dalbevex
             // The returned position is where the next page continues.
             EndPoint = prtf.Print(EndPoint, prtf.TextLength, new RectangleF(1, 1, rect.Width * 1.05f, rect.Height * 1.05f), rect, _Graphics);
             _Bitmap.Save(_Return, System.Drawing.Imaging.ImageFormat.Jpeg);
+            _Graphics.Dispose();
+            _Bitmap.Dispose();
             GC.Collect();
             return _Return;
         }

@@ -67,7 +67,7 @@ namespace dalbevex
 				mpes=new updateListElement[Row.Length];
 				foreach(DataRow drow in Row)
 				{
-					mpes[i]=new updateListElement(drow["updateTime"].ToString(),drow["playtype"].ToString(),int.Parse(drow["itemindex"].ToString()),drow["Who"].ToString(),drow["addr"].ToString(),drow["beizhu"].ToString());
+					mpes[i]=new updateListElement(drow["updateTime"].ToString(),drow["playtype"].ToString(),int.Parse(drow["itemindex"].ToString()),drow["beizhu"].ToString(),drow["Who"].ToString(),drow["addr"].ToString());
 					i++;
 				}
 			}
@@ -85,7 +85,7 @@ namespace dalbevex
 				mpes=new updateListElement[Row.Length];
 				foreach(DataRow drow in Row)
 				{
-					mpes[i]=new updateListElement(drow["updateTime"].ToString(),drow["playtype"].ToString(),int.Parse(drow["itemindex"].ToString()),drow["Who"].ToString(),drow["addr"].ToString(),drow["beizhu"].ToString());
+					mpes[i]=new updateListElement(drow["updateTime"].ToString(),drow["playtype"].ToString(),int.Parse(drow["itemindex"].ToString()),drow["beizhu"].ToString(),drow["Who"].ToString(),drow["addr"].ToString());
 					i++;
 				}
 			}
@@ -114,7 +114,7 @@ namespace dalbevex
 				mpes=new updateListElement[Row.Length];
 				foreach(DataRow drow in Row)
 				{
-					mpes[i]=new updateListElement(drow["updateTime"].ToString(),drow["playtype"].ToString(),int.Parse(drow["itemindex"].ToString()),drow["Who"].ToString(),drow["addr"].ToString(),drow["beizhu"].ToString());
+					mpes[i]=new updateListElement(drow["updateTime"].ToString(),drow["playtype"].ToString(),int.Parse(drow["itemindex"].ToString()),drow["beizhu"].ToString(),drow["Who"].ToString(),drow["addr"].ToString());
 					i++;
 				}
 			}
@@ -143,7 +143,7 @@ namespace dalbevex
                 mpes = new updateListElement();
                 foreach (DataRow drow in Row)
                 {
-                    mpes = new updateListElement(drow["updateTime"].ToString(), drow["playtype"].ToString(), int.Parse(drow["itemindex"].ToString()), drow["Who"].ToString(), drow["addr"].ToString(), drow["beizhu"].ToString());
+                    mpes = new updateListElement(drow["updateTime"].ToString(), drow["playtype"].ToString(), int.Parse(drow["itemindex"].ToString()), drow["beizhu"].ToString(), drow["Who"].ToString(), drow["addr"].ToString());
                     i++;
                 }
             }
@@ -160,7 +160,7 @@ namespace dalbevex
 				mpes=new updateListElement[Row.Length];
 				foreach(DataRow drow in Row)
 				{
-					mpes[i]=new updateListElement(drow["updateTime"].ToString(),drow["playtype"].ToString(),int.Parse(drow["itemindex"].ToString()),drow["Who"].ToString(),drow["addr"].ToString(),drow["beizhu"].ToString());
+					mpes[i]=new updateListElement(drow["updateTime"].ToString(),drow["playtype"].ToString(),int.Parse(drow["itemindex"].ToString()),drow["beizhu"].ToString(),drow["Who"].ToString(),drow["addr"].ToString());
 					i++;
 				}
 			}
@@ -177,7 +177,7 @@ namespace dalbevex
 				pes=new updateListElement[xd.MyDs.Tables[0].Rows.Count];
 				foreach(DataRow drow in xd.MyDs.Tables[0].Rows)
 				{
-					pes[i]=new updateListElement(drow["updateTime"].ToString(),drow["playtype"].ToString(),int.Parse(drow["itemindex"].ToString()),drow["Who"].ToString(),drow["addr"].ToString(),drow["beizhu"].ToString());
+					pes[i]=new updateListElement(drow["updateTime"].ToString(),drow["playtype"].ToString(),int.Parse(drow["itemindex"].ToString()),drow["beizhu"].ToString(),drow["Who"].ToString(),drow["addr"].ToString());
 					i++;
 				}
 			}
@@ -194,7 +194,7 @@ namespace dalbevex
 		{			
 			lock(this) 
 			{
-				xd.StrData=new string[]{pe.updatetime.ToString(),pe.playType.ToString(),pe.itemIndex.ToString(),pe.beiZhu.ToString(),pe.who.ToString(),pe.Addr.ToString()}; // 更新的字段值
+				xd.StrData=new string[]{pe.updatetime.ToString(),pe.playType.ToString(),pe.itemIndex.ToString(),pe.who.ToString(),pe.Addr.ToString(),pe.beiZhu.ToString()}; // 更新的字段值
 				xd.StrSort="itemIndex";
 				xd.StrFilter="itemIndex="+pe.itemIndex.ToString()+" and playtype='"+pe.playType.ToString()+"'";
 				xd.Delete();
@@ -210,7 +210,7 @@ namespace dalbevex
 		{			
 			lock(this) 
 			{
-				xd.StrData=new string[]{pe.updatetime.ToString(),pe.playType.ToString(),pe.itemIndex.ToString(),pe.beiZhu.ToString(),pe.who.ToString(),pe.Addr.ToString()}; // 插入的字段值
+				xd.StrData=new string[]{pe.updatetime.ToString(),pe.playType.ToString(),pe.itemIndex.ToString(),pe.who.ToString(),pe.Addr.ToString(),pe.beiZhu.ToString()}; // 插入的字段值
 				xd.Insert();	// 执行插入
 			}
 		}

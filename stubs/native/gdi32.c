@@ -1,5 +1,5 @@
-/* Stands in for gdi32.dll's CreateDC("DISPLAY") and BitBlt: a GDI+ graphics on the X root
-   window as the screen DC, and SRCCOPY copies of screen pixels into a destination graphics. */
+/* Stands in for gdi32.dll's CreateDC("DISPLAY"), DeleteDC and BitBlt: a GDI+ graphics on the X
+   root window as the screen DC, and SRCCOPY copies of screen pixels into a destination graphics. */
 #include <X11/Xlib.h>
 #include <X11/Xutil.h>
 #include <stdlib.h>
@@ -11,6 +11,7 @@ int GdipDrawImageRectI(void *graphics, void *image, int x, int y, int w, int h);
 int GdipDisposeImage(void *image);
 int GdipGetDC(void *graphics, void **hdc);
 int GdipReleaseDC(void *graphics, void *hdc);
+int GdipDeleteGraphics(void *graphics);
 
 static Display *dpy;
 
@@ -20,6 +21,11 @@ void *CreateDC(const char *driver, const char *device, const char *output, void 
     if (!driver || strcasecmp(driver, "DISPLAY") || (!dpy && !(dpy = XOpenDisplay(NULL))))
         return NULL;
     return GdipCreateFromXDrawable_linux(DefaultRootWindow(dpy), dpy, &g) ? NULL : g;
+}
+
+int DeleteDC(void *hdc)
+{
+    return hdc && !GdipDeleteGraphics(hdc);
 }
 
 /* The source is the screen: the only source DCs are those of CreateDC("DISPLAY"). The
