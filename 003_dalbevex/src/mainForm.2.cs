@@ -714,7 +714,7 @@ namespace dalbevex
                                             SizeF ef2 = graphics.MeasureString("新锐幻灯片 www.vendor.example", new Font("宋体", (float) emSize, strikeout));
                                             graphics.DrawString("新锐幻灯片 www.vendor.example", new Font("宋体", (float) emSize, strikeout), new SolidBrush(Color.Red), new RectangleF(((bitmap2.Width - ef2.Width) - 5f) / 2f, ((bitmap2.Height - ef2.Height) - 10f) / 2f, ef2.Width, 100f));
                                             graphics.DrawRectangle(new Pen(Color.BurlyWood), ((bitmap2.Width - ef2.Width) - 6f) / 2f, ((bitmap2.Height - ef2.Height) - 14f) / 2f, ef2.Width, ef2.Height);
-                                            this.LoadedImage = Application.StartupPath + @"\temp\" + Path.GetFileNameWithoutExtension(this.LoadedImage) + "_" + this.LoadedImage.GetHashCode().ToString("x8") + ".jpeg";
+                                            this.LoadedImage = Application.StartupPath + @"\temp\" + Path.GetFileNameWithoutExtension(this.ShownImage) + "_" + this.ShownImage.GetHashCode().ToString("x8") + ".jpeg";
                                             bitmap.Dispose();
                                             bitmap2.Save(this.LoadedImage, ImageFormat.Jpeg);
                                             this.Pictures[this.CurPicture] = new picInfo(this.LoadedImage, new Size(bitmap2.Width, bitmap2.Height));
@@ -726,7 +726,7 @@ namespace dalbevex
                                             SizeF ef2 = graphics.MeasureString("新锐幻灯片 www.vendor.example", new Font("宋体", (float) emSize, strikeout));
                                             graphics.DrawString("新锐幻灯片 www.vendor.example", new Font("宋体", (float) emSize, strikeout), new SolidBrush(Color.Red), new RectangleF(((bitmap.Width - ef2.Width) - 5f) / 2f, ((bitmap.Height - ef2.Height) - 10f) / 2f, ef2.Width, 100f));
                                             graphics.DrawRectangle(new Pen(Color.BurlyWood), ((bitmap.Width - ef2.Width) - 6f) / 2f, ((bitmap.Height - ef2.Height) - 14f) / 2f, ef2.Width, ef2.Height);
-                                            this.LoadedImage = Application.StartupPath + @"\temp\" + Path.GetFileNameWithoutExtension(this.LoadedImage) + "_" + this.LoadedImage.GetHashCode().ToString("x8") + ".jpeg";
+                                            this.LoadedImage = Application.StartupPath + @"\temp\" + Path.GetFileNameWithoutExtension(this.ShownImage) + "_" + this.ShownImage.GetHashCode().ToString("x8") + ".jpeg";
                                             bitmap.Save(this.LoadedImage, ImageFormat.Jpeg);
                                             this.Pictures[this.CurPicture] = new picInfo(this.LoadedImage, new Size(bitmap.Width, bitmap.Height));
                                             bitmap.Dispose();
@@ -747,7 +747,7 @@ namespace dalbevex
                                 Bitmap bitmap3 = new Bitmap(this.LoadedImage);
                                 try
                                 {
-                                    this.LoadedImage = Application.StartupPath + @"\temp\" + Path.GetFileNameWithoutExtension(this.LoadedImage) + "_" + this.LoadedImage.GetHashCode().ToString("x8") + ".bmp";
+                                    this.LoadedImage = Application.StartupPath + @"\temp\" + Path.GetFileNameWithoutExtension(this.ShownImage) + "_" + this.ShownImage.GetHashCode().ToString("x8") + ".bmp";
                                     bitmap3.Save(this.LoadedImage, ImageFormat.Bmp);
                                     this.Pictures[this.CurPicture] = new picInfo(this.LoadedImage, new Size(bitmap3.Width, bitmap3.Height));
                                 }
