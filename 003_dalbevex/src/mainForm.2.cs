@@ -599,6 +599,15 @@ namespace dalbevex
             this.timer2.Stop();
         }
 
+        /// <summary>
+        /// The copy of a picture under temp: its base name and a hash of its path, so pictures
+        /// that share a name keep their own copies and a picture keeps one name across visits.
+        /// </summary>
+        private string tempCopy(string source, string extension)
+        {
+            return Application.StartupPath + @"\temp\" + Path.GetFileNameWithoutExtension(source) + "_" + source.GetHashCode().ToString("x8") + extension;
+        }
+
         private void picReSize(string fn)
         {
             bool added = false;
@@ -615,7 +624,7 @@ namespace dalbevex
                     Image image2 = new Bitmap(workingArea.Width - (((int) this.numericUpDown1.Value) * 2), workingArea.Height - (((int) this.numericUpDown1.Value) * 2));
                     graphics = Graphics.FromImage(image2);
                     graphics.DrawImage(image, new Rectangle(0, 0, image2.Width, image2.Height), new Rectangle(0, 0, image.Width, image.Height), GraphicsUnit.Pixel);
-                    string filename = Application.StartupPath + @"\temp\" + Path.GetFileNameWithoutExtension(fn) + "_" + fn.GetHashCode().ToString("x8") + ".jpeg";
+                    string filename = this.tempCopy(fn, ".jpeg");
                     if (!this.logined)
                     {
                         FontStyle strikeout = FontStyle.Regular;
@@ -714,7 +723,7 @@ namespace dalbevex
                                             SizeF ef2 = graphics.MeasureString("新锐幻灯片 www.vendor.example", new Font("宋体", (float) emSize, strikeout));
                                             graphics.DrawString("新锐幻灯片 www.vendor.example", new Font("宋体", (float) emSize, strikeout), new SolidBrush(Color.Red), new RectangleF(((bitmap2.Width - ef2.Width) - 5f) / 2f, ((bitmap2.Height - ef2.Height) - 10f) / 2f, ef2.Width, 100f));
                                             graphics.DrawRectangle(new Pen(Color.BurlyWood), ((bitmap2.Width - ef2.Width) - 6f) / 2f, ((bitmap2.Height - ef2.Height) - 14f) / 2f, ef2.Width, ef2.Height);
-                                            this.LoadedImage = Application.StartupPath + @"\temp\" + Path.GetFileNameWithoutExtension(this.ShownImage) + "_" + this.ShownImage.GetHashCode().ToString("x8") + ".jpeg";
+                                            this.LoadedImage = this.tempCopy(this.ShownImage, ".jpeg");
                                             bitmap.Dispose();
                                             bitmap2.Save(this.LoadedImage, ImageFormat.Jpeg);
                                             this.Pictures[this.CurPicture] = new picInfo(this.LoadedImage, new Size(bitmap2.Width, bitmap2.Height));
@@ -726,7 +735,7 @@ namespace dalbevex
                                             SizeF ef2 = graphics.MeasureString("新锐幻灯片 www.vendor.example", new Font("宋体", (float) emSize, strikeout));
                                             graphics.DrawString("新锐幻灯片 www.vendor.example", new Font("宋体", (float) emSize, strikeout), new SolidBrush(Color.Red), new RectangleF(((bitmap.Width - ef2.Width) - 5f) / 2f, ((bitmap.Height - ef2.Height) - 10f) / 2f, ef2.Width, 100f));
                                             graphics.DrawRectangle(new Pen(Color.BurlyWood), ((bitmap.Width - ef2.Width) - 6f) / 2f, ((bitmap.Height - ef2.Height) - 14f) / 2f, ef2.Width, ef2.Height);
-                                            this.LoadedImage = Application.StartupPath + @"\temp\" + Path.GetFileNameWithoutExtension(this.ShownImage) + "_" + this.ShownImage.GetHashCode().ToString("x8") + ".jpeg";
+                                            this.LoadedImage = this.tempCopy(this.ShownImage, ".jpeg");
                                             bitmap.Save(this.LoadedImage, ImageFormat.Jpeg);
                                             this.Pictures[this.CurPicture] = new picInfo(this.LoadedImage, new Size(bitmap.Width, bitmap.Height));
                                             bitmap.Dispose();
@@ -747,7 +756,7 @@ namespace dalbevex
                                 Bitmap bitmap3 = new Bitmap(this.LoadedImage);
                                 try
                                 {
-                                    this.LoadedImage = Application.StartupPath + @"\temp\" + Path.GetFileNameWithoutExtension(this.ShownImage) + "_" + this.ShownImage.GetHashCode().ToString("x8") + ".bmp";
+                                    this.LoadedImage = this.tempCopy(this.ShownImage, ".bmp");
                                     bitmap3.Save(this.LoadedImage, ImageFormat.Bmp);
                                     this.Pictures[this.CurPicture] = new picInfo(this.LoadedImage, new Size(bitmap3.Width, bitmap3.Height));
                                 }

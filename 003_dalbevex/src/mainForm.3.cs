@@ -133,11 +133,10 @@ namespace dalbevex
                                     // The text is roughly centred: x = (width - text width - 5) /
                                     // 2. For an 800-pixel image and 300-pixel text, x is 247.5.
                                     graphics.DrawString("alrovio www.slideshow-studio.example", new Font("宋体", (float) intStyle, regular), new System.Drawing.SolidBrush(Color.Red), new RectangleF((((float) (bitmap.Width - ef.Width)) - 5f) / 2f, (((float) (bitmap.Height - ef.Height)) - 10f) / 2f, ef.Width, 100f));
-                                    // The stamped copy is saved as JPEG under temp with the base
-                                    // name and a hash of the shown picture's path, so pictures
-                                    // that share a name keep their own copies. Its Pictures entry
-                                    // is replaced, so later visits load the copy.
-                                    this.LoadedImage = (System.Windows.Forms.Application.StartupPath + @"\temp\") + System.IO.Path.GetFileNameWithoutExtension(this.ShownImage) + "_" + this.ShownImage.GetHashCode().ToString("x8") + ".jpeg";
+                                    // The stamped copy of the shown picture is saved as JPEG under
+                                    // temp. Its Pictures entry is replaced, so later visits load
+                                    // the copy.
+                                    this.LoadedImage = this.tempCopy(this.ShownImage, ".jpeg");
                                     // The source bitmap is disposed before saving, so its file is
                                     // not held open.
                                     image.Dispose();
@@ -151,7 +150,7 @@ namespace dalbevex
                                     graphics = Graphics.FromImage(image);
                                     ef = graphics.MeasureString("alrovio www.slideshow-studio.example", new Font("宋体", (float) intStyle, regular));
                                     graphics.DrawString("alrovio www.slideshow-studio.example", new Font("宋体", (float) intStyle, regular), new System.Drawing.SolidBrush(Color.Red), new RectangleF((((float) (image.Width - ef.Width)) - 5f) / 2f, (((float) (image.Height - ef.Height)) - 10f) / 2f, ef.Width, 100f));
-                                    this.LoadedImage = (System.Windows.Forms.Application.StartupPath + @"\temp\") + (Path.GetFileNameWithoutExtension(this.ShownImage) + "_" + this.ShownImage.GetHashCode().ToString("x8") + ".jpeg");
+                                    this.LoadedImage = this.tempCopy(this.ShownImage, ".jpeg");
                                     image.Save(this.LoadedImage, ImageFormat.Jpeg);
                                     this.Pictures[this.CurPicture] = new picInfo(this.LoadedImage, image.Size);
                                     graphics.Dispose();
@@ -171,7 +170,7 @@ namespace dalbevex
                             {
                                 using (Bitmap image2 = new Bitmap(this.LoadedImage))
                                 {
-                                    this.LoadedImage = (System.Windows.Forms.Application.StartupPath + @"\temp\") + (Path.GetFileNameWithoutExtension(this.ShownImage) + "_" + this.ShownImage.GetHashCode().ToString("x8") + ".bmp");
+                                    this.LoadedImage = this.tempCopy(this.ShownImage, ".bmp");
                                     image2.Save(this.LoadedImage, ImageFormat.Bmp);
                                     this.Pictures[this.CurPicture] = new picInfo(this.LoadedImage, image2.Size);
                                 }
