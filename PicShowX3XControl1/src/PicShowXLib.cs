@@ -9,7 +9,7 @@ namespace PicShowX3XControl1
     /// order fixes the vtable slots. Keep the order and every DispId exactly as the component
     /// defines them, or calls will bind to the wrong member.
     /// </summary>
-    [ComImport, Guid("f5ff0d8f-7895-4226-bad8-5bb3a9484a54"), TypeLibType(4160)]
+    [ComImport, Guid("f5ff0d8f-7895-4226-bad8-5bb3a9484a54"), TypeLibType(TypeLibTypeFlags.FDual | TypeLibTypeFlags.FDispatchable)]
     public interface IPicShowX3
     {
         [DispId(0xc9)]
@@ -157,13 +157,13 @@ namespace PicShowX3XControl1
         /// Each event method checks its own delegate. The component calls every advised sink for
         /// every event, and a sink made for another event must ignore the call.
         /// </summary>
-        public void OnCanResize(ref int a, ref int b, ref bool c)
+        public void OnCanResize(ref int NewWidth, ref int NewHeight, ref bool Resize)
         {
             if (this.m_OnCanResizeDelegate != null)
             {
                 // The parameters are passed by ref, so values the handler writes go back to the
                 // component for this event call.
-                this.m_OnCanResizeDelegate(ref a, ref b, ref c);
+                this.m_OnCanResizeDelegate(ref NewWidth, ref NewHeight, ref Resize);
             }
         }
 
@@ -195,11 +195,11 @@ namespace PicShowX3XControl1
         /// The four ref values pass through unchanged unless the handler writes them, and what the
         /// handler writes is returned to the component.
         /// </summary>
-        public void OnConstrainedResize(ref int a, ref int b, ref int c, ref int d)
+        public void OnConstrainedResize(ref int MinWidth, ref int MinHeight, ref int MaxWidth, ref int MaxHeight)
         {
             if (this.m_OnConstrainedResizeDelegate != null)
             {
-                this.m_OnConstrainedResizeDelegate(ref a, ref b, ref c, ref d);
+                this.m_OnConstrainedResizeDelegate(ref MinWidth, ref MinHeight, ref MaxWidth, ref MaxHeight);
             }
         }
 
@@ -214,11 +214,11 @@ namespace PicShowX3XControl1
         /// <summary>
         /// The handler may overwrite the key code, and the new value goes back to the component.
         /// </summary>
-        public void OnKeyPress(ref short a)
+        public void OnKeyPress(ref short Key)
         {
             if (this.m_OnKeyPressDelegate != null)
             {
-                this.m_OnKeyPressDelegate(ref a);
+                this.m_OnKeyPressDelegate(ref Key);
             }
         }
 
@@ -516,12 +516,12 @@ namespace PicShowX3XControl1
             // requested. They must match the component's outgoing interface, or
             // FindConnectionPoint finds nothing.
             System.Guid riid = new System.Guid(new byte[] { 
-                0x7d, 190, 0x24, 8, 0x34, 0xc6, 0xfe, 0x43, 0x93, 0x83, 0xcf, 0x9c, 0xa8, 0xa5, 0x89, 0x39
+                0x7d, 0xbe, 0x24, 0x08, 0x34, 0xc6, 0xfe, 0x43, 0x93, 0x83, 0xcf, 0x9c, 0xa8, 0xa5, 0x89, 0x39
              });
             // When the container has no connection point for this IID, FindConnectionPoint fails
             // and the exception leaves m_ConnectionPoint null. The next add then tries again.
             this.m_ConnectionPointContainer.FindConnectionPoint(ref riid, out point);
-            this.m_ConnectionPoint = (System.Runtime.InteropServices.ComTypes.IConnectionPoint)point;
+            this.m_ConnectionPoint = point;
             this.m_aEventSinkHelpers = new System.Collections.ArrayList();
         }
 
