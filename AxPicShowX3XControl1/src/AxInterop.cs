@@ -95,20 +95,17 @@ namespace AxPicShowX3XControl1
         public virtual void OnClick()
         {
             // These notifications carry no data, so a new empty EventArgs is passed each time.
-            System.EventArgs e = new System.EventArgs();
-            parent.RaiseOnOnClick(parent, e);
+            parent.RaiseOnOnClick(parent, new System.EventArgs());
         }
         
         public virtual void OnChange()
         {
-            System.EventArgs e = new System.EventArgs();
-            parent.RaiseOnOnChange(parent, e);
+            parent.RaiseOnOnChange(parent, new System.EventArgs());
         }
         
         public virtual void OnComplete()
         {
-            System.EventArgs e = new System.EventArgs();
-            parent.RaiseOnOnComplete(parent, e);
+            parent.RaiseOnOnComplete(parent, new System.EventArgs());
         }
         
         public virtual void OnConstrainedResize(ref int minWidth, ref int minHeight, ref int maxWidth, ref int maxHeight)
@@ -125,20 +122,17 @@ namespace AxPicShowX3XControl1
         
         public virtual void OnDblClick()
         {
-            System.EventArgs e = new System.EventArgs();
-            parent.RaiseOnOnDblClick(parent, e);
+            parent.RaiseOnOnDblClick(parent, new System.EventArgs());
         }
         
         public virtual void OnMouseEnter()
         {
-            System.EventArgs e = new System.EventArgs();
-            parent.RaiseOnOnMouseEnter(parent, e);
+            parent.RaiseOnOnMouseEnter(parent, new System.EventArgs());
         }
         
         public virtual void OnMouseLeave()
         {
-            System.EventArgs e = new System.EventArgs();
-            parent.RaiseOnOnMouseLeave(parent, e);
+            parent.RaiseOnOnMouseLeave(parent, new System.EventArgs());
         }
         
         public virtual void OnKeyPress(ref short key)
@@ -152,20 +146,17 @@ namespace AxPicShowX3XControl1
         
         public virtual void OnProgress()
         {
-            System.EventArgs e = new System.EventArgs();
-            parent.RaiseOnOnProgress(parent, e);
+            parent.RaiseOnOnProgress(parent, new System.EventArgs());
         }
         
         public virtual void OnResize()
         {
-            System.EventArgs e = new System.EventArgs();
-            parent.RaiseOnOnResize(parent, e);
+            parent.RaiseOnOnResize(parent, new System.EventArgs());
         }
         
         public virtual void OnStop()
         {
-            System.EventArgs e = new System.EventArgs();
-            parent.RaiseOnOnStop(parent, e);
+            parent.RaiseOnOnStop(parent, new System.EventArgs());
         }
     }
     
