@@ -178,7 +178,7 @@ namespace AxPicShowX3XControl1
                 {
                     throw new AxHost.InvalidActiveXStateException("BgPicture", AxHost.ActiveXInvokeKind.PropertyGet);
                 }
-                return ((System.Drawing.Image)(GetPictureFromIPicture(this.ocx.BgPicture)));
+                return GetPictureFromIPicture(this.ocx.BgPicture);
             }
             set
             {
@@ -518,7 +518,7 @@ namespace AxPicShowX3XControl1
                 {
                     throw new AxHost.InvalidActiveXStateException("Picture", AxHost.ActiveXInvokeKind.PropertyGet);
                 }
-                return ((System.Drawing.Image)(GetPictureFromIPicture(this.ocx.Picture)));
+                return GetPictureFromIPicture(this.ocx.Picture);
             }
             set
             {
@@ -905,8 +905,7 @@ namespace AxPicShowX3XControl1
             {
                 throw new AxHost.InvalidActiveXStateException("SetPicture", AxHost.ActiveXInvokeKind.MethodInvoke);
             }
-            stdole.IPictureDisp photoVarin0 = ((stdole.IPictureDisp)(GetIPictureFromPicture(value)));
-            this.ocx.SetPicture(photoVarin0);
+            this.ocx.SetPicture((stdole.IPictureDisp)GetIPictureFromPicture(value));
         }
 
         /// <summary>
@@ -919,8 +918,7 @@ namespace AxPicShowX3XControl1
             {
                 throw new AxHost.InvalidActiveXStateException("SetBgPicture", AxHost.ActiveXInvokeKind.MethodInvoke);
             }
-            stdole.IPictureDisp photoVarin0 = ((stdole.IPictureDisp)(GetIPictureFromPicture(value)));
-            this.ocx.SetBgPicture(photoVarin0);
+            this.ocx.SetBgPicture((stdole.IPictureDisp)GetIPictureFromPicture(value));
         }
 
         /// <summary>
@@ -970,8 +968,7 @@ namespace AxPicShowX3XControl1
             {
                 throw new AxHost.InvalidActiveXStateException("DrawTextBiDiModeFlagsReadingOnly", AxHost.ActiveXInvokeKind.MethodInvoke);
             }
-            int retVal = this.ocx.DrawTextBiDiModeFlagsReadingOnly();
-            return retVal;
+            return this.ocx.DrawTextBiDiModeFlagsReadingOnly();
         }
 
         public virtual void InitiateAction()
@@ -993,8 +990,7 @@ namespace AxPicShowX3XControl1
             {
                 throw new AxHost.InvalidActiveXStateException("IsRightToLeft", AxHost.ActiveXInvokeKind.MethodInvoke);
             }
-            bool retVal = this.ocx.IsRightToLeft();
-            return retVal;
+            return this.ocx.IsRightToLeft();
         }
 
         /// <summary>
@@ -1006,8 +1002,7 @@ namespace AxPicShowX3XControl1
             {
                 throw new AxHost.InvalidActiveXStateException("UseRightToLeftReading", AxHost.ActiveXInvokeKind.MethodInvoke);
             }
-            bool retVal = this.ocx.UseRightToLeftReading();
-            return retVal;
+            return this.ocx.UseRightToLeftReading();
         }
 
         /// <summary>
@@ -1019,8 +1014,7 @@ namespace AxPicShowX3XControl1
             {
                 throw new AxHost.InvalidActiveXStateException("UseRightToLeftScrollBar", AxHost.ActiveXInvokeKind.MethodInvoke);
             }
-            bool retVal = this.ocx.UseRightToLeftScrollBar();
-            return retVal;
+            return this.ocx.UseRightToLeftScrollBar();
         }
 
         /// <summary>
@@ -1081,8 +1075,7 @@ namespace AxPicShowX3XControl1
             {
                 throw new AxHost.InvalidActiveXStateException("GetStyleNames", AxHost.ActiveXInvokeKind.MethodInvoke);
             }
-            int retVal = this.ocx.GetStyleNames(names);
-            return retVal;
+            return this.ocx.GetStyleNames(names);
         }
 
         /// <summary>
@@ -1309,7 +1302,7 @@ namespace AxPicShowX3XControl1
                 // join. The cookie is kept so that DetachSink can undo exactly this registration.
                 this.cookie = new AxHost.ConnectionPointCookie(this.ocx, this.eventMulticaster, typeof(PicShowX3XControl1.IPicShowX3Events));
             }
-            catch (System.Exception ex)
+            catch (System.Exception)
             {
             }
         }
@@ -1325,7 +1318,7 @@ namespace AxPicShowX3XControl1
             {
                 this.cookie.Disconnect();
             }
-            catch (System.Exception ex)
+            catch (System.Exception)
             {
             }
         }
@@ -1343,7 +1336,7 @@ namespace AxPicShowX3XControl1
                 // created object implements that interface.
                 this.ocx = ((PicShowX3XControl1.IPicShowX3)(this.GetOcx()));
             }
-            catch (System.Exception ex)
+            catch (System.Exception)
             {
             }
         }
