@@ -595,7 +595,7 @@ namespace dalbevex
                     this.标注管理arrary[i] = -1;
                 }
                 this.标注arraryList.Clear();
-                this.标注arrary = new int[0xe];
+                this.标注arrary = new int[14];
                 this.clearAllShap();
                 this.listView1.Items.Clear();
 
@@ -814,7 +814,7 @@ namespace dalbevex
             {
                 try
                 {
-                    Thread.Sleep(0x3e8);
+                    Thread.Sleep(1000);
                     flag = this.prtf.loadFile(target.ToString());
                 }
                 catch
@@ -855,7 +855,7 @@ namespace dalbevex
                 if (!this.appExit)
                 {
                     this.appExit = true;
-                    this.timer1.Interval = 0x3e8;
+                    this.timer1.Interval = 1000;
                     this.ControlBox = false;
                     e.Cancel = true;
                     return;

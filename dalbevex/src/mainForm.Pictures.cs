@@ -132,7 +132,7 @@ namespace dalbevex
             {
                 iniVInt = int.Parse(iniV);
                 trackBar1.Value = iniVInt;
-                timer1.Interval = trackBar1.Value * 0x3e8;
+                timer1.Interval = trackBar1.Value * 1000;
                 timelabel.Text = "[" + trackBar1.Value.ToString() + "秒]";
             }
             iniV = ini1.IniReadValue("效果", "激活画笔");
@@ -497,14 +497,14 @@ namespace dalbevex
 
         private void button1_Click(object sender, EventArgs e)
         {
-            this.timer1.Interval = this.trackBar1.Value * 0x1388;
+            this.timer1.Interval = this.trackBar1.Value * 5000;
             this.openFileDialog1.FileName = "";
             this.openFileDialog1.Title = "选择一个或多个图片文件";
             this.openFileDialog1.Multiselect = true;
             this.openFileDialog1.Filter = "图片文件|*.jpeg;*.jpg;*.gif;*.bmp;*.tiff;*.tif;*.png;*.emf;*.ico;*.wmf|jpeg文件(*.jpeg;*.jpg)|*.jpeg;*.jpg|bmp文件(*.bmp)|*.bmp|gif文件(*.gif)|*.gif";
             if (this.openFileDialog1.ShowDialog() != DialogResult.OK)
             {
-                this.timer1.Interval = this.trackBar1.Value * 0x3e8;
+                this.timer1.Interval = this.trackBar1.Value * 1000;
                 return;
             }
             else
@@ -565,10 +565,10 @@ namespace dalbevex
                 this.sourceType = "image";
                 this.timer1_Tick(null, null);
                 base.Refresh();
-                this.timer1.Interval = this.trackBar1.Value * 0x3e8;
+                this.timer1.Interval = this.trackBar1.Value * 1000;
                 this.timer1.Start();
             }
-            this.timer1.Interval = this.trackBar1.Value * 0x3e8;
+            this.timer1.Interval = this.trackBar1.Value * 1000;
             if (this.Pictures.Count >= 1)
             {
                 this.添加图片button.Enabled = true;
