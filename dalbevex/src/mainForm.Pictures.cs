@@ -538,17 +538,17 @@ namespace dalbevex
                     this.Pictures2.Clear();
                     this.listView1.Items.Clear();
                 }
-                foreach (string str in this.openFileDialog1.FileNames)
+                foreach (string file in this.openFileDialog1.FileNames)
                 {
                     try
                     {
                         lock (this)
                         {
-                            this.PicNameStatusLabel2.Text = "正在读入..." + Path.GetFileName(str);
-                            ListViewItem item = new ListViewItem(Path.GetFileName(str));
+                            this.PicNameStatusLabel2.Text = "正在读入..." + Path.GetFileName(file);
+                            ListViewItem item = new ListViewItem(Path.GetFileName(file));
                             this.listView1.Items.Add(item);
-                            this.Pictures2.Add(str);
-                            this.picReSize(str);
+                            this.Pictures2.Add(file);
+                            this.picReSize(file);
                         }
                     }
                     catch
@@ -662,8 +662,7 @@ namespace dalbevex
         {
             try
             {
-                string sourceType = this.sourceType;
-                switch (sourceType)
+                switch (this.sourceType)
                 {
                     case "image":
                         if (this.Pictures.Count == 0)
@@ -747,24 +746,23 @@ namespace dalbevex
                                 }
                             }
                         }
-                        string str2 = Path.GetExtension(this.LoadedImage).ToLower();
-                        string str3 = str2;
-                        if ((str3 == null) || ((str3 != ".bmp") && (str3 != ".jpg") && (str3 != ".jpeg")))
+                        string extension = Path.GetExtension(this.LoadedImage).ToLower();
+                        if ((extension == null) || ((extension != ".bmp") && (extension != ".jpg") && (extension != ".jpeg")))
                         {
                             try
                             {
-                                Bitmap bitmap3 = new Bitmap(this.LoadedImage);
+                                Bitmap picture = new Bitmap(this.LoadedImage);
                                 try
                                 {
                                     this.LoadedImage = this.tempCopy(this.ShownImage, ".bmp");
-                                    bitmap3.Save(this.LoadedImage, ImageFormat.Bmp);
-                                    this.Pictures[this.CurPicture] = new picInfo(this.LoadedImage, new Size(bitmap3.Width, bitmap3.Height));
+                                    picture.Save(this.LoadedImage, ImageFormat.Bmp);
+                                    this.Pictures[this.CurPicture] = new picInfo(this.LoadedImage, new Size(picture.Width, picture.Height));
                                 }
                                 finally
                                 {
-                                    if (bitmap3 != null)
+                                    if (picture != null)
                                     {
-                                        bitmap3.Dispose();
+                                        picture.Dispose();
                                     }
                                 }
                             }
@@ -845,9 +843,9 @@ namespace dalbevex
                 }
                 else
                 {
-                    using (Bitmap bitmap4 = new Bitmap(this.LoadedImage))
+                    using (Bitmap picture = new Bitmap(this.LoadedImage))
                     {
-                        bitmap4.Save(Path.GetDirectoryName(this.openFileDialog1.FileName) + @"\" + Path.GetFileNameWithoutExtension(this.openFileDialog1.FileName) + @"\" + i.ToString() + ".jpg", ImageFormat.Jpeg);
+                        picture.Save(Path.GetDirectoryName(this.openFileDialog1.FileName) + @"\" + Path.GetFileNameWithoutExtension(this.openFileDialog1.FileName) + @"\" + i.ToString() + ".jpg", ImageFormat.Jpeg);
                         base.Cursor = Cursors.WaitCursor;
                         this.PicNameStatusLabel2.Text = "转换-->" + Path.GetDirectoryName(this.openFileDialog1.FileName) + @"\" + Path.GetFileNameWithoutExtension(this.openFileDialog1.FileName) + @"\" + i.ToString() + ".jpg";
                         Application.DoEvents();
