@@ -29,12 +29,12 @@ namespace dalbevex
                 SizeF ef;
                 int intStyle;
                 FontStyle regular;
-                string str = this.sourceType;
-                if (str != null)
+                string source = this.sourceType;
+                if (source != null)
                 {
-                    if (!(str == "image"))
+                    if (!(source == "image"))
                     {
-                        if (str == "file")
+                        if (source == "file")
                         {
                             // In file mode Pictures holds page start points. Two decrements move
                             // from "one past current" to the previous page. The index is clamped
@@ -161,18 +161,18 @@ namespace dalbevex
                             {
                             }
                         }
-                        string str2 = Path.GetExtension(this.LoadedImage).ToLower();
+                        string extension = Path.GetExtension(this.LoadedImage).ToLower();
                         // Formats other than .bmp, .jpg and .jpeg are converted to a BMP copy
                         // under temp first. If conversion fails, the original path is used.
-                        if ((str2 == null) || (((str2 != ".bmp") && (str2 != ".jpg")) && (str2 != ".jpeg")))
+                        if ((extension == null) || (((extension != ".bmp") && (extension != ".jpg")) && (extension != ".jpeg")))
                         {
                             try
                             {
-                                using (Bitmap image2 = new Bitmap(this.LoadedImage))
+                                using (Bitmap picture = new Bitmap(this.LoadedImage))
                                 {
                                     this.LoadedImage = this.tempCopy(this.ShownImage, ".bmp");
-                                    image2.Save(this.LoadedImage, ImageFormat.Bmp);
-                                    this.Pictures[this.CurPicture] = new picInfo(this.LoadedImage, image2.Size);
+                                    picture.Save(this.LoadedImage, ImageFormat.Bmp);
+                                    this.Pictures[this.CurPicture] = new picInfo(this.LoadedImage, picture.Size);
                                 }
                             }
                             catch
