@@ -219,14 +219,14 @@ namespace dalbevex
         /// Receives page end points from the RTF renderer while it paginates. i is the page index;
         /// the list is kept so that entry i is the latest end point.
         /// </summary>
-        private void addArray(int i, int EndPoint)
+        private void addArray(int i, int endPoint)
         {
             this.CurPicture = i;
             // Page 0 starts a new document, so any old points are dropped.
             if (i == 0)
             {
                 this.Pictures.Clear();
-                this.Pictures.Add(EndPoint);
+                this.Pictures.Add(endPoint);
             }
             else
             {
@@ -246,11 +246,11 @@ namespace dalbevex
                 else if (i < (this.Pictures.Count - 1))
                 {
                     this.Pictures.RemoveRange(i, this.Pictures.Count - i);
-                    this.Pictures.Add(EndPoint);
+                    this.Pictures.Add(endPoint);
                 }
                 else
                 {
-                    this.Pictures.Add(EndPoint);
+                    this.Pictures.Add(endPoint);
                 }
             }
         }
@@ -262,20 +262,19 @@ namespace dalbevex
         {
             if (this.StyleradioButton1.Checked)
             {
-                double num = 0.0;
+                double fraction = 0.0;
                 Random random = new Random();
-                num = random.NextDouble();
+                fraction = random.NextDouble();
                 // NextDouble is below 1, so the style ranges from 1 up to StyleCount.
-                this.axPicShowX1.Style = (byte) ((int) (num * this.StyleCount) + 1);
+                this.axPicShowX1.Style = (byte) ((int) (fraction * this.StyleCount) + 1);
             }
             if (this.StyleradioButton2.Checked)
             {
-                AxPicShowX3 axPicShowX = this.axPicShowX1;
-                byte num2 = axPicShowX.Style;
-                axPicShowX.Style = (byte) (num2 + 1);
+                byte previousStyle = this.axPicShowX1.Style;
+                this.axPicShowX1.Style = (byte) (previousStyle + 1);
                 // Sequential mode wraps to style 1 once the previous style equalled StyleCount.
                 // For example, with StyleCount 5, style 5 becomes 6 and is then reset to 1.
-                if (num2 == this.StyleCount)
+                if (previousStyle == this.StyleCount)
                 {
                     this.axPicShowX1.Style = 1;
                 }
@@ -289,11 +288,11 @@ namespace dalbevex
         /// </summary>
         private void Form1_Load(object sender, System.EventArgs e)
         {
-            int nindexnull;
+            int slot;
             // Every slot starts at -1 before any document is opened.
-            for (nindexnull = 0; nindexnull < this.标注管理arrary.Length; nindexnull++)
+            for (slot = 0; slot < this.标注管理arrary.Length; slot++)
             {
-                this.标注管理arrary[nindexnull] = -1;
+                this.标注管理arrary[slot] = -1;
             }
             this.timer1.Stop();
             this.保存ToolStripMenuItem.Enabled = false;
@@ -311,14 +310,14 @@ namespace dalbevex
             // Fills the style list by selecting each style and reading its name, so the list order
             // is style order starting at 1. Opacity rises from just over 0.4 to 0.9 during the
             // loop; with StyleCount 10, style 5 gives 0.65.
-            byte num = 1;
-            while (num <= this.StyleCount)
+            byte style = 1;
+            while (style <= this.StyleCount)
             {
-                this.axPicShowX1.Style = num;
+                this.axPicShowX1.Style = style;
                 this.StylecomboBox.Items.Add(this.axPicShowX1.StyleName);
-                this.Opacity = ((((double) num) / ((double) this.StyleCount)) / 2.0) + 0.4;
+                this.Opacity = ((((double) style) / ((double) this.StyleCount)) / 2.0) + 0.4;
                 System.Windows.Forms.Application.DoEvents();
-                num = (byte) (num + 1);
+                style = (byte) (style + 1);
             }
             this.Opacity = 1.0;
             this.StylecomboBox.SelectedIndex = 0;
