@@ -388,13 +388,13 @@ namespace dalbevex
         /// background and finish in doc_loadRTFfile or ppt_addPPT. Every other type is paginated
         /// here.
         /// </summary>
-        private void startOpen(string f)
+        private void startOpen(string fileName)
         {
             try
             {
                 this.添加图片button.Enabled = false;
                 this.groupBox6.Visible = false;
-                this.RtfFileName = f;
+                this.RtfFileName = fileName;
                 this.timer1.Stop();
 
                 //进度条
@@ -403,7 +403,7 @@ namespace dalbevex
                 this.toolStripProgressBar1.Visible = true;
                 this.timer2.Start();
 
-                this.PicNameStatusLabel2.Text = "正在读入..." + Path.GetFileName(f);
+                this.PicNameStatusLabel2.Text = "正在读入..." + Path.GetFileName(fileName);
                 this.Refresh();
                 System.Windows.Forms.Application.DoEvents();
                 // temp holds the stamped and converted copies from earlier documents. It is
@@ -427,20 +427,18 @@ namespace dalbevex
                     this.prtf.addArray += new AddArray(this.addArray);
                 }
                 this.prtf.clear();
-                string str = Path.GetExtension(f).ToLower();
-                string str2 = str;
-                if (str2 != null)
+                string extension = Path.GetExtension(fileName).ToLower();
+                if (extension != null)
                 {
-                    ppt2jpg sjpg2;
+                    ppt2jpg ppt;
                     DoctoRtf rtf;
-                    string str3;
-                    if (!(str2 == ".doc"))
+                    if (!(extension == ".doc"))
                     {
-                        if ((str2 == ".ppt") || (str2 == ".pot") || (str2 == ".pptx"))
+                        if ((extension == ".ppt") || (extension == ".pot") || (extension == ".pptx"))
                         {
-                            sjpg2 = new ppt2jpg(System.Windows.Forms.Application.StartupPath);
-                            sjpg2.addPPT += new AddPPT(this.ppt_addPPT);
-                            sjpg2.loadFile(f);
+                            ppt = new ppt2jpg(System.Windows.Forms.Application.StartupPath);
+                            ppt.addPPT += new AddPPT(this.ppt_addPPT);
+                            ppt.loadFile(fileName);
                             // These returns leave the method before the final lines run. The
                             // progress bar and Last buttons are then left for the callbacks to
                             // handle.
@@ -449,26 +447,24 @@ namespace dalbevex
                     }
                     else
                     {
-                        this.RtfFileName = f;
-                        this.PicNameStatusLabel2.Text = "准备读入..." + Path.GetFileName(f);
+                        this.RtfFileName = fileName;
+                        this.PicNameStatusLabel2.Text = "准备读入..." + Path.GetFileName(fileName);
                         this.Refresh();
                         System.Windows.Forms.Application.DoEvents();
-                        str3 = f;
-                        object objDoc = str3;
+                        object objDoc = fileName;
                         // The Word file is converted to a copy with ".rtf" appended to the full
                         // name, for example a.doc becomes a.doc.rtf.
-                        str3 = f + ".rtf";
-                        object objToRtf = str3;
+                        object objToRtf = fileName + ".rtf";
                         rtf = new DoctoRtf(this, objDoc, objToRtf);
                         rtf.loadRTFfile += new LoadRTFfile(this.doc_loadRTFfile);
                         rtf.doConvert();
                         return;
                     }
                 }
-                this.RtfFileName = f;
-                if (!this.prtf.loadFile(f))
+                this.RtfFileName = fileName;
+                if (!this.prtf.loadFile(fileName))
                 {
-                    MessageBox.Show("读入文件" + f + "失败!", "提示信息", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                    MessageBox.Show("读入文件" + fileName + "失败!", "提示信息", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 }
 
                 //进度条
@@ -640,28 +636,27 @@ namespace dalbevex
                 this.prtf.clear();
                 // Multiselect is off, so this loop runs at most once. That is why the .doc branch
                 // can use FileName for the same file.
-                foreach (string str in this.openFileDialog1.FileNames)
+                foreach (string file in this.openFileDialog1.FileNames)
                 {
                     this.最近文档();
-                    string str2 = Path.GetExtension(str).ToLower();
-                    string str3 = str2;
-                    if (str3 != null)
+                    string extension = Path.GetExtension(file).ToLower();
+                    if (extension != null)
                     {
-                        if (!(str3 == ".doc"))
+                        if (!(extension == ".doc"))
                         {
-                            if (((str3 == ".ppt") || (str3 == ".pot")) || (str3 == ".pptx"))
+                            if (((extension == ".ppt") || (extension == ".pot")) || (extension == ".pptx"))
                             {
-                                ppt2jpg sjpg = new ppt2jpg(System.Windows.Forms.Application.StartupPath);
-                                sjpg.addPPT += new AddPPT(this.ppt_addPPT);
-                                sjpg.loadFile(str);
+                                ppt2jpg ppt = new ppt2jpg(System.Windows.Forms.Application.StartupPath);
+                                ppt.addPPT += new AddPPT(this.ppt_addPPT);
+                                ppt.loadFile(file);
                                 return;
                             }
                         }
                         else
                         {
                             string objToRtf;
-                            this.RtfFileName = str;
-                            this.PicNameStatusLabel2.Text = "准备读入..." + Path.GetFileName(str);
+                            this.RtfFileName = file;
+                            this.PicNameStatusLabel2.Text = "准备读入..." + Path.GetFileName(file);
                             this.Refresh();
                             System.Windows.Forms.Application.DoEvents();
                             object objDoc = this.openFileDialog1.FileName;
@@ -672,10 +667,10 @@ namespace dalbevex
                             return;
                         }
                     }
-                    this.RtfFileName = str;
-                    if (!this.prtf.loadFile(str))
+                    this.RtfFileName = file;
+                    if (!this.prtf.loadFile(file))
                     {
-                        MessageBox.Show("读入文件" + str + "失败!", "提示信息", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                        MessageBox.Show("读入文件" + file + "失败!", "提示信息", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                     }
                     
                     //进度条
@@ -731,10 +726,9 @@ namespace dalbevex
             string[] files = Directory.GetFiles(pptPath, "*.gif", SearchOption.AllDirectories);
             IComparer comparer = new mySortClass();
             Array.Sort(files, comparer);
-            string[] strArray2 = files;
-            for (int i = 0; i < strArray2.Length; i++)
+            for (int i = 0; i < files.Length; i++)
             {
-                string file = strArray2[i];
+                string file = files[i];
                 try
                 {
                     System.Threading.Monitor.Enter(this);
@@ -808,17 +802,17 @@ namespace dalbevex
         {
             this.Cursor = System.Windows.Forms.Cursors.WaitCursor;
             System.Windows.Forms.Application.DoEvents();
-            bool flag = false;
-            while (!flag)
+            bool loaded = false;
+            while (!loaded)
             {
                 try
                 {
                     Thread.Sleep(1000);
-                    flag = this.prtf.loadFile(target.ToString());
+                    loaded = this.prtf.loadFile(target.ToString());
                 }
                 catch
                 {
-                    flag = false;
+                    loaded = false;
                 }
             }
             this.CurPicture = 0;
