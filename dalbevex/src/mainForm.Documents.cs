@@ -29,12 +29,12 @@ namespace dalbevex
                 SizeF ef;
                 int intStyle;
                 FontStyle regular;
-                string str = this.sourceType;
-                if (str != null)
+                string source = this.sourceType;
+                if (source != null)
                 {
-                    if (!(str == "image"))
+                    if (!(source == "image"))
                     {
-                        if (str == "file")
+                        if (source == "file")
                         {
                             // In file mode Pictures holds page start points. Two decrements move
                             // from "one past current" to the previous page. The index is clamped
@@ -161,18 +161,18 @@ namespace dalbevex
                             {
                             }
                         }
-                        string str2 = Path.GetExtension(this.LoadedImage).ToLower();
+                        string extension = Path.GetExtension(this.LoadedImage).ToLower();
                         // Formats other than .bmp, .jpg and .jpeg are converted to a BMP copy
                         // under temp first. If conversion fails, the original path is used.
-                        if ((str2 == null) || (((str2 != ".bmp") && (str2 != ".jpg")) && (str2 != ".jpeg")))
+                        if ((extension == null) || (((extension != ".bmp") && (extension != ".jpg")) && (extension != ".jpeg")))
                         {
                             try
                             {
-                                using (Bitmap image2 = new Bitmap(this.LoadedImage))
+                                using (Bitmap picture = new Bitmap(this.LoadedImage))
                                 {
                                     this.LoadedImage = this.tempCopy(this.ShownImage, ".bmp");
-                                    image2.Save(this.LoadedImage, ImageFormat.Bmp);
-                                    this.Pictures[this.CurPicture] = new picInfo(this.LoadedImage, image2.Size);
+                                    picture.Save(this.LoadedImage, ImageFormat.Bmp);
+                                    this.Pictures[this.CurPicture] = new picInfo(this.LoadedImage, picture.Size);
                                 }
                             }
                             catch
@@ -219,14 +219,14 @@ namespace dalbevex
         /// Receives page end points from the RTF renderer while it paginates. i is the page index;
         /// the list is kept so that entry i is the latest end point.
         /// </summary>
-        private void addArray(int i, int EndPoint)
+        private void addArray(int i, int endPoint)
         {
             this.CurPicture = i;
             // Page 0 starts a new document, so any old points are dropped.
             if (i == 0)
             {
                 this.Pictures.Clear();
-                this.Pictures.Add(EndPoint);
+                this.Pictures.Add(endPoint);
             }
             else
             {
@@ -246,11 +246,11 @@ namespace dalbevex
                 else if (i < (this.Pictures.Count - 1))
                 {
                     this.Pictures.RemoveRange(i, this.Pictures.Count - i);
-                    this.Pictures.Add(EndPoint);
+                    this.Pictures.Add(endPoint);
                 }
                 else
                 {
-                    this.Pictures.Add(EndPoint);
+                    this.Pictures.Add(endPoint);
                 }
             }
         }
@@ -262,20 +262,19 @@ namespace dalbevex
         {
             if (this.StyleradioButton1.Checked)
             {
-                double num = 0.0;
+                double fraction = 0.0;
                 Random random = new Random();
-                num = random.NextDouble();
+                fraction = random.NextDouble();
                 // NextDouble is below 1, so the style ranges from 1 up to StyleCount.
-                this.axPicShowX1.Style = (byte) ((int) (num * this.StyleCount) + 1);
+                this.axPicShowX1.Style = (byte) ((int) (fraction * this.StyleCount) + 1);
             }
             if (this.StyleradioButton2.Checked)
             {
-                AxPicShowX3 axPicShowX = this.axPicShowX1;
-                byte num2 = axPicShowX.Style;
-                axPicShowX.Style = (byte) (num2 + 1);
+                byte previousStyle = this.axPicShowX1.Style;
+                this.axPicShowX1.Style = (byte) (previousStyle + 1);
                 // Sequential mode wraps to style 1 once the previous style equalled StyleCount.
                 // For example, with StyleCount 5, style 5 becomes 6 and is then reset to 1.
-                if (num2 == this.StyleCount)
+                if (previousStyle == this.StyleCount)
                 {
                     this.axPicShowX1.Style = 1;
                 }
@@ -289,11 +288,11 @@ namespace dalbevex
         /// </summary>
         private void Form1_Load(object sender, System.EventArgs e)
         {
-            int nindexnull;
+            int slot;
             // Every slot starts at -1 before any document is opened.
-            for (nindexnull = 0; nindexnull < this.标注管理arrary.Length; nindexnull++)
+            for (slot = 0; slot < this.标注管理arrary.Length; slot++)
             {
-                this.标注管理arrary[nindexnull] = -1;
+                this.标注管理arrary[slot] = -1;
             }
             this.timer1.Stop();
             this.保存ToolStripMenuItem.Enabled = false;
@@ -311,14 +310,14 @@ namespace dalbevex
             // Fills the style list by selecting each style and reading its name, so the list order
             // is style order starting at 1. Opacity rises from just over 0.4 to 0.9 during the
             // loop; with StyleCount 10, style 5 gives 0.65.
-            byte num = 1;
-            while (num <= this.StyleCount)
+            byte style = 1;
+            while (style <= this.StyleCount)
             {
-                this.axPicShowX1.Style = num;
+                this.axPicShowX1.Style = style;
                 this.StylecomboBox.Items.Add(this.axPicShowX1.StyleName);
-                this.Opacity = ((((double) num) / ((double) this.StyleCount)) / 2.0) + 0.4;
+                this.Opacity = ((((double) style) / ((double) this.StyleCount)) / 2.0) + 0.4;
                 System.Windows.Forms.Application.DoEvents();
-                num = (byte) (num + 1);
+                style = (byte) (style + 1);
             }
             this.Opacity = 1.0;
             this.StylecomboBox.SelectedIndex = 0;
@@ -389,13 +388,13 @@ namespace dalbevex
         /// background and finish in doc_loadRTFfile or ppt_addPPT. Every other type is paginated
         /// here.
         /// </summary>
-        private void startOpen(string f)
+        private void startOpen(string fileName)
         {
             try
             {
                 this.添加图片button.Enabled = false;
                 this.groupBox6.Visible = false;
-                this.RtfFileName = f;
+                this.RtfFileName = fileName;
                 this.timer1.Stop();
 
                 //进度条
@@ -404,7 +403,7 @@ namespace dalbevex
                 this.toolStripProgressBar1.Visible = true;
                 this.timer2.Start();
 
-                this.PicNameStatusLabel2.Text = "正在读入..." + Path.GetFileName(f);
+                this.PicNameStatusLabel2.Text = "正在读入..." + Path.GetFileName(fileName);
                 this.Refresh();
                 System.Windows.Forms.Application.DoEvents();
                 // temp holds the stamped and converted copies from earlier documents. It is
@@ -428,20 +427,18 @@ namespace dalbevex
                     this.prtf.addArray += new AddArray(this.addArray);
                 }
                 this.prtf.clear();
-                string str = Path.GetExtension(f).ToLower();
-                string str2 = str;
-                if (str2 != null)
+                string extension = Path.GetExtension(fileName).ToLower();
+                if (extension != null)
                 {
-                    ppt2jpg sjpg2;
+                    ppt2jpg ppt;
                     DoctoRtf rtf;
-                    string str3;
-                    if (!(str2 == ".doc"))
+                    if (!(extension == ".doc"))
                     {
-                        if ((str2 == ".ppt") || (str2 == ".pot") || (str2 == ".pptx"))
+                        if ((extension == ".ppt") || (extension == ".pot") || (extension == ".pptx"))
                         {
-                            sjpg2 = new ppt2jpg(System.Windows.Forms.Application.StartupPath);
-                            sjpg2.addPPT += new AddPPT(this.ppt_addPPT);
-                            sjpg2.loadFile(f);
+                            ppt = new ppt2jpg(System.Windows.Forms.Application.StartupPath);
+                            ppt.addPPT += new AddPPT(this.ppt_addPPT);
+                            ppt.loadFile(fileName);
                             // These returns leave the method before the final lines run. The
                             // progress bar and Last buttons are then left for the callbacks to
                             // handle.
@@ -450,26 +447,24 @@ namespace dalbevex
                     }
                     else
                     {
-                        this.RtfFileName = f;
-                        this.PicNameStatusLabel2.Text = "准备读入..." + Path.GetFileName(f);
+                        this.RtfFileName = fileName;
+                        this.PicNameStatusLabel2.Text = "准备读入..." + Path.GetFileName(fileName);
                         this.Refresh();
                         System.Windows.Forms.Application.DoEvents();
-                        str3 = f;
-                        object objDoc = str3;
+                        object objDoc = fileName;
                         // The Word file is converted to a copy with ".rtf" appended to the full
                         // name, for example a.doc becomes a.doc.rtf.
-                        str3 = f + ".rtf";
-                        object objToRtf = str3;
+                        object objToRtf = fileName + ".rtf";
                         rtf = new DoctoRtf(this, objDoc, objToRtf);
                         rtf.loadRTFfile += new LoadRTFfile(this.doc_loadRTFfile);
                         rtf.doConvert();
                         return;
                     }
                 }
-                this.RtfFileName = f;
-                if (!this.prtf.loadFile(f))
+                this.RtfFileName = fileName;
+                if (!this.prtf.loadFile(fileName))
                 {
-                    MessageBox.Show("读入文件" + f + "失败!", "提示信息", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                    MessageBox.Show("读入文件" + fileName + "失败!", "提示信息", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 }
 
                 //进度条
@@ -595,7 +590,7 @@ namespace dalbevex
                     this.标注管理arrary[i] = -1;
                 }
                 this.标注arraryList.Clear();
-                this.标注arrary = new int[0xe];
+                this.标注arrary = new int[14];
                 this.clearAllShap();
                 this.listView1.Items.Clear();
 
@@ -641,28 +636,27 @@ namespace dalbevex
                 this.prtf.clear();
                 // Multiselect is off, so this loop runs at most once. That is why the .doc branch
                 // can use FileName for the same file.
-                foreach (string str in this.openFileDialog1.FileNames)
+                foreach (string file in this.openFileDialog1.FileNames)
                 {
                     this.最近文档();
-                    string str2 = Path.GetExtension(str).ToLower();
-                    string str3 = str2;
-                    if (str3 != null)
+                    string extension = Path.GetExtension(file).ToLower();
+                    if (extension != null)
                     {
-                        if (!(str3 == ".doc"))
+                        if (!(extension == ".doc"))
                         {
-                            if (((str3 == ".ppt") || (str3 == ".pot")) || (str3 == ".pptx"))
+                            if (((extension == ".ppt") || (extension == ".pot")) || (extension == ".pptx"))
                             {
-                                ppt2jpg sjpg = new ppt2jpg(System.Windows.Forms.Application.StartupPath);
-                                sjpg.addPPT += new AddPPT(this.ppt_addPPT);
-                                sjpg.loadFile(str);
+                                ppt2jpg ppt = new ppt2jpg(System.Windows.Forms.Application.StartupPath);
+                                ppt.addPPT += new AddPPT(this.ppt_addPPT);
+                                ppt.loadFile(file);
                                 return;
                             }
                         }
                         else
                         {
                             string objToRtf;
-                            this.RtfFileName = str;
-                            this.PicNameStatusLabel2.Text = "准备读入..." + Path.GetFileName(str);
+                            this.RtfFileName = file;
+                            this.PicNameStatusLabel2.Text = "准备读入..." + Path.GetFileName(file);
                             this.Refresh();
                             System.Windows.Forms.Application.DoEvents();
                             object objDoc = this.openFileDialog1.FileName;
@@ -673,10 +667,10 @@ namespace dalbevex
                             return;
                         }
                     }
-                    this.RtfFileName = str;
-                    if (!this.prtf.loadFile(str))
+                    this.RtfFileName = file;
+                    if (!this.prtf.loadFile(file))
                     {
-                        MessageBox.Show("读入文件" + str + "失败!", "提示信息", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                        MessageBox.Show("读入文件" + file + "失败!", "提示信息", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                     }
                     
                     //进度条
@@ -732,10 +726,9 @@ namespace dalbevex
             string[] files = Directory.GetFiles(pptPath, "*.gif", SearchOption.AllDirectories);
             IComparer comparer = new mySortClass();
             Array.Sort(files, comparer);
-            string[] strArray2 = files;
-            for (int i = 0; i < strArray2.Length; i++)
+            for (int i = 0; i < files.Length; i++)
             {
-                string file = strArray2[i];
+                string file = files[i];
                 try
                 {
                     System.Threading.Monitor.Enter(this);
@@ -809,17 +802,17 @@ namespace dalbevex
         {
             this.Cursor = System.Windows.Forms.Cursors.WaitCursor;
             System.Windows.Forms.Application.DoEvents();
-            bool flag = false;
-            while (!flag)
+            bool loaded = false;
+            while (!loaded)
             {
                 try
                 {
-                    Thread.Sleep(0x3e8);
-                    flag = this.prtf.loadFile(target.ToString());
+                    Thread.Sleep(1000);
+                    loaded = this.prtf.loadFile(target.ToString());
                 }
                 catch
                 {
-                    flag = false;
+                    loaded = false;
                 }
             }
             this.CurPicture = 0;
@@ -855,7 +848,7 @@ namespace dalbevex
                 if (!this.appExit)
                 {
                     this.appExit = true;
-                    this.timer1.Interval = 0x3e8;
+                    this.timer1.Interval = 1000;
                     this.ControlBox = false;
                     e.Cancel = true;
                     return;

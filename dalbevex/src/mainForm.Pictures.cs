@@ -132,7 +132,7 @@ namespace dalbevex
             {
                 iniVInt = int.Parse(iniV);
                 trackBar1.Value = iniVInt;
-                timer1.Interval = trackBar1.Value * 0x3e8;
+                timer1.Interval = trackBar1.Value * 1000;
                 timelabel.Text = "[" + trackBar1.Value.ToString() + "秒]";
             }
             iniV = ini1.IniReadValue("效果", "激活画笔");
@@ -497,14 +497,14 @@ namespace dalbevex
 
         private void button1_Click(object sender, EventArgs e)
         {
-            this.timer1.Interval = this.trackBar1.Value * 0x1388;
+            this.timer1.Interval = this.trackBar1.Value * 5000;
             this.openFileDialog1.FileName = "";
             this.openFileDialog1.Title = "选择一个或多个图片文件";
             this.openFileDialog1.Multiselect = true;
             this.openFileDialog1.Filter = "图片文件|*.jpeg;*.jpg;*.gif;*.bmp;*.tiff;*.tif;*.png;*.emf;*.ico;*.wmf|jpeg文件(*.jpeg;*.jpg)|*.jpeg;*.jpg|bmp文件(*.bmp)|*.bmp|gif文件(*.gif)|*.gif";
             if (this.openFileDialog1.ShowDialog() != DialogResult.OK)
             {
-                this.timer1.Interval = this.trackBar1.Value * 0x3e8;
+                this.timer1.Interval = this.trackBar1.Value * 1000;
                 return;
             }
             else
@@ -538,17 +538,17 @@ namespace dalbevex
                     this.Pictures2.Clear();
                     this.listView1.Items.Clear();
                 }
-                foreach (string str in this.openFileDialog1.FileNames)
+                foreach (string file in this.openFileDialog1.FileNames)
                 {
                     try
                     {
                         lock (this)
                         {
-                            this.PicNameStatusLabel2.Text = "正在读入..." + Path.GetFileName(str);
-                            ListViewItem item = new ListViewItem(Path.GetFileName(str));
+                            this.PicNameStatusLabel2.Text = "正在读入..." + Path.GetFileName(file);
+                            ListViewItem item = new ListViewItem(Path.GetFileName(file));
                             this.listView1.Items.Add(item);
-                            this.Pictures2.Add(str);
-                            this.picReSize(str);
+                            this.Pictures2.Add(file);
+                            this.picReSize(file);
                         }
                     }
                     catch
@@ -565,10 +565,10 @@ namespace dalbevex
                 this.sourceType = "image";
                 this.timer1_Tick(null, null);
                 base.Refresh();
-                this.timer1.Interval = this.trackBar1.Value * 0x3e8;
+                this.timer1.Interval = this.trackBar1.Value * 1000;
                 this.timer1.Start();
             }
-            this.timer1.Interval = this.trackBar1.Value * 0x3e8;
+            this.timer1.Interval = this.trackBar1.Value * 1000;
             if (this.Pictures.Count >= 1)
             {
                 this.添加图片button.Enabled = true;
@@ -662,8 +662,7 @@ namespace dalbevex
         {
             try
             {
-                string sourceType = this.sourceType;
-                switch (sourceType)
+                switch (this.sourceType)
                 {
                     case "image":
                         if (this.Pictures.Count == 0)
@@ -747,24 +746,23 @@ namespace dalbevex
                                 }
                             }
                         }
-                        string str2 = Path.GetExtension(this.LoadedImage).ToLower();
-                        string str3 = str2;
-                        if ((str3 == null) || ((str3 != ".bmp") && (str3 != ".jpg") && (str3 != ".jpeg")))
+                        string extension = Path.GetExtension(this.LoadedImage).ToLower();
+                        if ((extension == null) || ((extension != ".bmp") && (extension != ".jpg") && (extension != ".jpeg")))
                         {
                             try
                             {
-                                Bitmap bitmap3 = new Bitmap(this.LoadedImage);
+                                Bitmap picture = new Bitmap(this.LoadedImage);
                                 try
                                 {
                                     this.LoadedImage = this.tempCopy(this.ShownImage, ".bmp");
-                                    bitmap3.Save(this.LoadedImage, ImageFormat.Bmp);
-                                    this.Pictures[this.CurPicture] = new picInfo(this.LoadedImage, new Size(bitmap3.Width, bitmap3.Height));
+                                    picture.Save(this.LoadedImage, ImageFormat.Bmp);
+                                    this.Pictures[this.CurPicture] = new picInfo(this.LoadedImage, new Size(picture.Width, picture.Height));
                                 }
                                 finally
                                 {
-                                    if (bitmap3 != null)
+                                    if (picture != null)
                                     {
-                                        bitmap3.Dispose();
+                                        picture.Dispose();
                                     }
                                 }
                             }
@@ -845,9 +843,9 @@ namespace dalbevex
                 }
                 else
                 {
-                    using (Bitmap bitmap4 = new Bitmap(this.LoadedImage))
+                    using (Bitmap picture = new Bitmap(this.LoadedImage))
                     {
-                        bitmap4.Save(Path.GetDirectoryName(this.openFileDialog1.FileName) + @"\" + Path.GetFileNameWithoutExtension(this.openFileDialog1.FileName) + @"\" + i.ToString() + ".jpg", ImageFormat.Jpeg);
+                        picture.Save(Path.GetDirectoryName(this.openFileDialog1.FileName) + @"\" + Path.GetFileNameWithoutExtension(this.openFileDialog1.FileName) + @"\" + i.ToString() + ".jpg", ImageFormat.Jpeg);
                         base.Cursor = Cursors.WaitCursor;
                         this.PicNameStatusLabel2.Text = "转换-->" + Path.GetDirectoryName(this.openFileDialog1.FileName) + @"\" + Path.GetFileNameWithoutExtension(this.openFileDialog1.FileName) + @"\" + i.ToString() + ".jpg";
                         Application.DoEvents();
