@@ -29,9 +29,9 @@ namespace dalbevex
                     ini1.IniWriteValue("布局", "背景图片文件", openFileDialog1.FileName.ToString());
                 }
             }
-            catch (System.Exception e1)
+            catch (System.Exception ex)
             {
-                MessageBox.Show(e1.Message);
+                MessageBox.Show(ex.Message);
             }
         }
         #endregion
@@ -81,7 +81,7 @@ namespace dalbevex
             // The track bar is in seconds and Interval is in milliseconds, e.g. 4 gives 4000.
             // Timer.Interval only accepts values above zero, so this relies on the track bar value
             // being at least 1.
-            timer1.Interval = (int)trackBar1.Value*1000;
+            timer1.Interval = trackBar1.Value*1000;
             timelabel.Text = "[" + trackBar1.Value.ToString() + "秒]";
         }
 		#endregion
@@ -393,9 +393,9 @@ namespace dalbevex
         /// </summary>
         void 帮助ToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            for (int i1 = 0; i1 < this.标注管理arrary.Length; i1++)
+            for (int i = 0; i < this.标注管理arrary.Length; i++)
             {
-                this.标注管理arrary[i1] = -1;
+                this.标注管理arrary[i] = -1;
             }
             this.标注arraryList = new System.Collections.ArrayList();
             this.标注arrary = new int[14];
@@ -422,14 +422,14 @@ namespace dalbevex
                     // Activating the form first raises it above other windows, since the copy
                     // takes whatever is visible at those coordinates.
                     this.Activate();
-                    IntPtr hdc2 = CreateDC("DISPLAY", null, null, (IntPtr)(0));
-                    Graphics g2 = Graphics.FromHdc(hdc2);
+                    IntPtr screenDC = CreateDC("DISPLAY", null, null, (IntPtr)(0));
+                    Graphics screenGraphics = Graphics.FromHdc(screenDC);
                     Bitmap curBmp = new Bitmap(axPicShowX1.Width,
-                                            axPicShowX1.Height, g2);
+                                            axPicShowX1.Height, screenGraphics);
 
-                    Graphics g1 = Graphics.FromImage(curBmp);
-                    IntPtr hdc = g2.GetHdc();
-                    IntPtr hdc1 = g1.GetHdc();
+                    Graphics bmpGraphics = Graphics.FromImage(curBmp);
+                    IntPtr screenHdc = screenGraphics.GetHdc();
+                    IntPtr bmpHdc = bmpGraphics.GetHdc();
                     // Full screen is detected by the exact state the full-screen menu sets: no
                     // control box and an empty title. In that state there is no title bar, so the
                     // source Y is Panel2.Top alone. Otherwise 30 px for the title bar and the
@@ -437,25 +437,25 @@ namespace dalbevex
                     // 50), Panel2.Top 0 gives a windowed source of (314, 80).
                     if (ControlBox == false & this.Text == "")
                     {
-                        // 0x00CC0020 is the GDI SRCCOPY raster operation, a straight pixel copy.
-                        BitBlt(hdc1, 0, 0, axPicShowX1.Width,
-                                    axPicShowX1.Height, hdc, splitContainer1.Panel2.Left + 4 + this.Location.X + panel1.Width, splitContainer1.Panel2.Top, 0x00cc0020);
+                        // SRCCOPY is the GDI raster operation for a straight pixel copy.
+                        BitBlt(bmpHdc, 0, 0, axPicShowX1.Width,
+                                    axPicShowX1.Height, screenHdc, splitContainer1.Panel2.Left + 4 + this.Location.X + panel1.Width, splitContainer1.Panel2.Top, SRCCOPY);
                     }
                     else
                     {
-                        BitBlt(hdc1, 0, 0, axPicShowX1.Width,
-                                    axPicShowX1.Height, hdc, splitContainer1.Panel2.Left + 4 + this.Location.X + panel1.Width, splitContainer1.Panel2.Top + this.Location.Y + 30, 0x00cc0020);
+                        BitBlt(bmpHdc, 0, 0, axPicShowX1.Width,
+                                    axPicShowX1.Height, screenHdc, splitContainer1.Panel2.Left + 4 + this.Location.X + panel1.Width, splitContainer1.Panel2.Top + this.Location.Y + 30, SRCCOPY);
                     }
                     // Both HDCs are released before saving; a Graphics cannot be used again until
                     // ReleaseHdc is called.
-                    g2.ReleaseHdc(hdc);
-                    g1.ReleaseHdc(hdc1);
+                    screenGraphics.ReleaseHdc(screenHdc);
+                    bmpGraphics.ReleaseHdc(bmpHdc);
 
                     curBmp.Save(Application.StartupPath + "\\Myplay.bmp", System.Drawing.Imaging.ImageFormat.Bmp);
-                    g1.Dispose();
-                    g2.Dispose();
+                    bmpGraphics.Dispose();
+                    screenGraphics.Dispose();
                     curBmp.Dispose();
-                    DeleteDC(hdc2);
+                    DeleteDC(screenDC);
                 }
             }
             catch { }
