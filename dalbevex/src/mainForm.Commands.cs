@@ -855,20 +855,20 @@ namespace dalbevex
                     // vertex while the shape is still open.
                     case ImageType.Polygon:
                         pointCollection.Add(newPoint.StartP);
-                        System.Drawing.Point[] temp4 = { newPoint.StartP };
-                        tempPoint.Add(new DPoint(temp4, newColor, lineWidth));
+                        System.Drawing.Point[] polygonVertex = { newPoint.StartP };
+                        tempPoint.Add(new DPoint(polygonVertex, newColor, lineWidth));
                         pictureBox1.Invalidate();
                         break;
                     case ImageType.Curve:
                         pointCollection.Add(newPoint.StartP);
-                        System.Drawing.Point[] temp5 = { newPoint.StartP };
-                        tempPoint.Add(new DPoint(temp5, newColor, lineWidth));
+                        System.Drawing.Point[] curveVertex = { newPoint.StartP };
+                        tempPoint.Add(new DPoint(curveVertex, newColor, lineWidth));
                         pictureBox1.Invalidate();
                         break;
                     case ImageType.ClosedCurve:
                         pointCollection.Add(newPoint.StartP);
-                        System.Drawing.Point[] temp6 = { newPoint.StartP };
-                        tempPoint.Add(new DPoint(temp6, newColor, lineWidth));
+                        System.Drawing.Point[] closedCurveVertex = { newPoint.StartP };
+                        tempPoint.Add(new DPoint(closedCurveVertex, newColor, lineWidth));
                         pictureBox1.Invalidate();
                         break;
 
@@ -907,23 +907,23 @@ namespace dalbevex
         /// point. With lineWidth 3, point (50, 40) gives rectangle (44, 34, 12, 12). Fractional
         /// widths are truncated, e.g. 2.5 gives an offset of 5 and a side of 10.
         /// </summary>
-        private void Point2Region(System.Drawing.Point[] p)
+        private void Point2Region(System.Drawing.Point[] points)
         {
             // The points are copied because Offset changes array elements in place; the caller's
             // array stays unchanged.
-            System.Drawing.Point[] point = new System.Drawing.Point[p.Length];
+            System.Drawing.Point[] corners = new System.Drawing.Point[points.Length];
             int index = 0;
-            foreach (System.Drawing.Point ddpoint in p)
+            foreach (System.Drawing.Point pt in points)
             {
-                point[index++] = ddpoint;
+                corners[index++] = pt;
             }
             // tempRegion is replaced on each call; an empty input gives an empty array.
-            tempRegion = new System.Drawing.Region[p.Length];
-            for (int i = 0; i < p.Length; i++)
+            tempRegion = new System.Drawing.Region[points.Length];
+            for (int i = 0; i < points.Length; i++)
             {
-                point[i].Offset(-(int)(2 * lineWidth), -(int)(2 * lineWidth));
-                System.Drawing.Rectangle re = new System.Drawing.Rectangle(point[i], new System.Drawing.Size((int)(4 * lineWidth), (int)(4 * lineWidth)));
-                this.tempRegion[i] = new System.Drawing.Region(re);
+                corners[i].Offset(-(int)(2 * lineWidth), -(int)(2 * lineWidth));
+                System.Drawing.Rectangle square = new System.Drawing.Rectangle(corners[i], new System.Drawing.Size((int)(4 * lineWidth), (int)(4 * lineWidth)));
+                this.tempRegion[i] = new System.Drawing.Region(square);
             }
         }
         #endregion
