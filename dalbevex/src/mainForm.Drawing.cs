@@ -93,7 +93,7 @@ namespace dalbevex
 								// The start point is the centre and the distance to the end point
 								// is the radius. From (100,100) to (103,104) the radius is 5, so
 								// the hit square is (95,95) at 10×10.
-								Distance = (int) (System.Math.Sqrt((double) ((System.Math.Pow((double) (tempPointArray[0].X - tempPointArray[1].X), 2) + System.Math.Pow((double) (tempPointArray[0].Y - tempPointArray[1].Y), 2)))));
+								Distance = (int) (System.Math.Sqrt(System.Math.Pow(tempPointArray[0].X - tempPointArray[1].X, 2) + System.Math.Pow(tempPointArray[0].Y - tempPointArray[1].Y, 2)));
 								tempPointArray[0].Offset(- Distance, - Distance);
 								diameter = Distance * 2;
 								regionCollection.Add(new Region(new Rectangle(tempPointArray[0], new Size(diameter, diameter))));
@@ -110,7 +110,7 @@ namespace dalbevex
 								this.drawingList.Add(new DFilledCircle(tempPointArray, newColor, lineWidth, newColor));
 								Point2Region(tempPointArray);
 								regionArrayCollection.Add(tempRegion);
-								Distance = (int) (System.Math.Sqrt((double) ((System.Math.Pow((double) (tempPointArray[0].X - tempPointArray[1].X), 2) + System.Math.Pow((double) (tempPointArray[0].Y - tempPointArray[1].Y), 2)))));
+								Distance = (int) (System.Math.Sqrt(System.Math.Pow(tempPointArray[0].X - tempPointArray[1].X, 2) + System.Math.Pow(tempPointArray[0].Y - tempPointArray[1].Y, 2)));
 								tempPointArray[0].Offset(- Distance, - Distance);
 								diameter = Distance * 2;
 								regionCollection.Add(new Region(new Rectangle(tempPointArray[0], new Size(diameter, diameter))));
@@ -169,7 +169,7 @@ namespace dalbevex
 		/// Draws the preview and all committed shapes straight onto the picture box's window,
 		/// outside a Paint event.
 		/// </summary>
-		private void  Drawing_MouseUp()
+		private void  drawShapesOnWindow()
 		{
 			System.Drawing.Graphics gr = System.Drawing.Graphics.FromHwndInternal(pictureBox1.Handle);
 			
@@ -330,12 +330,11 @@ namespace dalbevex
             // if several buttons are red the last one wins.
             if (newType == ImageType.Empty)
             {
-                foreach (System.Windows.Forms.Control cc in grpTool.Controls)
+                foreach (System.Windows.Forms.Control tool in grpTool.Controls)
                 {
-                    Color c = cc.ForeColor;
-                    if (c.ToString() == Color.Red.ToString())
+                    if (tool.ForeColor.ToString() == Color.Red.ToString())
                     {
-                        switch (cc.Name.ToLower())
+                        switch (tool.Name.ToLower())
                         {
                             case "addline":
                                 this.newType = ImageType.Line;
@@ -414,7 +413,7 @@ namespace dalbevex
                         // removal from drawImageType comes last.
                         this.drawImageTypeUndo.Add(drawImageType[this.drawImageType.Count - 1]);
                      
-                        if ((ImageType)drawImageType[this.drawImageType.Count - 1] == ImageType.cusText)
+                        if (drawImageType[this.drawImageType.Count - 1] == ImageType.cusText)
                         {
                             pictureBox1.Controls.Remove((System.Windows.Forms.TextBox)cusTextArray[cusTextArray.Count - 1]);
                             cusTextArrayUnDo.Add(cusTextArray[cusTextArray.Count - 1]);
@@ -456,7 +455,7 @@ namespace dalbevex
                 if (this.drawImageTypeUndo.Count != 0)
                 {
                     this.drawImageType.Add(this.drawImageTypeUndo[this.drawImageTypeUndo.Count - 1]);
-                    if ((ImageType)this.drawImageTypeUndo[this.drawImageTypeUndo.Count - 1] == ImageType.cusText)
+                    if (this.drawImageTypeUndo[this.drawImageTypeUndo.Count - 1] == ImageType.cusText)
                     {
                         pictureBox1.Controls.Add((System.Windows.Forms.TextBox)cusTextArrayUnDo[cusTextArrayUnDo.Count - 1]);
                         cusTextArray.Add(cusTextArrayUnDo[cusTextArrayUnDo.Count - 1]);
@@ -493,7 +492,7 @@ namespace dalbevex
 		/// </summary>
 		private void  lineWidthUpDown_ValueChanged(System.Object sender, System.EventArgs e)
 		{
-			//'将线宽保存在Ini文件中。
+			//将线宽保存在Ini文件中。
             ini1.IniWriteValue("效果", "画笔宽度", System.Convert.ToString(lineWidthUpDown.Value));
 			this.lineWidth = (float) lineWidthUpDown.Value;
 		}
@@ -729,8 +728,7 @@ namespace dalbevex
             timer1.Stop();
             if (listView1.SelectedItems.Count > 0)
             {
-                int i = listView1.SelectedIndices[0];
-                showNextPic(i);
+                showNextPic(listView1.SelectedIndices[0]);
             }
         }
 
@@ -801,12 +799,12 @@ namespace dalbevex
                 }
                 ListViewItem selectedLVI = (ListViewItem)e.Data.GetData(typeof(ListViewItem));
                 int removeIndex = targetIndex <= selectedLVI.Index ? selectedLVI.Index + 1 : selectedLVI.Index;
-                picInfo temp = (picInfo)Pictures[selectedLVI.Index];
-                Pictures.Insert(targetIndex, temp);
+                picInfo picture = (picInfo)Pictures[selectedLVI.Index];
+                Pictures.Insert(targetIndex, picture);
                 Pictures.RemoveAt(removeIndex);
 
-                string tmp2 = (string)Pictures2[selectedLVI.Index];
-                Pictures2.Insert(targetIndex, tmp2);
+                string picturePath = (string)Pictures2[selectedLVI.Index];
+                Pictures2.Insert(targetIndex, picturePath);
                 Pictures2.RemoveAt(removeIndex);
 
                 // Keeps CurPicture on the same slide when the dragged one crosses it, is dropped at
