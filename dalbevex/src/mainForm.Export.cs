@@ -13,13 +13,13 @@ namespace dalbevex
 
     internal partial class mainForm : System.Windows.Forms.Form
     {
-        private void ve_CaptureTimeEnable(int s)
+        private void ve_CaptureTimeEnable(int state)
         {
             // State 3 hides the button and stops Capturetimer3. Every other value leaves both
             // active.
-            this.CapturetoolStripSplitButton1.Visible = s != 3;
-            this.Capturetimer3.Enabled = s != 3;
-            switch (s)
+            this.CapturetoolStripSplitButton1.Visible = state != 3;
+            this.Capturetimer3.Enabled = state != 3;
+            switch (state)
             {
                 case 0:
                     this.录制ToolStripMenuItem.Text = "暂停录制";
@@ -80,12 +80,12 @@ namespace dalbevex
             {
             }
         }
-        private void ve_eventEnableTime1(bool timeEnable1)
+        private void ve_eventEnableTime1(bool enabled)
         {
-            this.timer1.Enabled = timeEnable1;
+            this.timer1.Enabled = enabled;
             // Turning the slide timer on also re-shows the form and puts it on top. Turning it off
             // leaves the window as it is.
-            if (timeEnable1)
+            if (enabled)
             {
                 this.Show();
                 this.TopMost = true;
@@ -143,7 +143,7 @@ namespace dalbevex
                                     this.CurPicture = 0;
                                     this.Pictures.Clear();
                                     this.Pictures.Add(0);
-                                    int j = 1;
+                                    int pageNumber = 1;
                                     // pptTemp is wiped and recreated so the numbered copies start
                                     // at 1.bmp without leftovers from an earlier export.
                                     if (Directory.Exists(Application.StartupPath + "\\pptTemp"))
@@ -164,13 +164,13 @@ namespace dalbevex
                                     }
                                     if (File.Exists(LoadedImage))
                                     {
-                                        File.Copy(LoadedImage, Application.StartupPath + "\\pptTemp\\" + j.ToString() + ".bmp",true);
-                                        ppt.add(Application.StartupPath + "\\pptTemp\\" + j.ToString() + ".bmp");
-                                        j++;
+                                        File.Copy(LoadedImage, Application.StartupPath + "\\pptTemp\\" + pageNumber.ToString() + ".bmp",true);
+                                        ppt.add(Application.StartupPath + "\\pptTemp\\" + pageNumber.ToString() + ".bmp");
+                                        pageNumber++;
                                     }
-                                    // pc keeps the first page's path. The loop below ends only
+                                    // firstPage keeps the first page's path. The loop below ends only
                                     // when getNextPic returns that same path again.
-                                    string pc = LoadedImage;
+                                    string firstPage = LoadedImage;
                                     while (true)
                                     {
                                         if (!this.logined)
@@ -196,7 +196,7 @@ namespace dalbevex
                                         }
                                         System.Windows.Forms.Application.DoEvents();
                                         Thread.Sleep(10);
-                                        if (pc == LoadedImage)
+                                        if (firstPage == LoadedImage)
                                         {
                                             break;
                                         }
@@ -204,9 +204,9 @@ namespace dalbevex
                                         // using up a number, so the copies stay consecutive.
                                         if (File.Exists(LoadedImage))
                                         {
-                                            File.Copy(LoadedImage, Application.StartupPath + "\\pptTemp\\" + j.ToString() + ".bmp", true);
-                                            ppt.add(Application.StartupPath +"\\pptTemp\\" + j.ToString() + ".bmp");
-                                            j++;
+                                            File.Copy(LoadedImage, Application.StartupPath + "\\pptTemp\\" + pageNumber.ToString() + ".bmp", true);
+                                            ppt.add(Application.StartupPath +"\\pptTemp\\" + pageNumber.ToString() + ".bmp");
+                                            pageNumber++;
                                         }
                                     }
                                     #endregion
@@ -259,22 +259,22 @@ namespace dalbevex
         }
         private void StyleradioButton3_CheckedChanged(object sender, System.EventArgs e)
         {
-            int iSetZoom = 0;
+            int effectOption = 0;
             if (this.StyleradioButton1.Checked)
             {
-                iSetZoom = 1;
+                effectOption = 1;
             }
             if (this.StyleradioButton2.Checked)
             {
-                iSetZoom = 2;
+                effectOption = 2;
             }
             if (this.StyleradioButton3.Checked)
             {
-                iSetZoom = 3;
+                effectOption = 3;
             }
             // Writes 0 when no style button is checked. If several are checked, the later checks
             // win.
-            this.ini1.IniWriteValue("效果", "特效选项", iSetZoom.ToString());
+            this.ini1.IniWriteValue("效果", "特效选项", effectOption.ToString());
         }
         private void 保存ToolStripMenuItem_Click(object sender, System.EventArgs e)
         {
@@ -510,9 +510,9 @@ namespace dalbevex
         private void 文档1ToolStripMenuItem_Click(object sender, System.EventArgs e)
         {
             this.timer1.Interval = trackBar1.Value * 5 * 1000;
-            string s = "";
+            string fileName = "";
             // The clicked menu item's text is the full path saved by 最近文档.
-            s = ((System.Windows.Forms.ToolStripMenuItem)sender).Text;
+            fileName = ((System.Windows.Forms.ToolStripMenuItem)sender).Text;
             this.toolStripProgressBar1.Value = 10;
             this.toolStripProgressBar1.Visible = true;
             this.timer2.Start();
@@ -545,9 +545,9 @@ namespace dalbevex
             {
                 // Only .xml files are read as picture lists. Any other extension is opened as a
                 // document and sets sourceType to "file".
-                if (Path.GetExtension(s).ToLower() == ".xml")
+                if (Path.GetExtension(fileName).ToLower() == ".xml")
                 {
-                    picInfoIO picInfoRead = new picInfoIO(s);
+                    picInfoIO picInfoRead = new picInfoIO(fileName);
                     foreach (picInfo myPicInfo in picInfoRead.readAllpicInfo())
                     {
                         string fn = myPicInfo.fn;
@@ -575,7 +575,7 @@ namespace dalbevex
                 else
                 {
                     sourceType = "file";
-                    startOpen(s);
+                    startOpen(fileName);
                 }
                 this.PicNameStatusLabel2.Text = "读入结束。";
                 this.timer1_Tick(null, null);
@@ -586,7 +586,7 @@ namespace dalbevex
             catch
             {
                 // Unlike the open dialog path, this message leaves out the exception text.
-                System.Windows.Forms.MessageBox.Show("打开文件：" + s + "时出错!" + "\n\n", "提示信息", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
+                System.Windows.Forms.MessageBox.Show("打开文件：" + fileName + "时出错!" + "\n\n", "提示信息", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
             }
             this.timer1.Start();
             this.timer1.Interval = trackBar1.Value * 1000;
@@ -885,11 +885,11 @@ namespace dalbevex
             }
             catch { }
         }
-        private static bool 标注管理arrary_is0(int i)
+        private static bool has标注Block(int blockStart)
         {
             // -1 marks a slide with no stored annotation block (the open handlers reset every slot
             // to -1). Any non-negative value, including 0, counts as present.
-            if (i < 0) { return false; }
+            if (blockStart < 0) { return false; }
             return true;
         }
 
