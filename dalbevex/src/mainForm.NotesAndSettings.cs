@@ -148,41 +148,41 @@ namespace dalbevex
         /// Reads a string from HKLM\Software\新锐幻灯片 and creates the key if it is absent. Returns an
         /// empty string when the value is missing or the key cannot be opened for writing.
         /// </summary>
-        private string LoadSetting(string strSetting)
+        private string LoadSetting(string name)
         {
-            string strUsb = "";
+            string value = "";
             try
             {
-                RegistryKey retkey = Registry.LocalMachine.OpenSubKey("Software", true);
-                RegistryKey subkey = retkey.CreateSubKey("新锐幻灯片");
-                strUsb = subkey.GetValue(strSetting, "").ToString();
-                subkey.Close();
-                retkey.Close();
+                RegistryKey softwareKey = Registry.LocalMachine.OpenSubKey("Software", true);
+                RegistryKey appKey = softwareKey.CreateSubKey("新锐幻灯片");
+                value = appKey.GetValue(name, "").ToString();
+                appKey.Close();
+                softwareKey.Close();
             }
             catch (System.Exception)
             {
             }
-            return strUsb;
+            return value;
         }
         /// <summary>
         /// Stores the value as a string under the same key and returns false on any failure.
         /// </summary>
-        private bool SaveSetting(string strSetting, string strName)
+        private bool SaveSetting(string name, string value)
         {
-            bool bUSD = false;
+            bool saved = false;
             try
             {
-                RegistryKey retkey = Registry.LocalMachine.OpenSubKey("Software", true);
-                RegistryKey subkey = retkey.CreateSubKey("新锐幻灯片");
-                subkey.SetValue(strSetting, strName);
-                subkey.Close();
-                retkey.Close();
-                bUSD = true;
+                RegistryKey softwareKey = Registry.LocalMachine.OpenSubKey("Software", true);
+                RegistryKey appKey = softwareKey.CreateSubKey("新锐幻灯片");
+                appKey.SetValue(name, value);
+                appKey.Close();
+                softwareKey.Close();
+                saved = true;
             }
             catch (System.Exception)
             {
             }
-            return bUSD;
+            return saved;
         }
         /// <summary>
         /// The TopMost and timer states are kept in the registry while the form is inactive, and
@@ -264,17 +264,17 @@ namespace dalbevex
                     if (!this.WindowState.Equals(FormWindowState.Minimized))
                     {
                         this.Activate();
-                        IntPtr MydcScrn = CreateDC("DISPLAY", null, null, (IntPtr)0);  /* 获取屏幕的设备场景 */
+                        IntPtr displayDC = CreateDC("DISPLAY", null, null, (IntPtr)0);  /* 获取屏幕的设备场景 */
 
-                        Graphics myG = Graphics.FromHdc(MydcScrn);
+                        Graphics displayGraphics = Graphics.FromHdc(displayDC);
 
-                        Bitmap bmp = new Bitmap(axPicShowX1.Width, axPicShowX1.Height, myG);
+                        Bitmap bmp = new Bitmap(axPicShowX1.Width, axPicShowX1.Height, displayGraphics);
 
-                        Graphics gp = Graphics.FromImage(bmp);
+                        Graphics bitmapGraphics = Graphics.FromImage(bmp);
 
-                        IntPtr hdcScrn = myG.GetHdc();
+                        IntPtr hdcScrn = displayGraphics.GetHdc();
 
-                        IntPtr hDCBitmap = gp.GetHdc();
+                        IntPtr hDCBitmap = bitmapGraphics.GetHdc();
 
                         // Without a caption, the form's Y position and the 30-pixel title bar are
                         // left out of the source row.
@@ -288,13 +288,13 @@ namespace dalbevex
                         }
                         // Both device contexts are released before Save, because the bitmap stays
                         // locked while its Graphics holds a DC.
-                        myG.ReleaseHdc(hdcScrn);
-                        gp.ReleaseHdc(hDCBitmap);
+                        displayGraphics.ReleaseHdc(hdcScrn);
+                        bitmapGraphics.ReleaseHdc(hDCBitmap);
                         bmp.Save(openFileDialog1.FileName, ImageFormat.Jpeg);
-                        gp.Dispose();
-                        myG.Dispose();
+                        bitmapGraphics.Dispose();
+                        displayGraphics.Dispose();
                         bmp.Dispose();
-                        DeleteDC(MydcScrn);
+                        DeleteDC(displayDC);
                     }
                 }
                 this.PicNameStatusLabel2.Text = "当前页面已保存。";
@@ -347,9 +347,9 @@ namespace dalbevex
 
         private void 背景音乐_Click(object sender, System.EventArgs e)
         {
-            playlistfrm playlistfrms = new playlistfrm();
+            playlistfrm playlistDialog = new playlistfrm();
 
-            if (playlistfrms.ShowDialog() == System.Windows.Forms.DialogResult.OK) 
+            if (playlistDialog.ShowDialog() == System.Windows.Forms.DialogResult.OK) 
             {
                 // The old player is ended and disposed before a new playlist starts.
                 if (背景音乐play != null)
@@ -358,11 +358,11 @@ namespace dalbevex
                     背景音乐play.Dispose();
                 }
                 this.playFileNameLabel1.Visible = false;
-                string n = LoadSetting("playMode");
+                string setting = LoadSetting("playMode");
                 // Play mode "0", or a missing or zero play count, means no background music.
-                if (n == "0") return;
-                n = LoadSetting("playCount");
-                if (n.Length == 0 || n == "0")
+                if (setting == "0") return;
+                setting = LoadSetting("playCount");
+                if (setting.Length == 0 || setting == "0")
                 {
                     this.playFileNameLabel1.Visible = false;
                     return;
@@ -386,16 +386,16 @@ namespace dalbevex
         {
             int IComparer.Compare(Object x, Object y)
             {
-                string X = (String)x;
-                string Y = (String)y;
-                string a = "";
+                string pathX = (String)x;
+                string pathY = (String)y;
+                string zeros = "";
                 int i;
-                for (i = 0; i < X.Length - Y.Length; i++) a += "0";
-                if (a.Length > 0) Y=Y.Insert(Y.IndexOf("\\幻灯片")+4,a);
-                a = "";
-                for (i = 0; i < Y.Length - X.Length; i++) a += "0";
-                if (a.Length > 0) X=X.Insert(X.IndexOf("\\幻灯片") + 4, a);
-                return String.Compare(X, Y);
+                for (i = 0; i < pathX.Length - pathY.Length; i++) zeros += "0";
+                if (zeros.Length > 0) pathY=pathY.Insert(pathY.IndexOf("\\幻灯片")+4,zeros);
+                zeros = "";
+                for (i = 0; i < pathY.Length - pathX.Length; i++) zeros += "0";
+                if (zeros.Length > 0) pathX=pathX.Insert(pathX.IndexOf("\\幻灯片") + 4, zeros);
+                return String.Compare(pathX, pathY);
             }
 
         }
