@@ -20,12 +20,11 @@ namespace dalbevex
 			using (Graphics g=Graphics.FromImage(bmp))//创建临时图片
 			{
 				IntPtr dc= g.GetHdc ();
-				IntPtr font=CreateFont ( 50,20,0,0,FW_HEAVY,1,0,0,0,0,0,0,FF_SWISS,"宋体");
+				IntPtr font=CreateFont ( 50,20,0,0,FW_HEAVY,1,0,0,ANSI_CHARSET,OUT_DEFAULT_PRECIS,CLIP_DEFAULT_PRECIS,DEFAULT_QUALITY,FF_SWISS,"宋体");
 				// Text drawn between BeginPath and EndPath only builds a path. StrokePath then draws
 				// its outline with the current pen, so the letters come out hollow.
 				BeginPath ( dc) ;
-				// 1 is TRANSPARENT, declared below.
-				SetBkMode ( dc, 1 ) ;
+				SetBkMode ( dc, TRANSPARENT ) ;
 				IntPtr oldFont=SelectObject (dc ,  font ) ;
 				TextOut ( dc, 10, 0, text, text.Length ) ;
 				SelectObject ( dc,  oldFont ) ;
