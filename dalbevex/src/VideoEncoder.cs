@@ -9,20 +9,19 @@ namespace dalbevex
     {
         private WMEncoder Encoder;
         private IWMEncVideoSource2 SrcVid;
-        private IWMEncProfile2 Pro;
-        private IWMEncDisplayInfo Descr;
+        private IWMEncProfile2 Profile;
+        private IWMEncDisplayInfo DisplayInfo;
         /// <summary>
         /// One source group takes both audio and video from the same input file. The profile is
         /// loaded and assigned after the sources are set, and the display info gets placeholder
-        /// text. If any step throws, the error is swallowed and only the fields set before it
-        /// exist.
+        /// text. If any step throws, the exception is passed on to the caller.
         /// </summary>
         public VideoEncoder(string InputFileName, string OutputFileName, string ProfileFileName)
         {
 
             try
             {
-                Pro = new WMEncProfile2Class();
+                Profile = new WMEncProfile2Class();
                 Encoder = new WMEncoderClass();
                 IWMEncSourceGroupCollection objSGCollection = Encoder.SourceGroupCollection;
                 IWMEncSourceGroup objSrcGrp1 = objSGCollection.Add("SG_1");
@@ -37,14 +36,14 @@ namespace dalbevex
                 SrcVid.CroppingRightMargin = 1;
                 IWMEncFile objWmeFile = Encoder.File;
                 objWmeFile.LocalFileName = OutputFileName;
-                Pro.LoadFromFile(ProfileFileName);
-                objSrcGrp1.Profile = Pro;
-                Descr = Encoder.DisplayInfo;
-                Descr.Author = "alrovio";
-                Descr.Copyright = "alrovio";
-                Descr.Description = "alrovio";
-                Descr.Rating = "R";
-                Descr.Title = "alrovio";
+                Profile.LoadFromFile(ProfileFileName);
+                objSrcGrp1.Profile = Profile;
+                DisplayInfo = Encoder.DisplayInfo;
+                DisplayInfo.Author = "alrovio";
+                DisplayInfo.Copyright = "alrovio";
+                DisplayInfo.Description = "alrovio";
+                DisplayInfo.Rating = "R";
+                DisplayInfo.Title = "alrovio";
             }
             catch (Exception ex)
             {
@@ -72,11 +71,11 @@ namespace dalbevex
         /// </summary>
         public void setFileInfo(string AuthorName, string CopyrightInfo, string FileDescription, string RatingInfo, string TitleInfo)
         {
-            Descr.Author = AuthorName;
-            Descr.Copyright = CopyrightInfo;
-            Descr.Description = FileDescription;
-            Descr.Rating = RatingInfo;
-            Descr.Title = TitleInfo;
+            DisplayInfo.Author = AuthorName;
+            DisplayInfo.Copyright = CopyrightInfo;
+            DisplayInfo.Description = FileDescription;
+            DisplayInfo.Rating = RatingInfo;
+            DisplayInfo.Title = TitleInfo;
         }
         public void OnStateChange(WMENC_ENCODER_STATE enumState)
         {
