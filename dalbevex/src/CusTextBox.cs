@@ -159,7 +159,7 @@ namespace dalbevex
         /// 文本框尺寸
         /// </summary>
         /// <returns></returns>
-        private Size getMidZMHeight()
+        private Size getTextSize()
         {
             SizeF size;
             Graphics g1 = this.CreateGraphics();
@@ -174,7 +174,7 @@ namespace dalbevex
         /// </summary>
         private void CusTextBox_FontChanged(object sender, EventArgs e)
         {
-            this.Size = getMidZMHeight();
+            this.Size = getTextSize();
             if (this.Lines.Length > 1)
             {
                 // The arithmetic is integer: 3 lines at font height 20 give 6 - 60/10 = 0 extra
