@@ -32,7 +32,7 @@ namespace dalbevex
         /// Sent as id3 in the registration link.
         /// </summary>
         int hasID;
-        private double WinShow;   //定义一个窗体显示速度变量。
+        private double fadeOpacity;   //窗体淡入时的不透明度计数器。
         private System.Windows.Forms.Timer timer1;  //定义一个显示控制时间控件。
         private System.ComponentModel.IContainer components;
  
@@ -198,9 +198,9 @@ namespace dalbevex
  
         private void timer1_Tick(object sender, EventArgs e)
         {
-            this.Opacity = WinShow;
-            WinShow += 0.1;  //计数器自动增量。
-            if (WinShow >= 1)
+            this.Opacity = fadeOpacity;
+            fadeOpacity += 0.1;  //计数器自动增量。
+            if (fadeOpacity >= 1)
             {
                 // Disposing is the only thing that stops this timer.
                 this.timer1.Dispose();
