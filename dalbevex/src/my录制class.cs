@@ -495,9 +495,9 @@ namespace dalbevex
             this.Text = "屏幕录制";
             this.TopMost = true;
             this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.my录制class_FormClosed);
-            this.Activated += new System.EventHandler(this.FormMain_Activated);
-            this.MouseUp += new System.Windows.Forms.MouseEventHandler(this.FormMain_MouseUp);
-            this.Load += new System.EventHandler(this.FormMain_Load);
+            this.Activated += new System.EventHandler(this.my录制class_Activated);
+            this.MouseUp += new System.Windows.Forms.MouseEventHandler(this.my录制class_MouseUp);
+            this.Load += new System.EventHandler(this.my录制class_Load);
             this.groupBox_CapSource.ResumeLayout(false);
             this.groupBox_CapSource.PerformLayout();
             this.groupBox5.ResumeLayout(false);
@@ -547,7 +547,7 @@ namespace dalbevex
                     return 2;
             }
         }
-        private void FormMain_Load(object sender, System.EventArgs e)
+        private void my录制class_Load(object sender, System.EventArgs e)
         {
             LoadProfilesTocbb();
             try
@@ -1024,7 +1024,7 @@ namespace dalbevex
         /// Runs only after rbWindow_MouseDown set the flag. It copies lastrect into the position
         /// and size boxes and forces window mode.
         /// </summary>
-        private void FormMain_MouseUp(object sender, MouseEventArgs e)
+        private void my录制class_MouseUp(object sender, MouseEventArgs e)
         {
             if (bMouseCaptured)
             {
@@ -1068,7 +1068,7 @@ namespace dalbevex
             Refresh();
         }
 
-        private void FormMain_Activated(object sender, EventArgs e)
+        private void my录制class_Activated(object sender, EventArgs e)
         {
             // Activating the window while recording, for example by restoring it from minimized,
             // pauses through the button handler. Its text is still "暂停录制" while running, so the
