@@ -49,8 +49,8 @@ namespace dalbevex
         private Button buttonPlay;
         private CheckBox ckbMin;
         private CheckBox ckbShowBorder;
-        public delegate void eventEnableTime(bool timeEnable1);
-        public delegate void CaptureTimeEnable(int s);
+        public delegate void eventEnableTime(bool timeEnable);
+        public delegate void CaptureTimeEnable(int state);
         public event eventEnableTime eventEnableTime1;
         public event CaptureTimeEnable CaptureTimeEnable1;
         Rectangle lastrect =new Rectangle (0,0,0,0);
@@ -569,7 +569,7 @@ namespace dalbevex
 		
 	        }
         }
-        private bool SaveSetting(string strSetting, string strName)
+        private bool SaveSetting(string strSetting, string strValue)
         {
             try
             {
@@ -577,7 +577,7 @@ namespace dalbevex
                 // access the call fails and returns false, which no caller checks.
                 RegistryKey softwareKey = Registry.LocalMachine.OpenSubKey("Software",true );
                 RegistryKey hotCaptureKey = softwareKey.CreateSubKey("alrovio");
-                hotCaptureKey.SetValue(strSetting, strName);
+                hotCaptureKey.SetValue(strSetting, strValue);
                 hotCaptureKey.Close();
                 softwareKey.Close();
                 return true;
@@ -589,20 +589,20 @@ namespace dalbevex
         }
         private string LoadSetting(string strSetting)
         {
-            string str = "";
+            string strValue = "";
             try
             {
                 RegistryKey softwareKey = Registry.LocalMachine.OpenSubKey("Software", true);
                 RegistryKey hotCaptureKey = softwareKey.CreateSubKey("alrovio");
                 // A missing value reads as "". CreateSubKey creates the key even when only reading.
-                str = hotCaptureKey.GetValue(strSetting, "").ToString();
+                strValue = hotCaptureKey.GetValue(strSetting, "").ToString();
                 hotCaptureKey.Close();
                 softwareKey.Close();
             }
             catch (Exception )
             {
             }
-            return str;
+            return strValue;
         }
         private void DrawRectOnScreen(Rectangle rect, float iPixel, Color color)
         {
@@ -639,12 +639,12 @@ namespace dalbevex
                 wsp = wspc.Item(i);// item(i) 方法在 VC++ 和 Visual Basic 中不需要
                 cbbEncProfile.Items.Add(wsp.Name);
             }
-            string strPrifile = LoadSetting("CurProfile");
+            string strProfile = LoadSetting("CurProfile");
             // A saved name of one character or less counts as absent, and the first entry is
             // chosen instead. With an empty profile list, index 0 is out of range and throws.
-            if (strPrifile.Length > 1)
+            if (strProfile.Length > 1)
             {
-                cbbEncProfile.SelectedItem = strPrifile;
+                cbbEncProfile.SelectedItem = strProfile;
             }
             else
             {
@@ -660,9 +660,9 @@ namespace dalbevex
 
             try
             {
-                IWMEncSourceGroupCollection IWMEncSourceGroups = (IWMEncSourceGroupCollection)this.enc.SourceGroupCollection;
+                IWMEncSourceGroupCollection sourceGroups = (IWMEncSourceGroupCollection)this.enc.SourceGroupCollection;
                 IWMEncSourceGroup2 SG_1;
-                SG_1 = (IWMEncSourceGroup2)IWMEncSourceGroups.Add("SG_1");
+                SG_1 = (IWMEncSourceGroup2)sourceGroups.Add("SG_1");
                 IWMEncVideoSource2 wmVideoSource;
 
                 wmVideoSource = (IWMEncVideoSource2)SG_1.AddSource(WMENC_SOURCE_TYPE.WMENC_VIDEO);
@@ -682,37 +682,37 @@ namespace dalbevex
                 //设置截取源
                 if (rbWindow.Checked)
                 {
-                    Size size1= System.Windows.Forms.SystemInformation.PrimaryMonitorSize;
-                    float scrH = (float)wmVideoSource.Height / size1.Height;
-                    float scrW = (float)wmVideoSource.Width / size1.Width;
+                    Size screenSize= System.Windows.Forms.SystemInformation.PrimaryMonitorSize;
+                    float scrH = (float)wmVideoSource.Height / screenSize.Height;
+                    float scrW = (float)wmVideoSource.Width / screenSize.Width;
                     int x = Convert.ToInt32(tbX.Text);
                     int y = Convert.ToInt32(tbY.Text );
-                    int l = Convert.ToInt32(tbL.Text);
+                    int h = Convert.ToInt32(tbL.Text);
                     int w = Convert.ToInt32(tbW.Text);
                     // Source and screen sizes can differ, so screen coordinates are scaled to
                     // source pixels. Example: a 1920-wide source on a 1280-wide monitor gives scrW
                     // 1.5, and x = 100 becomes a left margin of 150.
                     wmVideoSource.CroppingLeftMargin =(int)(x*scrW );
                     wmVideoSource.CroppingTopMargin =(int)(y*scrH );
-                    if (wmVideoSource.CroppingLeftMargin > size1.Width)
+                    if (wmVideoSource.CroppingLeftMargin > screenSize.Width)
                     {
                         MessageBox.Show("屏幕区域外！");
                         return ;
                     }
-                    if (wmVideoSource.CroppingTopMargin > size1.Height)
+                    if (wmVideoSource.CroppingTopMargin > screenSize.Height)
                     {
                         MessageBox.Show("屏幕区域外！");
                         return;
                     }
 
-                    int ii=size1.Height -l - y;
-                    if (ii < 0)
+                    int bottomMargin=screenSize.Height -h - y;
+                    if (bottomMargin < 0)
                     {
                         MessageBox.Show("屏幕区域外！");
                         return;
                     }
-                    int jj = size1.Width - w - x;
-                    if (jj < 0)
+                    int rightMargin = screenSize.Width - w - x;
+                    if (rightMargin < 0)
                     {
                         MessageBox.Show("屏幕区域外！");
                         return;
@@ -720,8 +720,8 @@ namespace dalbevex
                     // Right and bottom margins are what remains past the area, scaled the same
                     // way. Example: 1280 - 800 - 100 = 380 screen pixels, which becomes 570 at
                     // scale 1.5. Here tbL is the height and tbW is the width.
-                    wmVideoSource.CroppingRightMargin = (int)(jj*scrW);
-                    wmVideoSource.CroppingBottomMargin =(int)(ii* scrH);
+                    wmVideoSource.CroppingRightMargin = (int)(rightMargin*scrW);
+                    wmVideoSource.CroppingBottomMargin =(int)(bottomMargin* scrH);
                 }
                 SG_1.Profile = iEncProfile;
 
@@ -738,38 +738,38 @@ namespace dalbevex
                 {
                     strfileWMV += ".wmv";
                 }
-                string strTemParten = strfileWMV.Substring(strfileWMV.LastIndexOf("."));
+                string strExtension = strfileWMV.Substring(strfileWMV.LastIndexOf("."));
                 // The output extension is always .wmv, whatever the typed name ended with.
-                strTemParten = ".wmv";
+                strExtension = ".wmv";
                 // Both separators are accepted, and the directory is rebuilt with backslashes
                 // only.
-                string[] strTemList = strfileWMV.Split('\\', '/');
+                string[] strPathParts = strfileWMV.Split('\\', '/');
                 StringBuilder strPath = new StringBuilder();
                 int j = 0;
-                for (j = 0; j < strTemList.Length - 1; j++)
+                for (j = 0; j < strPathParts.Length - 1; j++)
                 {
-                    strPath.Append(strTemList[j]);
+                    strPath.Append(strPathParts[j]);
                     strPath.Append(@"\");
                 }
-                string strFile = strPath.ToString();
-                strfileWMV = strTemList[strTemList.Length - 1];
+                string strFolder = strPath.ToString();
+                strfileWMV = strPathParts[strPathParts.Length - 1];
                 strfileWMV = strfileWMV.Substring(0, strfileWMV.LastIndexOf('.'));
                 if (ckbAutoId.Checked)
                 {
-                    char[] strTemArray = strfileWMV.ToCharArray();
+                    char[] nameChars = strfileWMV.ToCharArray();
                     strPath.Remove(0, strPath.Length); ;
                     // Collects at most the last five characters, and only while they are digits.
-                    for (j = strTemArray.Length - 1; j >= 0 && j >= strTemArray.Length - 5; j--)
+                    for (j = nameChars.Length - 1; j >= 0 && j >= nameChars.Length - 5; j--)
                     {
-                        if (strTemArray[j] < '0' || strTemArray[j] > '9')
+                        if (nameChars[j] < '0' || nameChars[j] > '9')
                             break;
-                        strPath.Insert(0, strTemArray[j]);
+                        strPath.Insert(0, nameChars[j]);
                     }
-                    int jj = strPath.Length;
+                    int digitCount = strPath.Length;
                     // Exactly five trailing digits are incremented and padded back to five.
                     // Example: "rec00041" becomes "rec00042", and 99999 wraps to "00000". Shorter
                     // or absent digit runs get "00000" appended, so "rec12" becomes "rec1200000".
-                    if (jj >= 5)
+                    if (digitCount >= 5)
                     {
                         string strNum = Convert.ToString(Convert.ToInt32(strPath.ToString()) + 1);
                         strNum = "0000000" + strNum;
@@ -781,7 +781,7 @@ namespace dalbevex
                 }
                 // The numbered name is written back before recording, so the box names the file
                 // being written and Play opens it.
-                tbFileSave.Text = strFile + strfileWMV + strTemParten;
+                tbFileSave.Text = strFolder + strfileWMV + strExtension;
                 // 设置输出文件
                 enc.File.LocalFileName = tbFileSave.Text;
 
@@ -816,8 +816,8 @@ namespace dalbevex
                 TopMost = false;
                 // Every control is disabled while recording, then only pause and stop are turned
                 // back on.
-                foreach (Control ccc in Controls)
-                    ccc.Enabled = false;
+                foreach (Control child in Controls)
+                    child.Enabled = false;
                 buttonCapPas.Enabled = true;
                 buttonCapStop.Enabled = true;
                 // The host receives 0 when running, 1 when paused, 2 when stopped and 3 when the
@@ -825,9 +825,9 @@ namespace dalbevex
                 if (CaptureTimeEnable1 != null)
                     CaptureTimeEnable1(0);
             }
-            catch (Exception weep)
+            catch (Exception ex)
             {
-                MessageBox.Show(weep.Message  + "\n\n" + weep.GetType().ToString());
+                MessageBox.Show(ex.Message  + "\n\n" + ex.GetType().ToString());
                 return;
             }
             // Validation failures above return early and skip this call, and so does a thrown
@@ -956,8 +956,8 @@ namespace dalbevex
             enc.Stop();
             // Re-enabling every control also turns pause and stop back on, so they are disabled
             // again right after.
-            foreach (Control ccc in Controls)
-                ccc.Enabled = true;
+            foreach (Control child in Controls)
+                child.Enabled = true;
             buttonCapPas.Enabled = false;
             buttonCapPas.Text = "暂停录制";
             buttonCapStop.Enabled = false;
@@ -999,9 +999,9 @@ namespace dalbevex
                 // message.
                 System.Diagnostics.Process.Start(this.tbFileSave.Text);
             }
-            catch (Exception wep)
+            catch (Exception ex)
             {
-                MessageBox.Show(wep.Message);
+                MessageBox.Show(ex.Message);
             }
 
         }
