@@ -627,9 +627,9 @@ namespace dalbevex
             // Replaces the encoder, so the profile handlers below read this instance's collection
             // until recording starts.
             enc = new WMEncoder();
-            wspim = (IWMEncSourcePluginInfoManager)this.enc.SourcePluginInfoManager;
+            wspim = this.enc.SourcePluginInfoManager;
             wspim.Refresh();
-            IWMEncProfileCollection wspc = (IWMEncProfileCollection)this.enc.ProfileCollection;
+            IWMEncProfileCollection wspc = this.enc.ProfileCollection;
             this.cbbEncProfile.Items.Clear();
             IWMEncProfile wsp;
             // Profiles are listed in reverse collection order, so index 0 is the last profile in
@@ -660,7 +660,7 @@ namespace dalbevex
 
             try
             {
-                IWMEncSourceGroupCollection sourceGroups = (IWMEncSourceGroupCollection)this.enc.SourceGroupCollection;
+                IWMEncSourceGroupCollection sourceGroups = this.enc.SourceGroupCollection;
                 IWMEncSourceGroup2 SG_1;
                 SG_1 = (IWMEncSourceGroup2)sourceGroups.Add("SG_1");
                 IWMEncVideoSource2 wmVideoSource;
@@ -856,7 +856,7 @@ namespace dalbevex
         /// </summary>
         private IWMEncProfile2 GetSelectProfile()
         {
-            IWMEncProfileCollection wspc = (IWMEncProfileCollection)this.enc.ProfileCollection;
+            IWMEncProfileCollection wspc = this.enc.ProfileCollection;
             IWMEncProfile2 sp = new WMEncProfile2();
             IWMEncProfile wsp;
             if (cbbEncProfile.SelectedIndex == -1)
@@ -876,7 +876,7 @@ namespace dalbevex
         }
         private void cbbEncProfile_SelectedIndexChanged(object sender, EventArgs e)
         {
-            IWMEncProfileCollection wspc = (IWMEncProfileCollection)this.enc.ProfileCollection;
+            IWMEncProfileCollection wspc = this.enc.ProfileCollection;
             IWMEncProfile wsp;
             IWMEncProfile2 sp = new WMEncProfile2();
             for (int i = 0; i < wspc.Count; i++)
