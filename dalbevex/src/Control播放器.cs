@@ -16,7 +16,7 @@ namespace dalbevex
     public class Control播放器 : UserControl
     {
         public delegate void playFile(string s);
-        private playFile j;
+        private playFile playFileHandlers;
         /// <summary>
         /// Raised with the bare file name of each entry just before playback is attempted. Add and
         /// remove are synchronized on the instance.
@@ -26,12 +26,12 @@ namespace dalbevex
             [MethodImpl(MethodImplOptions.Synchronized)]
             add
             {
-                j += value;
+                playFileHandlers += value;
             }
             [MethodImpl(MethodImplOptions.Synchronized)]
             remove
             {
-                j -= value;
+                playFileHandlers -= value;
             }
         }
         private AxWMPLib.AxWindowsMediaPlayer axWindowsMediaplayer1;
@@ -91,19 +91,19 @@ namespace dalbevex
             this.axWindowsMediaplayer1.PlayStateChange += new AxWMPLib._WMPOCXEvents_PlayStateChangeEventHandler(axWindowsMediaPlayer1_PlayStateChange);
             try
             {
-                string p = playItem.beiZhu;
-                if (j != null)
+                string filePath = playItem.beiZhu;
+                if (playFileHandlers != null)
                 {
                     // Listeners hear about the entry before the file is checked, so missing files
                     // are announced too.
-                    j(Path.GetFileName(p));
+                    playFileHandlers(Path.GetFileName(filePath));
                 }
-                if (!File.Exists(p))
+                if (!File.Exists(filePath))
                 {
                     // Fallback lookup by file name only, under the mt folder in the startup
                     // directory.
-                    p = Application.StartupPath + "\\mt\\" + Path.GetFileName(p);
-                    if (!File.Exists(p))
+                    filePath = Application.StartupPath + "\\mt\\" + Path.GetFileName(filePath);
+                    if (!File.Exists(filePath))
                     {
                         // Pending messages are handled first, because the following two-second
                         // sleep blocks the UI thread.
@@ -119,9 +119,9 @@ namespace dalbevex
                     }
                 }
                 // The media is built by the embedded control and replaces its current playlist.
-                WMPLib.IWMPMedia p2 = axWindowsMediaplayer1.newMedia(p);
+                WMPLib.IWMPMedia media = axWindowsMediaplayer1.newMedia(filePath);
                 axWindowsMediaplayer1.currentPlaylist.clear();
-                axWindowsMediaplayer1.currentPlaylist.appendItem(p2);
+                axWindowsMediaplayer1.currentPlaylist.appendItem(media);
                 axWindowsMediaplayer1.Ctlcontrols.play();
                 missed = 0;
             }
@@ -185,13 +185,13 @@ namespace dalbevex
         {
             try
             {
-                string v1 = LoadSetting("playMode");
-                if (v1.Length < 1)
+                string playMode = LoadSetting("playMode");
+                if (playMode.Length < 1)
                 {
                     this.SaveSetting("playMode", "0");
                     return;
                 }
-                if (v1 == "0")
+                if (playMode == "0")
                 {
                     return;
                 }
@@ -279,16 +279,16 @@ namespace dalbevex
         /// Writes under HKLM\Software\新锐幻灯片. Returns false on any failure, for example missing
         /// rights to write to LocalMachine.
         /// </summary>
-        private bool SaveSetting(string strSetting, string strName)
+        private bool SaveSetting(string strSetting, string strValue)
         {
             try
             {
-                RegistryKey LocalMachine = Registry.LocalMachine;
-                RegistryKey Software = LocalMachine.OpenSubKey("Software", true);
-                RegistryKey pluseSoftware = Software.CreateSubKey("新锐幻灯片");
-                pluseSoftware.SetValue(strSetting, strName);
-                pluseSoftware.Close();
-                Software.Close();
+                RegistryKey hklm = Registry.LocalMachine;
+                RegistryKey software = hklm.OpenSubKey("Software", true);
+                RegistryKey programKey = software.CreateSubKey("新锐幻灯片");
+                programKey.SetValue(strSetting, strValue);
+                programKey.Close();
+                software.Close();
                 return true;
             }
             catch (Exception)
@@ -302,22 +302,22 @@ namespace dalbevex
         /// </summary>
         private string LoadSetting(string strSetting)
         {
-            String strName = "";
+            String strValue = "";
             try
             {
-                RegistryKey LocalMachine = Registry.LocalMachine;
-                RegistryKey Software = LocalMachine.OpenSubKey("Software");
-                RegistryKey pluseSoftware = Software.OpenSubKey("新锐幻灯片");
+                RegistryKey hklm = Registry.LocalMachine;
+                RegistryKey software = hklm.OpenSubKey("Software");
+                RegistryKey programKey = software.OpenSubKey("新锐幻灯片");
                 //读取注册表
-                strName = pluseSoftware.GetValue(strSetting, "").ToString();
-                pluseSoftware.Close();
-                Software.Close();
+                strValue = programKey.GetValue(strSetting, "").ToString();
+                programKey.Close();
+                software.Close();
             }
             catch (Exception)
             {
 
             }
-            return strName;
+            return strValue;
         }
 
 
