@@ -34,7 +34,7 @@ namespace dalbevex
 		private System.Windows.Forms.Panel panel2;
 		private System.Windows.Forms.Panel panel3;
 		private System.Windows.Forms.Splitter splitter1;
-		private System.Windows.Forms.Button btnCancel;
+		private System.Windows.Forms.Button btn确定;
 		private System.Windows.Forms.Button btn保存;
 		private System.Windows.Forms.Button btn上移;
 		private System.Windows.Forms.Button btn下移;
@@ -60,10 +60,10 @@ namespace dalbevex
             arrayTolistview();
             // A missing setting comes back as an empty string and defaults to mode 0 (stop); a
             // value outside 0–2 leaves no mode checked.
-            string i=LoadSetting("playMode");
-            if(i.Length<1){i="0";}
-            int j=Convert.ToInt16(i);
-            switch(j)
+            string playMode=LoadSetting("playMode");
+            if(playMode.Length<1){playMode="0";}
+            int mode=Convert.ToInt16(playMode);
+            switch(mode)
             {
                 case 0:
                     this.停止radioButton.Checked=true;
@@ -95,15 +95,15 @@ namespace dalbevex
 
             PlayItemArrary.Clear();
             playElementIO pio=new playElementIO();
-            playElement[] pel=pio.readAll();
+            playElement[] elements=pio.readAll();
             int i=0;
-            if(pel!=null)
+            if(elements!=null)
             {
                 // At most maxItem (100) entries are loaded and the rest are dropped. The message
                 // appears only when the reader returns an empty array, not null.
-                for(i=0;i<pel.Length && i<maxItem;i++)
+                for(i=0;i<elements.Length && i<maxItem;i++)
                 {
-                    PlayItemArrary.Add(pel[i]);
+                    PlayItemArrary.Add(elements[i]);
                 }
                 if(PlayItemArrary.Count==0)
                 {
@@ -178,7 +178,7 @@ namespace dalbevex
             this.btn保存.Enabled=true;
         }
 
-        private void TZSXfrm_Load(object sender, System.EventArgs e)
+        private void playlistfrm_Load(object sender, System.EventArgs e)
         {
             lvY.View=System.Windows.Forms.View.Details;
         }
@@ -188,40 +188,40 @@ namespace dalbevex
         private void AddFileItem(string myPath) 
         {
             DirectoryInfo directory=new DirectoryInfo(myPath);
-            FileInfo[] fileinfo;
+            FileInfo[] files;
             int i=0;
             try
             {
-                fileinfo=directory.GetFiles();//得到目录里所有的文件
-                string lvstr;
-                ListViewItem liststrin;
-                foreach(FileInfo foo in fileinfo)
+                files=directory.GetFiles();//得到目录里所有的文件
+                string fileName;
+                ListViewItem item;
+                foreach(FileInfo file in files)
                 {
                     //只过滤出视频、音频和gif格式的文件
-                    if (foo.Name.ToString().ToLower().IndexOf(".mpg")>0|| 
-                        foo.Name.ToString().ToLower().IndexOf(".wmv")>0||
-                        foo.Name.ToString().ToLower().IndexOf(".mp3")>0||
-                        foo.Name.ToString().ToLower().IndexOf(".mpeg")>0||
-                        foo.Name.ToString().ToLower().IndexOf(".gif")>0||
-                        foo.Name.ToString().ToLower().IndexOf(".avi")>0 )
+                    if (file.Name.ToString().ToLower().IndexOf(".mpg")>0|| 
+                        file.Name.ToString().ToLower().IndexOf(".wmv")>0||
+                        file.Name.ToString().ToLower().IndexOf(".mp3")>0||
+                        file.Name.ToString().ToLower().IndexOf(".mpeg")>0||
+                        file.Name.ToString().ToLower().IndexOf(".gif")>0||
+                        file.Name.ToString().ToLower().IndexOf(".avi")>0 )
                     {
 
-                        lvstr="";
+                        fileName="";
                         //读出文件的名字，(不含路径)
-                        lvstr=foo.Name.ToString();
-                        liststrin=new System.Windows.Forms.ListViewItem(lvstr);
+                        fileName=file.Name.ToString();
+                        item=new System.Windows.Forms.ListViewItem(fileName);
                         
                         // Files under 1 MiB are shown in K, otherwise in M. For example, 512000
                         // bytes shows "500 K" and 3145728 shows "3 M".
-                        if(foo.Length<1024*1024)
+                        if(file.Length<1024*1024)
                         {
-                          liststrin.SubItems.Add((foo.Length/(1024.0f)).ToString("0.#")+(" K"));
+                          item.SubItems.Add((file.Length/(1024.0f)).ToString("0.#")+(" K"));
                         }
                         else
                         {
-                          liststrin.SubItems.Add((foo.Length/(1024.0f*1024.0f)).ToString("0.#")+(" M"));
+                          item.SubItems.Add((file.Length/(1024.0f*1024.0f)).ToString("0.#")+(" M"));
                         }
-                        liststrin.SubItems.Add(foo.CreationTime.ToString("yyyy-MM-dd HH:mm:ss"));
+                        item.SubItems.Add(file.CreationTime.ToString("yyyy-MM-dd HH:mm:ss"));
 
                      i++;
                     }
@@ -231,7 +231,7 @@ namespace dalbevex
             
             
         }
-        private void listView1_ColumnClick(object sender, System.Windows.Forms.ColumnClickEventArgs e)
+        private void lvY_ColumnClick(object sender, System.Windows.Forms.ColumnClickEventArgs e)
                 {
                 }
 
@@ -343,13 +343,13 @@ namespace dalbevex
             if (ofd.ShowDialog() == System.Windows.Forms.DialogResult.OK )
             {
                 GC.Collect();
-                int i=PlayItemArrary.Count;
+                int newIndex=PlayItemArrary.Count;
                 playItem=new playElement();
                 // playNo and itemIndex take the count before the append, which is the new item's
                 // zero-based position at that moment.
-                playItem.playNo=i;
+                playItem.playNo=newIndex;
                 playItem.playType="MT";
-                playItem.itemIndex=i;
+                playItem.itemIndex=newIndex;
                 playItem.beiZhu=ofd.FileName;
                 PlayItemArrary.Add(playItem);
 
@@ -406,14 +406,14 @@ namespace dalbevex
             try
             {
                 RegistryKey hklm = Registry.LocalMachine;
-                RegistryKey regkey = hklm.OpenSubKey("Software",true);
+                RegistryKey software = hklm.OpenSubKey("Software",true);
                 //在HKEY_LOCAL_MACHINE\Software下 建立名为"新锐幻灯片"的主键，
                 //若该主键存在，获取该主键的引用
                 RegistryKey key;
-                key = regkey.CreateSubKey("新锐幻灯片");
+                key = software.CreateSubKey("新锐幻灯片");
                 strReturn = key.GetValue(strSetting, "").ToString();
                 key.Close();
-                regkey.Close();
+                software.Close();
             }
             catch(System.Exception)
             {
@@ -423,22 +423,22 @@ namespace dalbevex
         /// <summary>
         /// Returns true only if the value was written; any registry exception gives false.
         /// </summary>
-        private bool SaveSetting(string strSetting,string strName)
+        private bool SaveSetting(string strSetting,string strValue)
         {
             try
             {
                 
                 RegistryKey hklm = Registry.LocalMachine;
-                RegistryKey regkey = hklm.OpenSubKey("Software",true);
+                RegistryKey software = hklm.OpenSubKey("Software",true);
                 //在HKEY_LOCAL_MACHINE\Software下 建立名为"新锐幻灯片"的主键，
                 //若该主键存在，获取该主键的引用
                 RegistryKey key;
-                key = regkey.CreateSubKey("新锐幻灯片");
-                //向主键"新锐幻灯片"中写入数据，键名为"strSetting"的, 键值为"strName"
-                key.SetValue(strSetting, strName);
+                key = software.CreateSubKey("新锐幻灯片");
+                //向主键"新锐幻灯片"中写入数据，键名为"strSetting"的, 键值为"strValue"
+                key.SetValue(strSetting, strValue);
                 //将修改写入注册表
                 key.Close();
-                regkey.Close();
+                software.Close();
                 return true;
             }
             catch(System.Exception)
@@ -476,7 +476,7 @@ namespace dalbevex
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(playlistfrm));
             this.panel1 = new System.Windows.Forms.Panel();
             this.button取消 = new System.Windows.Forms.Button();
-            this.btnCancel = new System.Windows.Forms.Button();
+            this.btn确定 = new System.Windows.Forms.Button();
             this.btn保存 = new System.Windows.Forms.Button();
             this.panel2 = new System.Windows.Forms.Panel();
             this.lvY = new System.Windows.Forms.ListView();
@@ -501,7 +501,7 @@ namespace dalbevex
             // panel1
             // 
             this.panel1.Controls.Add(this.button取消);
-            this.panel1.Controls.Add(this.btnCancel);
+            this.panel1.Controls.Add(this.btn确定);
             this.panel1.Controls.Add(this.btn保存);
             this.panel1.Dock = System.Windows.Forms.DockStyle.Bottom;
             this.panel1.Location = new System.Drawing.Point(0, 326);
@@ -521,17 +521,17 @@ namespace dalbevex
             this.button取消.UseVisualStyleBackColor = true;
             this.button取消.Click += new System.EventHandler(this.button取消_Click);
             // 
-            // btnCancel
+            // btn确定
             // 
-            this.btnCancel.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.btnCancel.DialogResult = System.Windows.Forms.DialogResult.OK;
-            this.btnCancel.Location = new System.Drawing.Point(448, 10);
-            this.btnCancel.Name = "btnCancel";
-            this.btnCancel.Size = new System.Drawing.Size(75, 23);
-            this.btnCancel.TabIndex = 1;
-            this.btnCancel.Text = "确定";
-            this.btnCancel.UseVisualStyleBackColor = true;
-            this.btnCancel.Click += new System.EventHandler(this.btn确定_Click);
+            this.btn确定.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this.btn确定.DialogResult = System.Windows.Forms.DialogResult.OK;
+            this.btn确定.Location = new System.Drawing.Point(448, 10);
+            this.btn确定.Name = "btn确定";
+            this.btn确定.Size = new System.Drawing.Size(75, 23);
+            this.btn确定.TabIndex = 1;
+            this.btn确定.Text = "确定";
+            this.btn确定.UseVisualStyleBackColor = true;
+            this.btn确定.Click += new System.EventHandler(this.btn确定_Click);
             // 
             // btn保存
             // 
@@ -571,7 +571,7 @@ namespace dalbevex
             this.lvY.TabIndex = 0;
             this.lvY.UseCompatibleStateImageBehavior = false;
             this.lvY.View = System.Windows.Forms.View.Details;
-            this.lvY.ColumnClick += new System.Windows.Forms.ColumnClickEventHandler(this.listView1_ColumnClick);
+            this.lvY.ColumnClick += new System.Windows.Forms.ColumnClickEventHandler(this.lvY_ColumnClick);
             this.lvY.SelectedIndexChanged += new System.EventHandler(this.lvY_SelectedIndexChanged);
             this.lvY.DoubleClick += new System.EventHandler(this.lvY_DoubleClick);
             // 
@@ -728,7 +728,7 @@ namespace dalbevex
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "背景音乐";
             this.TopMost = true;
-            this.Load += new System.EventHandler(this.TZSXfrm_Load);
+            this.Load += new System.EventHandler(this.playlistfrm_Load);
             this.panel1.ResumeLayout(false);
             this.panel2.ResumeLayout(false);
             this.panel3.ResumeLayout(false);
