@@ -31,11 +31,11 @@ namespace dalbevex
         public bool read(int playNo)
         {
             bool found = false;
-            String filter = playNo.ToString();
+            String playNoText = playNo.ToString();
             // The filter is built from the number, e.g. "playno=3". The loop below checks each row
             // again, and if several rows match, the last one wins. If none match, pE keeps its
             // previous value.
-            xd.StrFilter = "playno=" + filter + "";
+            xd.StrFilter = "playno=" + playNoText;
             
             xd.Open();
             if (xd.MyDs.Tables[0].Rows.Count >0)
@@ -43,7 +43,7 @@ namespace dalbevex
                 foreach (DataRow row in xd.MyDs.Tables[0].Rows)
                 {
 
-                    if (row[0].ToString() == filter)
+                    if (row[0].ToString() == playNoText)
                     {
                         found = true;
                         pE = new playElement(int.Parse(row[0].ToString()), int.Parse(row["itemindex"].ToString()), row["playtype"].ToString(), row["beizhu"].ToString());
@@ -58,21 +58,21 @@ namespace dalbevex
         /// </summary>
         public playElement[] readAll()
         {
-            playElement[] PEArrary = null;
+            playElement[] elements = null;
             xd.StrSort = "playno";
             xd.Open();
             int i = 0;
             
                 if (xd.MyDs.Tables[0].Rows.Count > 0)
                 {
-                    PEArrary = new playElement[xd.MyDs.Tables[0].Rows.Count];
+                    elements = new playElement[xd.MyDs.Tables[0].Rows.Count];
                     foreach (DataRow row in xd.MyDs.Tables[0].Rows)
                     {
-                        PEArrary[i] = new playElement(int.Parse(row[0].ToString()), int.Parse(row[1].ToString()), row["playtype"].ToString(), row[3].ToString());
+                        elements[i] = new playElement(int.Parse(row[0].ToString()), int.Parse(row[1].ToString()), row["playtype"].ToString(), row[3].ToString());
                         i++;
                     }
                 }
-                return PEArrary; //将含有信息的数组返回
+                return elements; //将含有信息的数组返回
            
         }
         public void write(playElement pe)
@@ -96,8 +96,8 @@ namespace dalbevex
                 xd.Create();
                 for (int i = 0; i < PlayItemArrary.Count; i++)
                 {
-                    playElement pE = (playElement)PlayItemArrary[i];
-                    write(pE, i);
+                    playElement item = (playElement)PlayItemArrary[i];
+                    write(item, i);
                 }
             }
         }

@@ -57,45 +57,44 @@ namespace dalbevex
 		/// </summary>
 		public updateListElement[] read(int itemindex)
 		{
-			updateListElement[] mpes=null;
-			string s1=itemindex.ToString();
-			xd.StrFilter="itemindex="+s1;
-			DataRow[] Row=xd.SelectRows();
+			updateListElement[] elements=null;
+			xd.StrFilter="itemindex="+itemindex.ToString();
+			DataRow[] rows=xd.SelectRows();
 			int i=0;
-			if(Row.Length>0)
+			if(rows.Length>0)
 			{
-				mpes=new updateListElement[Row.Length];
-				foreach(DataRow drow in Row)
+				elements=new updateListElement[rows.Length];
+				foreach(DataRow row in rows)
 				{
-					mpes[i]=new updateListElement(drow["updateTime"].ToString(),drow["playtype"].ToString(),int.Parse(drow["itemindex"].ToString()),drow["beizhu"].ToString(),drow["Who"].ToString(),drow["addr"].ToString());
+					elements[i]=new updateListElement(row["updateTime"].ToString(),row["playtype"].ToString(),int.Parse(row["itemindex"].ToString()),row["beizhu"].ToString(),row["Who"].ToString(),row["addr"].ToString());
 					i++;
 				}
 			}
-			return mpes;
+			return elements;
 		}
 
         public updateListElement[] readAll(string playtype, int itemindex)
 		{
-			updateListElement[] mpes=null;
+			updateListElement[] elements=null;
 			xd.StrFilter="playtype='"+playtype+"' and itemindex="+itemindex.ToString();
-			DataRow[] Row=xd.SelectRows();
+			DataRow[] rows=xd.SelectRows();
 			int i=0;
-			if(Row.Length>0)
+			if(rows.Length>0)
 			{
-				mpes=new updateListElement[Row.Length];
-				foreach(DataRow drow in Row)
+				elements=new updateListElement[rows.Length];
+				foreach(DataRow row in rows)
 				{
-					mpes[i]=new updateListElement(drow["updateTime"].ToString(),drow["playtype"].ToString(),int.Parse(drow["itemindex"].ToString()),drow["beizhu"].ToString(),drow["Who"].ToString(),drow["addr"].ToString());
+					elements[i]=new updateListElement(row["updateTime"].ToString(),row["playtype"].ToString(),int.Parse(row["itemindex"].ToString()),row["beizhu"].ToString(),row["Who"].ToString(),row["addr"].ToString());
 					i++;
 				}
 			}
-			return mpes;
+			return elements;
 		}
         
 		//read unique 配置源update list and archive update list
         public updateListElement[] readUnique(string playtype, int itemindex,string updatetime)
 		{
-			updateListElement[] mpes=null;
+			updateListElement[] elements=null;
             // An itemindex of -1 drops the item condition and matches every item of the playtype.
             if (itemindex == -1)
             {
@@ -107,18 +106,18 @@ namespace dalbevex
             {
                 xd.StrFilter = "playtype='" + playtype + "' and itemindex=" + itemindex.ToString() + " and updateTime >='" + updatetime + "'";
             }
-			DataRow[] Row=xd.SelectRows();
+			DataRow[] rows=xd.SelectRows();
 			int i=0;
-			if(Row.Length>0)
+			if(rows.Length>0)
 			{
-				mpes=new updateListElement[Row.Length];
-				foreach(DataRow drow in Row)
+				elements=new updateListElement[rows.Length];
+				foreach(DataRow row in rows)
 				{
-					mpes[i]=new updateListElement(drow["updateTime"].ToString(),drow["playtype"].ToString(),int.Parse(drow["itemindex"].ToString()),drow["beizhu"].ToString(),drow["Who"].ToString(),drow["addr"].ToString());
+					elements[i]=new updateListElement(row["updateTime"].ToString(),row["playtype"].ToString(),int.Parse(row["itemindex"].ToString()),row["beizhu"].ToString(),row["Who"].ToString(),row["addr"].ToString());
 					i++;
 				}
 			}
-			return mpes;
+			return elements;
 		}
         /// <summary>
         /// Each matching row overwrites the result, so the last row in SelectRows order is
@@ -126,7 +125,7 @@ namespace dalbevex
         /// </summary>
         public updateListElement readUnique(string playtype, int itemindex)
         {
-            updateListElement mpes = null;
+            updateListElement element = null;
             if (itemindex==-1)
             {
                 xd.StrFilter = "playtype='" + playtype + "'";
@@ -136,52 +135,52 @@ namespace dalbevex
                 xd.StrFilter = "playtype='" + playtype + "' and itemindex=" + itemindex.ToString();
             }
             
-            DataRow[] Row = xd.SelectRows();
+            DataRow[] rows = xd.SelectRows();
             int i = 0;
-            if (Row.Length > 0)
+            if (rows.Length > 0)
             {
-                mpes = new updateListElement();
-                foreach (DataRow drow in Row)
+                element = new updateListElement();
+                foreach (DataRow row in rows)
                 {
-                    mpes = new updateListElement(drow["updateTime"].ToString(), drow["playtype"].ToString(), int.Parse(drow["itemindex"].ToString()), drow["beizhu"].ToString(), drow["Who"].ToString(), drow["addr"].ToString());
+                    element = new updateListElement(row["updateTime"].ToString(), row["playtype"].ToString(), int.Parse(row["itemindex"].ToString()), row["beizhu"].ToString(), row["Who"].ToString(), row["addr"].ToString());
                     i++;
                 }
             }
-            return mpes;
+            return element;
         }
 		public updateListElement[] readAll(string playtype)
 		{
-			updateListElement[] mpes=null;
+			updateListElement[] elements=null;
 			xd.StrFilter="playtype='"+playtype+"'";
-			DataRow[] Row=xd.SelectRows();
+			DataRow[] rows=xd.SelectRows();
 			int i=0;
-			if(Row.Length>0)
+			if(rows.Length>0)
 			{
-				mpes=new updateListElement[Row.Length];
-				foreach(DataRow drow in Row)
+				elements=new updateListElement[rows.Length];
+				foreach(DataRow row in rows)
 				{
-					mpes[i]=new updateListElement(drow["updateTime"].ToString(),drow["playtype"].ToString(),int.Parse(drow["itemindex"].ToString()),drow["beizhu"].ToString(),drow["Who"].ToString(),drow["addr"].ToString());
+					elements[i]=new updateListElement(row["updateTime"].ToString(),row["playtype"].ToString(),int.Parse(row["itemindex"].ToString()),row["beizhu"].ToString(),row["Who"].ToString(),row["addr"].ToString());
 					i++;
 				}
 			}
-			return mpes;
+			return elements;
 		}
 		public updateListElement[] readAll()
 		{
-			updateListElement[] pes=null;
+			updateListElement[] elements=null;
 			xd.StrSort="playno";
 			xd.Open();
 			int i=0;
 			if(xd.MyDs.Tables[0].Rows.Count>0)
 			{
-				pes=new updateListElement[xd.MyDs.Tables[0].Rows.Count];
-				foreach(DataRow drow in xd.MyDs.Tables[0].Rows)
+				elements=new updateListElement[xd.MyDs.Tables[0].Rows.Count];
+				foreach(DataRow row in xd.MyDs.Tables[0].Rows)
 				{
-					pes[i]=new updateListElement(drow["updateTime"].ToString(),drow["playtype"].ToString(),int.Parse(drow["itemindex"].ToString()),drow["beizhu"].ToString(),drow["Who"].ToString(),drow["addr"].ToString());
+					elements[i]=new updateListElement(row["updateTime"].ToString(),row["playtype"].ToString(),int.Parse(row["itemindex"].ToString()),row["beizhu"].ToString(),row["Who"].ToString(),row["addr"].ToString());
 					i++;
 				}
 			}
-			return pes;
+			return elements;
 		}
 		#endregion
 
