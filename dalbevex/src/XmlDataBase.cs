@@ -150,8 +150,7 @@ namespace dalbevex
 		{
 			if(myDs==null)
 				Open();
-			DataRow[] dr = myDs.Tables[0].Select(strFilter);
-			return dr;
+			return myDs.Tables[0].Select(strFilter);
 		}
 
 		/// <summary>
@@ -168,14 +167,14 @@ namespace dalbevex
 				return Create();
 			try
 			{
-				DataRow dr = myDs.Tables[0].NewRow();
+				DataRow row = myDs.Tables[0].NewRow();
 				// strFields and strData are parallel arrays, and strData must be at least as long.
 				// A value that does not convert to its column type makes the call return false.
 				for(int i=0;i<strFields.Length;i++)
 				{
-					dr[strFields[i]] = strData[i];
+					row[strFields[i]] = strData[i];
 				}
-				myDs.Tables[0].Rows.Add(dr);				
+				myDs.Tables[0].Rows.Add(row);				
 				return Save();
 			}
 			catch(Exception ex)
@@ -201,12 +200,12 @@ namespace dalbevex
 			{
 				// Every row matching the filter gets the same values; without a filter that is
 				// every row.
-				DataRow[] dr = myDs.Tables[0].Select(strFilter);
-				for(int i=0;i<dr.Length;i++)
+				DataRow[] rows = myDs.Tables[0].Select(strFilter);
+				for(int i=0;i<rows.Length;i++)
 				{
 					for(int j=0;j<strFields.Length;j++)
 					{
-						dr[i][strFields[j]] = strData[j];
+						rows[i][strFields[j]] = strData[j];
 					}
 				}
 				return Save();
@@ -232,11 +231,11 @@ namespace dalbevex
 				Open();
 			try
 			{
-				DataRow[] dr = myDs.Tables[0].Select(strFilter);
+				DataRow[] rows = myDs.Tables[0].Select(strFilter);
 				// Rows are only marked deleted, and WriteXml leaves them out of the saved file.
 				// Without a filter all rows go.
-				foreach(DataRow r in dr)
-					r.Delete();				
+				foreach(DataRow row in rows)
+					row.Delete();				
 				return Save();
 			}
 			catch(Exception ex)
@@ -261,43 +260,43 @@ namespace dalbevex
             XmlNode bookstore=xmlDoc.SelectSingleNode("bookstore");
 
             //创建子元素
-            XmlElement xmlElem1=xmlDoc.CreateElement("book");//book
+            XmlElement book=xmlDoc.CreateElement("book");//book
 
             
 
             //增加属性
-            xmlElem1.SetAttribute("genre", "王明");
-            xmlElem1.SetAttribute("ISBN", "2-3631-4");
+            book.SetAttribute("genre", "王明");
+            book.SetAttribute("ISBN", "2-3631-4");
 
             //创建一级子节点
-            XmlElement xmlxmlElem1_1=xmlDoc.CreateElement("title");
+            XmlElement title=xmlDoc.CreateElement("title");
 
             //创建文本节点
-            xmlxmlElem1_1.InnerText = "CS从入门到精通";
+            title.InnerText = "CS从入门到精通";
 
             //构造一级节点
-            xmlElem1.AppendChild(xmlxmlElem1_1);
+            book.AppendChild(title);
 
             //创建一级子节点
-            XmlElement xmlxmlElem1_2=xmlDoc.CreateElement("author");
+            XmlElement author=xmlDoc.CreateElement("author");
 
             //创建文本节点
-            xmlxmlElem1_2.InnerText = "陈华";
+            author.InnerText = "陈华";
 
             //构造一级节点
-            xmlElem1.AppendChild(xmlxmlElem1_2);
+            book.AppendChild(author);
 
             //创建一级子节点
-            XmlElement xmlxmlElem1_3=xmlDoc.CreateElement("price");
+            XmlElement price=xmlDoc.CreateElement("price");
             
             //创建文本节点
-            xmlxmlElem1_3.InnerText = "58.3";
+            price.InnerText = "58.3";
 
             //构造一级节点
-            xmlElem1.AppendChild(xmlxmlElem1_3);
+            book.AppendChild(price);
 
             //加到文档里面
-            bookstore.AppendChild(xmlElem1);
+            bookstore.AppendChild(book);
             xmlDoc.Save("bookstore.xml");
         }
 
