@@ -98,25 +98,25 @@ namespace dalbevex
                 xmlDoc.Load(logFile);
                 // Each call appends one Log element with children User, Department, FileName, Time
                 // and Description, in that order. A null property gives an empty element.
-                XmlElement objAuthentication = xmlDoc.CreateElement("Log");
-                XmlElement objUser = xmlDoc.CreateElement("User");
-                objUser.InnerText = this.strUser;
-                objAuthentication.AppendChild(objUser);
-                XmlElement objGroup = xmlDoc.CreateElement("Department");
-                objGroup.InnerText = this.strDepartment;
-                objAuthentication.AppendChild(objGroup);
-                XmlElement objRule = xmlDoc.CreateElement("FileName");
-                objRule.InnerText = StrFileName;
-                objAuthentication.AppendChild(objRule);
-                XmlElement objTime = xmlDoc.CreateElement("Time");
+                XmlElement logElement = xmlDoc.CreateElement("Log");
+                XmlElement userElement = xmlDoc.CreateElement("User");
+                userElement.InnerText = this.strUser;
+                logElement.AppendChild(userElement);
+                XmlElement departmentElement = xmlDoc.CreateElement("Department");
+                departmentElement.InnerText = this.strDepartment;
+                logElement.AppendChild(departmentElement);
+                XmlElement fileNameElement = xmlDoc.CreateElement("FileName");
+                fileNameElement.InnerText = StrFileName;
+                logElement.AppendChild(fileNameElement);
+                XmlElement timeElement = xmlDoc.CreateElement("Time");
                 // The time is taken from the clock when WriteLog runs, formatted by the current
                 // culture.
-                objTime.InnerText = System.DateTime.Now.ToString();
-                objAuthentication.AppendChild(objTime);
-                XmlElement objDiscription = xmlDoc.CreateElement("Description");
-                objDiscription.InnerText = strDescription;
-                objAuthentication.AppendChild(objDiscription);
-                xmlDoc.DocumentElement.AppendChild(objAuthentication);
+                timeElement.InnerText = System.DateTime.Now.ToString();
+                logElement.AppendChild(timeElement);
+                XmlElement descriptionElement = xmlDoc.CreateElement("Description");
+                descriptionElement.InnerText = strDescription;
+                logElement.AppendChild(descriptionElement);
+                xmlDoc.DocumentElement.AppendChild(logElement);
                 xmlDoc.Save(logFile);
             }
             catch (Exception ex) 
