@@ -28,7 +28,7 @@ namespace dalbevex
         /// <summary>
         /// Rewrites the file through a temporary copy at path + "1". Each line is lowercased first,
         /// so every line written back is lowercase, including ones that match no rule. The rules
-        /// run in order, so a later match overwrites lin1. The width, index and visable rules apply
+        /// run in order, so a later match overwrites newLine. The width, index and visable rules apply
         /// only when the key starts the line: "index=5" becomes "顺号=5".
         /// </summary>
         private void oldIniToNew()
@@ -38,35 +38,35 @@ namespace dalbevex
             try
             {
                 FileStream fs = new FileStream(path, FileMode.Open, FileAccess.Read);
-                FileStream fs1 = new FileStream(path + "1", FileMode.Create);
+                FileStream tempFs = new FileStream(path + "1", FileMode.Create);
                 StreamReader sr = new StreamReader(fs, Encoding.Default);
-                StreamWriter sw = new StreamWriter(fs1, Encoding.Default);
-                string lin = null;
-                while ((lin = sr.ReadLine()) != null)
+                StreamWriter sw = new StreamWriter(tempFs, Encoding.Default);
+                string line = null;
+                while ((line = sr.ReadLine()) != null)
                 {
-                    lin = lin.ToLower();
-                    string lin1 = lin;
-                    if (lin.IndexOf("右对齐=f") > -1)
+                    line = line.ToLower();
+                    string newLine = line;
+                    if (line.IndexOf("右对齐=f") > -1)
                     {
-                        lin1 = "对齐方式=左对齐";
+                        newLine = "对齐方式=左对齐";
                     }
-                    if (lin.IndexOf("右对齐=t") > -1)
+                    if (line.IndexOf("右对齐=t") > -1)
                     {
-                        lin1 = "对齐方式=右对齐";
+                        newLine = "对齐方式=右对齐";
                     }
-                    if (lin.IndexOf("width") == 0)
+                    if (line.IndexOf("width") == 0)
                     {
-                        lin1 = lin.Replace("width", "宽度");
+                        newLine = line.Replace("width", "宽度");
                     }
-                    if (lin.IndexOf("index") == 0)
+                    if (line.IndexOf("index") == 0)
                     {
-                        lin1 = lin.Replace("index", "顺号");
+                        newLine = line.Replace("index", "顺号");
                     }
-                    if (lin.IndexOf("visable") == 0)
+                    if (line.IndexOf("visable") == 0)
                     {
-                        lin1 = lin.Replace("visable", "显示");
+                        newLine = line.Replace("visable", "显示");
                     }
-                    sw.WriteLine(lin1);
+                    sw.WriteLine(newLine);
                 }
                 // Both streams must be closed before the delete and copy below, because an open
                 // handle on either file would make File.Delete or File.Copy fail.
@@ -116,7 +116,7 @@ namespace dalbevex
             // Values longer than the 255-character buffer come back truncated. A missing section
             // or key returns the default passed in.
             StringBuilder temp = new StringBuilder(255);
-            int i = GetPrivateProfileString(Section, Key, "", temp, 255, INIPath);
+            GetPrivateProfileString(Section, Key, "", temp, 255, INIPath);
             return temp.ToString();
         }
         /// <summary>
@@ -128,7 +128,7 @@ namespace dalbevex
         public string IniReadValue(string Section, string Key)
         {
             StringBuilder temp = new StringBuilder(255);
-            int i = GetPrivateProfileString(Section, Key, "", temp, 255, path);
+            GetPrivateProfileString(Section, Key, "", temp, 255, path);
             return temp.ToString();
         }
     }
