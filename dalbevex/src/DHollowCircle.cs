@@ -40,10 +40,10 @@ namespace dalbevex
 			{
 				pointlist[j++] = temp;
 			}
-			int a =(int)Math.Sqrt(Math.Pow(pointlist[0].X-pointlist[1].X,2)+Math.Pow(pointlist[0].Y-pointlist[1].Y,2));
-			this.pointlist[0].Offset(-a,-a);
-			int b = a*2;
-			this.bounding = new Rectangle(pointlist[0],new Size(b,b));
+			int radius =(int)Math.Sqrt(Math.Pow(pointlist[0].X-pointlist[1].X,2)+Math.Pow(pointlist[0].Y-pointlist[1].Y,2));
+			this.pointlist[0].Offset(-radius,-radius);
+			int diameter = radius*2;
+			this.bounding = new Rectangle(pointlist[0],new Size(diameter,diameter));
 
 			return;
 		}
