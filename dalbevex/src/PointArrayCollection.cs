@@ -11,12 +11,12 @@ namespace dalbevex
             List.Add(newPointArray);
         }
         /// <summary>
-        /// Removes the first y entries, working from the back so the indices still to be removed do
-        /// not shift. Throws if y exceeds Count.
+        /// Removes the first count entries, working from the back so the indices still to be
+        /// removed do not shift; index is not used. Throws if count exceeds Count.
         /// </summary>
-        public void RemoveRange(int x, int y)
+        public void RemoveRange(int index, int count)
         {
-            for (int i = y - 1; i >= 0; i--)
+            for (int i = count - 1; i >= 0; i--)
             {
                 List.RemoveAt(i);
             }

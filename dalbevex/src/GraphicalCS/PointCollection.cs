@@ -20,21 +20,21 @@ namespace GraphicalCS
 		/// <summary>
 		/// 添加Point点数组
 		/// </summary>
-		/// <param name="point"></param>
-		public void AddRange( Point[] point)
+		/// <param name="points"></param>
+		public void AddRange( Point[] points)
 		{
 
-			foreach(Point p in point)
+			foreach(Point p in points)
 				List.Add(p);
 		}
 		/// <summary>
 		/// 删除Point点
 		/// </summary>
-		/// <param name="x"></param>
-		/// <param name="y"></param>
-		public void RemoveRange( int x,int y)
+		/// <param name="index"></param>
+		/// <param name="count"></param>
+		public void RemoveRange( int index,int count)
 		{
-			for(int i=(y-1);i>=0;i--)
+			for(int i=(count-1);i>=0;i--)
 			{
 				List.RemoveAt(i);
 			}	
