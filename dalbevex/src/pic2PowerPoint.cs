@@ -16,30 +16,29 @@ namespace dalbevex
 		/// Holds picInfo objects when picType is "image", otherwise file path strings. picCount
 		/// must equal the list's count.
 		/// </summary>
-		ArrayList Pictures2;
+		ArrayList pictures;
 		int picCount;
 		string picType;
 
 		internal pic2PowerPoint(string pictype) {
 			this.picType=pictype;
-			Pictures2=new ArrayList();
+			pictures=new ArrayList();
 		}
 
 		internal void add(string picName) {
-			Pictures2.Add(picName);
+			pictures.Add(picName);
 			picCount++;
 		}
 
-		internal void add(ArrayList Pictures) {
-            Pictures2 = (ArrayList)Pictures.Clone();
-            picCount = Pictures2.Count;
+		internal void add(ArrayList list) {
+            pictures = (ArrayList)list.Clone();
+            picCount = pictures.Count;
 		}
 
 		internal void ShowPresentation(string pptFile)
 		{
-            string picFile = pptFile;
             string fn;
-            bool Assistant;
+            bool assistantOn;
 
             PowerPoint.Application app = new PowerPoint.ApplicationClass();
             app.Visible = Office.MsoTriState.msoTrue;
@@ -47,7 +46,7 @@ namespace dalbevex
             PowerPoint.Presentations presSet = app.Presentations;
             // The file is opened as untitled, so it is written back with SaveAs and its path at
             // the end.
-            PowerPoint._Presentation pres = presSet.Open(picFile,
+            PowerPoint._Presentation pres = presSet.Open(pptFile,
                 Office.MsoTriState.msoFalse, Office.MsoTriState.msoTrue,
                 Office.MsoTriState.msoTrue);
 
@@ -57,22 +56,22 @@ namespace dalbevex
             PowerPoint.SlideShowWindows win;
             PowerPoint.SlideShowTransition transition;
             PowerPoint.SlideShowSettings ssdSet;
-            PowerPoint.SlideRange temp;
-            int shape_widht = 750;
+            PowerPoint.SlideRange picSlideRange;
+            int shape_width = 750;
             int shape_height = 550;
 
             for (int i = 1; i < picCount + 1; i++) {
                 if (picType == "image") {
-                    picInfo p = (picInfo)Pictures2[i - 1];
+                    picInfo p = (picInfo)pictures[i - 1];
                     fn = p.fn;
                     // Each side is clamped on its own, so the aspect ratio is not kept. For
                     // example, 1000x400 becomes 750x400 and is placed at ((750-750)/2,
                     // (550-400)/2) = (0, 75).
                     if (p.Width < 750) {
-                        shape_widht = p.Width;
+                        shape_width = p.Width;
                     }
                     else {
-                        shape_widht = 750;
+                        shape_width = 750;
                     }
 
                     if (p.Height < 550) {
@@ -85,15 +84,15 @@ namespace dalbevex
                     // slides the opened file already has.
                     slide = slides.Add(i, PowerPoint.PpSlideLayout.ppLayoutTitleOnly);
                     slide.Shapes.AddPicture(fn, Office.MsoTriState.msoFalse,
-                            Office.MsoTriState.msoTrue, (750 - shape_widht) / 2, (550 - shape_height) / 2, shape_widht, shape_height);
+                            Office.MsoTriState.msoTrue, (750 - shape_width) / 2, (550 - shape_height) / 2, shape_width, shape_height);
                 }
                 else {
                     // Only the image branch changes the size, so path entries always get 750x550
                     // at (0, 0).
-                    fn = (string)Pictures2[i - 1];
+                    fn = (string)pictures[i - 1];
                     slide = slides.Add(i, PowerPoint.PpSlideLayout.ppLayoutTitleOnly);
                     slide.Shapes.AddPicture(fn, Office.MsoTriState.msoFalse,
-                            Office.MsoTriState.msoTrue, (750 - shape_widht) / 2, (550 - shape_height) / 2, shape_widht, shape_height);
+                            Office.MsoTriState.msoTrue, (750 - shape_width) / 2, (550 - shape_height) / 2, shape_width, shape_height);
                 }
             }
 
@@ -111,21 +110,21 @@ namespace dalbevex
 
             // Indices 1..picCount cover only the picture slides, so the closing slide gets no
             // timed transition.
-            int[] a = new int[picCount];
+            int[] picSlides = new int[picCount];
             for (int j = 0; j < picCount; j++) {
-                a[j] = j + 1;
+                picSlides[j] = j + 1;
             }
 
-            temp = slides.Range(a);
+            picSlideRange = slides.Range(picSlides);
 
-            transition = temp.SlideShowTransition;
+            transition = picSlideRange.SlideShowTransition;
 
             transition.AdvanceOnTime = Office.MsoTriState.msoTrue;
             transition.AdvanceTime = 3;//每页多少秒
             transition.EntryEffect = PowerPoint.PpEntryEffect.ppEffectBoxOut;
 
             // the PowerPoint Assistant
-            Assistant = app.Assistant.On;
+            assistantOn = app.Assistant.On;
             app.Assistant.On = false;//暂时关闭之
 
             // start slide show
@@ -142,7 +141,7 @@ namespace dalbevex
                 Thread.Sleep(100);
             }
 
-            if (Assistant) {
+            if (assistantOn) {
                 app.Assistant.On = true;
                 app.Assistant.Visible = false;
             }
