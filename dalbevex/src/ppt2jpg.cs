@@ -6,7 +6,7 @@ using Office=Microsoft.Office.Core;
 
 namespace dalbevex
 {
-    delegate void AddPPT(string appPath);
+    delegate void AddPPT(string pptPath);
     class ppt2jpg
     {
         private string FN;
@@ -23,18 +23,18 @@ namespace dalbevex
         }
         internal bool loadFile(string fn)
         {
-            bool l;
-            l = false;
+            bool loaded;
+            loaded = false;
              this.FN = Path.GetFileName(fn);
             // A local, so a second call on this instance exports beside the first.
-            string appPath = this.appPath + "\\" + FN;
+            string exportPath = this.appPath + "\\" + FN;
            
             // Any COM failure while starting PowerPoint or exporting makes loadFile return false.
             PowerPoint.ApplicationClass powerpoint = null;
             try
             {
                 powerpoint = new PowerPoint.ApplicationClass();
-                PowerPoint.Presentation pptSlide;
+                PowerPoint.Presentation presentation;
 
                 // 调用powerpoint
                 switch (Path.GetExtension(fn).ToLower())
@@ -46,40 +46,40 @@ namespace dalbevex
                         lock (this)
                         {
                             // Arguments after the file name: read-only, untitled, no window.
-                            pptSlide = powerpoint.Presentations.Open(fn, Office.MsoTriState.msoCTrue, Office.MsoTriState.msoCTrue, Office.MsoTriState.msoFalse);
-                            pptSlide.SaveAs(appPath, PpSaveAsFileType.ppSaveAsGIF, Office.MsoTriState.msoCTrue);
-                            pptSlide.Close();
+                            presentation = powerpoint.Presentations.Open(fn, Office.MsoTriState.msoCTrue, Office.MsoTriState.msoCTrue, Office.MsoTriState.msoFalse);
+                            presentation.SaveAs(exportPath, PpSaveAsFileType.ppSaveAsGIF, Office.MsoTriState.msoCTrue);
+                            presentation.Close();
                         }
 
                         // Drops the last four characters, e.g. "...\temp\deck.ppt" becomes
                         // "...\temp\deck". This only strips the extension when it is three letters
                         // plus the dot.
-                        if (addPPT != null) { addPPT(appPath.Substring(0, appPath.Length - 4)); }
+                        if (addPPT != null) { addPPT(exportPath.Substring(0, exportPath.Length - 4)); }
 
                         break;
                     case ".pot":
                         lock (this)
                         {
-                            pptSlide = powerpoint.Presentations.Open(fn, Office.MsoTriState.msoCTrue, Office.MsoTriState.msoCTrue, Office.MsoTriState.msoFalse);
-                            pptSlide.SaveAs(appPath, PpSaveAsFileType.ppSaveAsGIF, Office.MsoTriState.msoCTrue);
-                            pptSlide.Close();
+                            presentation = powerpoint.Presentations.Open(fn, Office.MsoTriState.msoCTrue, Office.MsoTriState.msoCTrue, Office.MsoTriState.msoFalse);
+                            presentation.SaveAs(exportPath, PpSaveAsFileType.ppSaveAsGIF, Office.MsoTriState.msoCTrue);
+                            presentation.Close();
                         }
-                        if (addPPT != null) { addPPT(appPath.Substring(0, appPath.Length - 4)); }
+                        if (addPPT != null) { addPPT(exportPath.Substring(0, exportPath.Length - 4)); }
                         break;
 
                 }
-                l = true;
+                loaded = true;
             }
             catch
             {
-                l = false;
+                loaded = false;
             }
             finally
             {
                 // Quitting also closes a presentation that a failure left open.
                 if (powerpoint != null) powerpoint.Quit();
             }
-            return l;
+            return loaded;
         }
 
 
