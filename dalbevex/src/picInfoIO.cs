@@ -29,7 +29,7 @@ namespace dalbevex
          
         public picInfo[] readAllpicInfo()
         {
-            picInfo[] PEArrary = null;
+            picInfo[] picInfos = null;
             DataRow[] rows=xd.SelectRows();
             int i = 0;
 
@@ -37,14 +37,14 @@ namespace dalbevex
             // int.Parse throw.
             if ( rows.Length> 0)
                 {
-                PEArrary = new picInfo[rows.Length];
+                picInfos = new picInfo[rows.Length];
                 foreach (DataRow row in rows)
                     {
-                        PEArrary[i] = new picInfo(row[0].ToString(), int.Parse(row[1].ToString()), int.Parse(row[2].ToString()));
+                        picInfos[i] = new picInfo(row[0].ToString(), int.Parse(row[1].ToString()), int.Parse(row[2].ToString()));
                         i++;
                     }
                 }
-                return PEArrary; //将含有信息的数组返回
+                return picInfos; //将含有信息的数组返回
           
         }
         public void write(picInfo pe)
@@ -56,19 +56,19 @@ namespace dalbevex
                 xd.Insert();
              }
         }
-        public void write(System.Collections.ArrayList taskplayItemArrary, System.Collections.ArrayList pic2)
+        public void write(System.Collections.ArrayList pictures, System.Collections.ArrayList paths)
         {
             lock (this)
             {
-                // Create resets the file. Entries are paired by index with pic2, which must have
+                // Create resets the file. Entries are paired by index with paths, which must have
                 // at least as many items, or the indexer throws. Each picInfo's fn is overwritten
                 // in the caller's own objects.
                 xd.Create();
-                for (int i = 0; i < taskplayItemArrary.Count; i++)
+                for (int i = 0; i < pictures.Count; i++)
                 {
-                    picInfo pE = (picInfo)taskplayItemArrary[i];
-                    pE.fn = (string)pic2[i];
-                    write(pE, i);
+                    picInfo info = (picInfo)pictures[i];
+                    info.fn = (string)paths[i];
+                    write(info, i);
                 }
             }
         }
