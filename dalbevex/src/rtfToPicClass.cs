@@ -135,20 +135,20 @@ namespace dalbevex
         {
             starts.RemoveRange(i, starts.Count - i);
             starts.Add(EndPoint);
-            int n = loads;
+            int loadsBefore = loads;
             if (addArray != null)
             {
                 addArray(index, EndPoint);
             }
             // The handler may have opened another file and shown its first page already.
-            if (n != loads)
+            if (loadsBefore != loads)
             {
                 return last;
             }
             i++;
             last = appPath + "\\temp\\" + FN + i.ToString() + ".Jpeg";
-            using (Bitmap _Bitmap = new Bitmap(rect.Width, rect.Height))
-            using (Graphics g = Graphics.FromImage(_Bitmap))
+            using (Bitmap bitmap = new Bitmap(rect.Width, rect.Height))
+            using (Graphics g = Graphics.FromImage(bitmap))
             {
                 g.Clear(Color.White);
                 // Layout in hundredths of an inch, 0.1 inch inside the page.
@@ -161,7 +161,7 @@ namespace dalbevex
                     g.DrawString("新锐幻灯片 www.vendor.example", font, new SolidBrush(Color.Red), new RectangleF((rect.Width - ef.Width - 5f) / 2f, (rect.Height - ef.Height - 10f) / 2f, ef.Width, 100f));
                     g.DrawRectangle(new Pen(Color.BurlyWood), (rect.Width - ef.Width - 6f) / 2f, (rect.Height - ef.Height - 14f) / 2f, ef.Width, ef.Height);
                 }
-                _Bitmap.Save(last, ImageFormat.Jpeg);
+                bitmap.Save(last, ImageFormat.Jpeg);
             }
             return last;
         }

@@ -63,18 +63,18 @@ namespace dalbevex
         /// <returns>装载是否成功</returns>
         internal bool loadFile(string fn)
         {
-            bool _return = false;
+            bool loaded = false;
             // FN names the output files and is set even when loading fails.
             FN = System.IO.Path.GetFileNameWithoutExtension(fn);
             try
             {
                 prtf.LoadFile(fn);
-                _return = true;
+                loaded = true;
             }
             catch
             {
             }
-            return _return;
+            return loaded;
         }
 
         /// <summary>
@@ -84,7 +84,7 @@ namespace dalbevex
         /// <returns>jpg文件地址</returns>
         internal string getPic(Rectangle rect)
         {
-            string _Return = "";
+            string jpgFile = "";
             // After the last page, the next call starts again from the first page and reuses the
             // same file names.
             if (EndPoint >= prtf.TextLength)
@@ -92,21 +92,21 @@ namespace dalbevex
                 EndPoint = 0;
                 i = 0;
             }
-            Bitmap _Bitmap = new Bitmap(rect.Width, rect.Height);
-            Graphics _Graphics = Graphics.FromImage(_Bitmap);
-            _Graphics.FillRectangle(Brushes.White, rect);
+            Bitmap bitmap = new Bitmap(rect.Width, rect.Height);
+            Graphics graphics = Graphics.FromImage(bitmap);
+            graphics.FillRectangle(Brushes.White, rect);
             i++;
             // Files go to D:\temp as <name><page>.Jpeg. The folder must exist, and an existing
             // file of that name is overwritten.
-            _Return = "D:\\temp\\" + FN + i.ToString() + ".Jpeg";
+            jpgFile = "D:\\temp\\" + FN + i.ToString() + ".Jpeg";
             // The layout area is 5% larger than the bitmap, so an 800x600 rect lays out 840x630.
             // The returned position is where the next page continues.
-            EndPoint = prtf.Print(EndPoint, prtf.TextLength, new RectangleF(1, 1, rect.Width * 1.05f, rect.Height * 1.05f), rect, _Graphics);
-            _Bitmap.Save(_Return, System.Drawing.Imaging.ImageFormat.Jpeg);
-            _Graphics.Dispose();
-            _Bitmap.Dispose();
+            EndPoint = prtf.Print(EndPoint, prtf.TextLength, new RectangleF(1, 1, rect.Width * 1.05f, rect.Height * 1.05f), rect, graphics);
+            bitmap.Save(jpgFile, System.Drawing.Imaging.ImageFormat.Jpeg);
+            graphics.Dispose();
+            bitmap.Dispose();
             GC.Collect();
-            return _Return;
+            return jpgFile;
         }
     }
 }
