@@ -20,10 +20,10 @@ namespace dalbevex
 			{
 				List.RemoveAt(i);
 		}
-		internal mainForm.ImageType this[int intIndex]
+		internal mainForm.ImageType this[int index]
 		{
-			get {return (mainForm.ImageType)List[intIndex];}
-			set {List[intIndex]=value;}
+			get {return (mainForm.ImageType)List[index];}
+			set {List[index]=value;}
 		}
 	}
 }
