@@ -56,7 +56,7 @@ namespace dalbevex.Tests
                     DShape line = Priv.Get<DShapeList>(form, "drawingList")[0];
                     Assert.IsType<DLine>(line);
 
-                    Priv.Call(form, "button6_Click", null, EventArgs.Empty);
+                    Priv.Call(form, "Nextbutton_Click", null, EventArgs.Empty);
                     Assert.NotEqual(slide, Priv.Get<string>(form, "ShownImage"));
                     Assert.Equal(0, Priv.Get<DShapeList>(form, "drawingList").Count);
 

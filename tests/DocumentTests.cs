@@ -68,16 +68,16 @@ namespace dalbevex.Tests
                         return Path.GetFileName(Priv.Get<string>(form, "LoadedImage")) + " " + label.Text + " " + string.Join(",", Priv.Get<ArrayList>(form, "Pictures").ToArray());
                     };
 
-                    Assert.Equal("three1.Jpeg three.rtf : 第 1 页 0", show("button6_Click"));
-                    Assert.Equal("three2.Jpeg three.rtf : 第 2 页 0,2", show("button6_Click"));
-                    Assert.Equal("three3.Jpeg three.rtf : 第 3 页 0,2,4", show("button6_Click"));
+                    Assert.Equal("three1.Jpeg three.rtf : 第 1 页 0", show("Nextbutton_Click"));
+                    Assert.Equal("three2.Jpeg three.rtf : 第 2 页 0,2", show("Nextbutton_Click"));
+                    Assert.Equal("three3.Jpeg three.rtf : 第 3 页 0,2,4", show("Nextbutton_Click"));
                     Assert.Equal("three2.Jpeg three.rtf : 第 2 页 0,2", show("Prevbutton_Click"));
-                    Assert.Equal("three3.Jpeg three.rtf : 第 3 页 0,2,4", show("button6_Click"));
+                    Assert.Equal("three3.Jpeg three.rtf : 第 3 页 0,2,4", show("Nextbutton_Click"));
                     Assert.Equal("three1.Jpeg three.rtf : 第 1 页 0", show("Fristbutton_Click"));
-                    show("button6_Click");
-                    show("button6_Click");
+                    show("Nextbutton_Click");
+                    show("Nextbutton_Click");
                     // After the last page the first comes again under the same file name.
-                    Assert.Equal("three1.Jpeg three.rtf : 第 1 页 0", show("button6_Click"));
+                    Assert.Equal("three1.Jpeg three.rtf : 第 1 页 0", show("Nextbutton_Click"));
                     Assert.True(File.Exists(Path.Combine(d, "temp", "three1.Jpeg")));
                 }
             }

@@ -59,11 +59,11 @@ namespace dalbevex.Tests
                         ppt2jpg open = new ppt2jpg(Application.StartupPath);
                         open.addPPT += (AddPPT)Delegate.CreateDelegate(typeof(AddPPT), form, typeof(mainForm).GetMethod("ppt_addPPT", BindingFlags.Instance | BindingFlags.NonPublic));
                         Assert.True(open.loadFile(file));
-                        Assert.Equal(11, Priv.Get<ArrayList>(form, "Pictures2").Count);
+                        Assert.Equal(11, Priv.Get<ArrayList>(form, "PictureFiles").Count);
                     }
                     Priv.Get<Timer>(form, "timer1").Stop();
 
-                    ArrayList slides = Priv.Get<ArrayList>(form, "Pictures2");
+                    ArrayList slides = Priv.Get<ArrayList>(form, "PictureFiles");
                     Assert.Equal(Enumerable.Range(1, 11).Select(n => "幻灯片" + n + ".gif"), slides.Cast<string>().Select(Path.GetFileName));
                     Assert.Equal(11, Priv.Get<ArrayList>(form, "Pictures").Count);
                     Assert.Equal(slides.Cast<string>().Select(Path.GetFileName), Priv.Get<ListView>(form, "listView1").Items.Cast<ListViewItem>().Select(i => i.Text));
@@ -114,7 +114,7 @@ namespace dalbevex.Tests
                     {
                         if (!Application.OpenForms.OfType<Form>().Any(f => f.Modal)) return;
                         deactivate.Dispose();
-                        Priv.Call(form, "Form3_Deactivate", form, EventArgs.Empty);
+                        Priv.Call(form, "mainForm_Deactivate", form, EventArgs.Empty);
                     };
                     deactivate.Start();
                     Priv.Call(form, "当前另存为jpg文件ToolStripMenuItem_Click", null, EventArgs.Empty);
@@ -140,8 +140,8 @@ namespace dalbevex.Tests
                 using (mainForm form = Shown(d, Path.Combine(d, name)))
                 {
                     int h = DocumentTests.ThreePages(form, d);
-                    Priv.Call(form, "button6_Click", null, null);
-                    Priv.Call(form, "button6_Click", null, null);
+                    Priv.Call(form, "Nextbutton_Click", null, null);
+                    Priv.Call(form, "Nextbutton_Click", null, null);
 
                     Priv.Call(form, "转换成jpg文件ToolStripMenuItem_Click", null, null);
                     Assert.Equal(new[] { "1.jpg", "2.jpg", "3.jpg" }, Directory.GetFiles(Path.Combine(d, name)).Select(Path.GetFileName).OrderBy(s => s));

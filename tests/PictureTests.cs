@@ -51,7 +51,7 @@ namespace dalbevex.Tests
                 {
                     // The row of bad.jpg goes, with a message; one.png keeps its row.
                     Assert.Equal(new[] { "one.png", "two.jpg" }, Rows(form));
-                    Assert.Equal(new[] { Path.Combine(dir, "one.png"), Path.Combine(dir, "two.jpg") }, Priv.Get<ArrayList>(form, "Pictures2").Cast<string>());
+                    Assert.Equal(new[] { Path.Combine(dir, "one.png"), Path.Combine(dir, "two.jpg") }, Priv.Get<ArrayList>(form, "PictureFiles").Cast<string>());
                     Assert.Equal(2, Priv.Get<ArrayList>(form, "Pictures").Count);
                     Assert.Single(seen);
 
@@ -59,7 +59,7 @@ namespace dalbevex.Tests
                     for (int i = 0; i < 3; i++)
                     {
                         shown.Add(Priv.Get<string>(form, "ShownImage"));
-                        Priv.Call(form, "button6_Click", null, EventArgs.Empty);
+                        Priv.Call(form, "Nextbutton_Click", null, EventArgs.Empty);
                     }
                     // The first picture comes first, then the second, then the first again.
                     Assert.Equal(new[] { "one.png", "two.jpg", "one.png" }, shown.Cast<string>().Select(Path.GetFileName));
@@ -94,7 +94,7 @@ namespace dalbevex.Tests
                     Assert.Single(seen);
 
                     for (int i = 0; i < 4; i++)
-                        Priv.Call(form, "button6_Click", null, EventArgs.Empty);
+                        Priv.Call(form, "Nextbutton_Click", null, EventArgs.Empty);
                     string[] copies = Priv.Get<ArrayList>(form, "Pictures").Cast<picInfo>().Select(p => p.fn).ToArray();
                     Assert.NotEqual(copies[0], copies[2]);
                     using (Bitmap b = new Bitmap(copies[0])) Assert.True(b.GetPixel(2, 2).R < 60);
@@ -129,7 +129,7 @@ namespace dalbevex.Tests
                     list.InsertionMark.AppearsAfterItem = false;
                     Priv.Call(form, "myListView_DragDrop", list, drag);
                     Assert.Equal(new[] { "two.jpg", "one.png" }, Rows(form));
-                    Priv.Call(form, "button6_Click", null, EventArgs.Empty);
+                    Priv.Call(form, "Nextbutton_Click", null, EventArgs.Empty);
                     Assert.Equal("two.jpg", Path.GetFileName(Priv.Get<string>(form, "ShownImage")));
                     Assert.Equal(interval, timer1.Interval);
                     form.Hide();
@@ -159,11 +159,11 @@ namespace dalbevex.Tests
                     Priv.Call(form, "打开ToolStripMenuItem_Click", null, EventArgs.Empty);
                     Assert.Equal(new[] { "one.png", "two.jpg" }, Rows(form));
                     Assert.Equal(files[0], Priv.Get<string>(form, "ShownImage"));
-                    Assert.Equal(files, Priv.Get<ArrayList>(form, "Pictures2").Cast<string>());
+                    Assert.Equal(files, Priv.Get<ArrayList>(form, "PictureFiles").Cast<string>());
 
                     Priv.Call(form, "文档1ToolStripMenuItem_Click", Priv.Get<ToolStripMenuItem>(form, "WD1ToolStripMenuItem"), EventArgs.Empty);
                     Assert.Equal(new[] { "one.png", "two.jpg" }, Rows(form));
-                    Assert.Equal(files, Priv.Get<ArrayList>(form, "Pictures2").Cast<string>());
+                    Assert.Equal(files, Priv.Get<ArrayList>(form, "PictureFiles").Cast<string>());
                     Assert.Single(seen);
                     form.Hide();
                 }

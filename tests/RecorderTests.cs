@@ -30,7 +30,7 @@ namespace dalbevex.Tests
                     Priv.AutoClose();
                     form.Show();
                     Priv.Call(form, "录制ToolStripMenuItem_Click", form, EventArgs.Empty);
-                    my录制class ve = Priv.Get<my录制class>(form, "ve");
+                    my录制class ve = Priv.Get<my录制class>(form, "recorder");
                     ComboBox profile = Priv.Get<ComboBox>(ve, "cbbEncProfile");
                     Assert.True(Priv.Pump(() => profile.Items.Count > 0));
                     profile.SelectedIndex = 0;

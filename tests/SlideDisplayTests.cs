@@ -26,12 +26,12 @@ namespace dalbevex.Tests
             {
                 using (mainForm form = new mainForm(""))
                 {
-                    // Form1_Load fills the style list and marks every slide as having no notes.
+                    // mainForm_Load fills the style list and marks every slide as having no notes.
                     int[] notes = Priv.Get<int[]>(form, "标注管理arrary");
                     for (int k = 0; k < notes.Length; k++) notes[k] = -1;
                     Priv.Get<ComboBox>(form, "StylecomboBox").Items.AddRange(Enumerable.Range(1, 171).Select(n => (object)n.ToString()).ToArray());
                     Priv.Set(form, "Pictures", new ArrayList { new picInfo(file, new Size(100, 80)) });
-                    Priv.Set(form, "Pictures2", new ArrayList { file });
+                    Priv.Set(form, "PictureFiles", new ArrayList { file });
                     Priv.Get<ListView>(form, "listView1").Items.Add(name);
                     Priv.Set(form, "sourceType", "image");
                     AxPicShowX3 ax = Priv.Get<AxPicShowX3>(form, "axPicShowX1");

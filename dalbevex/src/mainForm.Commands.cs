@@ -129,11 +129,11 @@ namespace dalbevex
 			this.手动ToolStripMenuItem.Checked= this.manualTimeRadioButton2.Checked;
         }
 		#endregion
-        #region button6_Click 下一图片
+        #region Nextbutton_Click 下一图片
         /// <summary>
         /// Returns when nothing is loaded (sourceType empty).
         /// </summary>
-        void button6_Click(object sender, EventArgs e)
+        void Nextbutton_Click(object sender, EventArgs e)
         {
             if (sourceType == "") return;
             // Interval is scaled by ten only for the duration of the call and then restored.
@@ -269,12 +269,12 @@ namespace dalbevex
             timer1.Interval /= 10;
         }
         #endregion
-        #region Form3_FormClosed
+        #region mainForm_FormClosed
         /// <summary>
         /// Order matters here. Switching to manual mode and stopping the timer first keeps
         /// axPicShowX1_OnStop from restarting timer1 while the player is being stopped.
         /// </summary>
-        void Form3_FormClosed(object sender, FormClosedEventArgs e)
+        void mainForm_FormClosed(object sender, FormClosedEventArgs e)
         {
             lock (this)
             {

@@ -674,7 +674,7 @@ namespace dalbevex
             this.Nextbutton.Name = "Nextbutton";
             this.Nextbutton.Text = "▶";
             this.Nextbutton.ToolTipText = "下一页 (PageDown)";
-            this.Nextbutton.Click += new System.EventHandler(this.button6_Click);
+            this.Nextbutton.Click += new System.EventHandler(this.Nextbutton_Click);
             this.Lastbutton.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Text;
             this.Lastbutton.Enabled = false;
             this.Lastbutton.Name = "Lastbutton";
@@ -740,7 +740,7 @@ namespace dalbevex
             this.toolStripSplitButton2.Enabled = false;
             this.toolStripSplitButton2.Name = "toolStripSplitButton2";
             this.toolStripSplitButton2.Text = "下一页";
-            this.toolStripSplitButton2.ButtonClick += new System.EventHandler(this.button6_Click);
+            this.toolStripSplitButton2.ButtonClick += new System.EventHandler(this.Nextbutton_Click);
             this.selImageMenuItem1.Name = "selImageMenuItem1";
             this.selImageMenuItem1.Text = "选择图片...";
             this.selImageMenuItem1.Click += new System.EventHandler(this.button1_Click);
@@ -818,7 +818,7 @@ namespace dalbevex
             this.后一页ToolStripMenuItem.Name = "后一页ToolStripMenuItem";
             this.后一页ToolStripMenuItem.ShortcutKeyDisplayString = "PageDown";
             this.后一页ToolStripMenuItem.Text = "后一页";
-            this.后一页ToolStripMenuItem.Click += new System.EventHandler(this.button6_Click);
+            this.后一页ToolStripMenuItem.Click += new System.EventHandler(this.Nextbutton_Click);
             this.最后一页ToolStripMenuItem1.Enabled = false;
             this.最后一页ToolStripMenuItem1.Name = "最后一页ToolStripMenuItem1";
             this.最后一页ToolStripMenuItem1.ShortcutKeyDisplayString = "End";
@@ -926,14 +926,14 @@ namespace dalbevex
             this.Name = "mainForm";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "新锐幻灯片";
-            this.Activated += new System.EventHandler(this.Form1_Activated);
-            this.Activated += new System.EventHandler(this.Form3_Activated);
-            this.Deactivate += new System.EventHandler(this.Form3_Deactivate);
-            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.Form3_FormClosing);
-            this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.Form3_FormClosed);
-            this.Load += new System.EventHandler(this.Form1_Load);
+            this.Activated += new System.EventHandler(this.mainForm_ActivatedNextPic);
+            this.Activated += new System.EventHandler(this.mainForm_Activated);
+            this.Deactivate += new System.EventHandler(this.mainForm_Deactivate);
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.mainForm_FormClosing);
+            this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.mainForm_FormClosed);
+            this.Load += new System.EventHandler(this.mainForm_Load);
             this.Move += new System.EventHandler(this.mainForm_Move);
-            this.Resize += new System.EventHandler(this.Form3_Resize);
+            this.Resize += new System.EventHandler(this.mainForm_Resize);
             this.splitContainer1.Panel1.ResumeLayout(false);
             this.splitContainer1.Panel1.PerformLayout();
             this.splitContainer1.Panel2.ResumeLayout(false);

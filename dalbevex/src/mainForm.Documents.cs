@@ -98,7 +98,7 @@ namespace dalbevex
                         }
                         this.PicInfo = (picInfo) this.Pictures[this.CurPicture];
                         this.LoadedImage = this.PicInfo.fn;
-                        this.ShownImage = (string) this.Pictures2[this.CurPicture];
+                        this.ShownImage = (string) this.PictureFiles[this.CurPicture];
                         // Unregistered copies get a watermark. Files already under temp are copies
                         // made here and are not stamped again.
                         if ((!this.logined && (this.LoadedImage.IndexOf(System.Windows.Forms.Application.StartupPath + @"\temp\") == -1)))
@@ -286,7 +286,7 @@ namespace dalbevex
         /// Builds the style list, opens the bundled help document, then restores saved settings.
         /// getIni runs after startOpen, so the placement flags are applied again afterwards.
         /// </summary>
-        private void Form1_Load(object sender, System.EventArgs e)
+        private void mainForm_Load(object sender, System.EventArgs e)
         {
             int slot;
             // Every slot starts at -1 before any document is opened.
@@ -305,7 +305,7 @@ namespace dalbevex
             this.axPicShowX1.FrameWidth = (int) this.numericUpDown1.Value;
             this.openFileDialog1.FileName = "";
             this.Pictures = new ArrayList();
-            this.Pictures2 = new ArrayList();
+            this.PictureFiles = new ArrayList();
             this.Opacity = 0.4;
             // Fills the style list by selecting each style and reading its name, so the list order
             // is style order starting at 1. Opacity rises from just over 0.4 to 0.9 during the
@@ -378,7 +378,7 @@ namespace dalbevex
         /// <summary>
         /// Every activation advances the display by calling showNextPic with -1.
         /// </summary>
-        private void Form1_Activated(object sender, System.EventArgs e)
+        private void mainForm_ActivatedNextPic(object sender, System.EventArgs e)
         {
             this.showNextPic(-1);
         }
@@ -720,7 +720,7 @@ namespace dalbevex
             this.timer1.Stop();
             this.CurPicture = 0;
             this.Pictures.Clear();
-            this.Pictures2.Clear();
+            this.PictureFiles.Clear();
             // The search includes subfolders, and no file found leaves every navigation button
             // disabled.
             string[] files = Directory.GetFiles(pptPath, "*.gif", SearchOption.AllDirectories);
@@ -738,7 +738,7 @@ namespace dalbevex
                         System.Windows.Forms.Application.DoEvents();
                         ListViewItem item = new ListViewItem(Path.GetFileName(file));
                         this.listView1.Items.Add(item);
-                        this.Pictures2.Add(file);
+                        this.PictureFiles.Add(file);
                         this.picReSize(file);
                     }
                     finally
@@ -841,7 +841,7 @@ namespace dalbevex
         /// to one second and the control box is hidden. A second request goes through. Then the
         /// temporary folders are removed, ignoring failures.
         /// </summary>
-        private void Form3_FormClosing(object sender, FormClosingEventArgs e)
+        private void mainForm_FormClosing(object sender, FormClosingEventArgs e)
         {
             if (this.autoTimeRadioButton1.Checked)
             {

@@ -93,14 +93,14 @@ namespace dalbevex
 								// The start point is the centre and the distance to the end point
 								// is the radius. From (100,100) to (103,104) the radius is 5, so
 								// the hit square is (95,95) at 10×10.
-								Distance = (int) (System.Math.Sqrt(System.Math.Pow(tempPointArray[0].X - tempPointArray[1].X, 2) + System.Math.Pow(tempPointArray[0].Y - tempPointArray[1].Y, 2)));
-								tempPointArray[0].Offset(- Distance, - Distance);
-								diameter = Distance * 2;
+								radius = (int) (System.Math.Sqrt(System.Math.Pow(tempPointArray[0].X - tempPointArray[1].X, 2) + System.Math.Pow(tempPointArray[0].Y - tempPointArray[1].Y, 2)));
+								tempPointArray[0].Offset(- radius, - radius);
+								diameter = radius * 2;
 								regionCollection.Add(new Region(new Rectangle(tempPointArray[0], new Size(diameter, diameter))));
 								// tempPointArray has already been handed to pointArray and the
 								// circle object, so the centre is shifted back to leave its
 								// contents as they were.
-								tempPointArray[0].Offset(Distance, Distance);
+								tempPointArray[0].Offset(radius, radius);
 								this.drawImageType.Add(ImageType.Circle);
 								break;
 							
@@ -110,11 +110,11 @@ namespace dalbevex
 								this.drawingList.Add(new DFilledCircle(tempPointArray, newColor, lineWidth, newColor));
 								Point2Region(tempPointArray);
 								regionArrayCollection.Add(tempRegion);
-								Distance = (int) (System.Math.Sqrt(System.Math.Pow(tempPointArray[0].X - tempPointArray[1].X, 2) + System.Math.Pow(tempPointArray[0].Y - tempPointArray[1].Y, 2)));
-								tempPointArray[0].Offset(- Distance, - Distance);
-								diameter = Distance * 2;
+								radius = (int) (System.Math.Sqrt(System.Math.Pow(tempPointArray[0].X - tempPointArray[1].X, 2) + System.Math.Pow(tempPointArray[0].Y - tempPointArray[1].Y, 2)));
+								tempPointArray[0].Offset(- radius, - radius);
+								diameter = radius * 2;
 								regionCollection.Add(new Region(new Rectangle(tempPointArray[0], new Size(diameter, diameter))));
-								tempPointArray[0].Offset(Distance, Distance);
+								tempPointArray[0].Offset(radius, radius);
 								this.drawImageType.Add(ImageType.FillCircle);
 								break;
 							
@@ -527,7 +527,7 @@ namespace dalbevex
                 }
                 else if (e.KeyCode == Keys.PageDown)
                 {
-                    button6_Click(null, null);
+                    Nextbutton_Click(null, null);
                 }
                 else if (e.KeyCode == Keys.Home)
                 {
@@ -670,21 +670,21 @@ namespace dalbevex
         /// Keeps the recording area over axPicShowX1 when the form changes size. The geometry must
         /// match the one used when recording starts. An isScreen value of 2 leaves the area alone.
         /// </summary>
-        private void Form3_Resize(object sender, EventArgs e)
+        private void mainForm_Resize(object sender, EventArgs e)
         {
             try
             {
-                if (ve != null)
+                if (recorder != null)
                 {
-                    switch (ve.isScreen)
+                    switch (recorder.isScreen)
                     {
                         case 2:
                             break;
                         case 0:
-                            ve.setWindow(3, 0, axPicShowX1.Width, axPicShowX1.Height);
+                            recorder.setWindow(3, 0, axPicShowX1.Width, axPicShowX1.Height);
                             break;
                         case 1:
-                            ve.setWindow(this.splitContainer1.Panel2.Left + 5 + this.Location.X + panel1.Width, this.splitContainer1.Panel2.Top + this.Location.Y + 28, axPicShowX1.Width - 1, axPicShowX1.Height);
+                            recorder.setWindow(this.splitContainer1.Panel2.Left + 5 + this.Location.X + panel1.Width, this.splitContainer1.Panel2.Top + this.Location.Y + 28, axPicShowX1.Width - 1, axPicShowX1.Height);
                             break;
                     }
                 }
@@ -779,7 +779,7 @@ namespace dalbevex
 
         /// <summary>
         /// Moves a slide by inserting a copy at the target and then removing the original.
-        /// Pictures, Pictures2 and listView1 are parallel and must be reordered identically. When
+        /// Pictures, PictureFiles and listView1 are parallel and must be reordered identically. When
         /// the target is at or before the source, the insert pushes the original down one place, so
         /// it is removed at source + 1. Moving item 5 to 2 inserts at 2 and removes at 6. Moving
         /// item 2 to 5 inserts at 5, removes at 2, and the slide ends at index 4.
@@ -803,9 +803,9 @@ namespace dalbevex
                 Pictures.Insert(targetIndex, picture);
                 Pictures.RemoveAt(removeIndex);
 
-                string picturePath = (string)Pictures2[selectedLVI.Index];
-                Pictures2.Insert(targetIndex, picturePath);
-                Pictures2.RemoveAt(removeIndex);
+                string picturePath = (string)PictureFiles[selectedLVI.Index];
+                PictureFiles.Insert(targetIndex, picturePath);
+                PictureFiles.RemoveAt(removeIndex);
 
                 // Keeps CurPicture on the same slide when the dragged one crosses it, is dropped at
                 // it or is it. For example, with source 1, current 3 and target 5, the current
@@ -852,20 +852,20 @@ namespace dalbevex
                     SaveSetting("timer1.Enabled", Convert.ToString(timer1.Enabled));
                     timer1.Stop();
                     this.WindowState = FormWindowState.Maximized;//窗体全屏显示
-                    ve = new my录制class();
+                    recorder = new my录制class();
                     ////////////开始录制了。
                     录制ToolStripMenuItem.Text = "暂停录制";
                     if (全屏ToolStripMenuItem.Checked == true)
                     {
-                        ve.setWindow(3, 0, axPicShowX1.Width, axPicShowX1.Height);
+                        recorder.setWindow(3, 0, axPicShowX1.Width, axPicShowX1.Height);
                     }
                     else
                     {
-                        ve.setWindow(this.splitContainer1.Panel2.Left + 5 + this.Location.X + panel1.Width, this.splitContainer1.Panel2.Top + this.Location.Y + 28, axPicShowX1.Width - 1, axPicShowX1.Height);
+                        recorder.setWindow(this.splitContainer1.Panel2.Left + 5 + this.Location.X + panel1.Width, this.splitContainer1.Panel2.Top + this.Location.Y + 28, axPicShowX1.Width - 1, axPicShowX1.Height);
                     }
-                    ve.eventEnableTime1 += new my录制class.eventEnableTime(ve_eventEnableTime1);
-                    ve.CaptureTimeEnable1 += new my录制class.CaptureTimeEnable(ve_CaptureTimeEnable);
-                    ve.Show();
+                    recorder.eventEnableTime1 += new my录制class.eventEnableTime(recorder_eventEnableTime1);
+                    recorder.CaptureTimeEnable1 += new my录制class.CaptureTimeEnable(recorder_CaptureTimeEnable);
+                    recorder.Show();
                     timer1.Stop();
                 }
                 catch
@@ -879,12 +879,12 @@ namespace dalbevex
                 录制ToolStripMenuItem.Text = "录制";
                 timer1.Stop();
                 TopMost = false;
-                if (ve != null)
+                if (recorder != null)
                 {
                     try
                     {
-                        ve.WindowState = FormWindowState.Normal;
-                        ve.Show();
+                        recorder.WindowState = FormWindowState.Normal;
+                        recorder.Show();
                     }
                     catch
                     {

@@ -13,7 +13,7 @@ namespace dalbevex
 
     internal partial class mainForm : System.Windows.Forms.Form
     {
-        private void ve_CaptureTimeEnable(int state)
+        private void recorder_CaptureTimeEnable(int state)
         {
             // State 3 hides the button and stops Capturetimer3. Every other value leaves both
             // active.
@@ -45,7 +45,7 @@ namespace dalbevex
                     {
                         this.录制ToolStripMenuItem.Text = "录制";
                         // timer1 and TopMost go back to the values saved in settings. Conversion
-                        // errors are swallowed so that ve is still disposed.
+                        // errors are swallowed so that recorder is still disposed.
                         this.timer1.Enabled = System.Convert.ToBoolean(this.LoadSetting("timer1.Enabled"));
                         this.TopMost = System.Convert.ToBoolean(this.LoadSetting("TopMost"));
                     }
@@ -54,7 +54,7 @@ namespace dalbevex
                     }
                     try
                     {
-                        this.ve.Dispose();
+                        this.recorder.Dispose();
                     }
                     catch
                     {
@@ -74,13 +74,13 @@ namespace dalbevex
             }
             try
             {
-                this.ve.Dispose();
+                this.recorder.Dispose();
             }
             catch
             {
             }
         }
-        private void ve_eventEnableTime1(bool enabled)
+        private void recorder_eventEnableTime1(bool enabled)
         {
             this.timer1.Enabled = enabled;
             // Turning the slide timer on also re-shows the form and puts it on top. Turning it off
@@ -309,7 +309,7 @@ namespace dalbevex
                         {
                             case "image":
                                 picInfoIO picInfoWrite = new picInfoIO(this.openFileDialog1.FileName);
-                                picInfoWrite.write(this.Pictures, this.Pictures2);
+                                picInfoWrite.write(this.Pictures, this.PictureFiles);
                                 break;
                             case "file":
                                 break;
@@ -386,10 +386,10 @@ namespace dalbevex
                 this.timer1.Interval *= 10;
                 this.timer1.Stop();
                 this.CurPicture = 0;
-                // Pictures, Pictures2 and listView1 are cleared together and are later indexed in
+                // Pictures, PictureFiles and listView1 are cleared together and are later indexed in
                 // parallel, so they must stay the same length and order.
                 this.Pictures.Clear();
-                this.Pictures2.Clear();
+                this.PictureFiles.Clear();
                 this.listView1.Items.Clear();
                 try
                 {
@@ -398,7 +398,7 @@ namespace dalbevex
                     {
                         string fn = myPicInfo.fn;
                         // A failing entry is skipped without stopping the load. Its list item and
-                        // Pictures2 entry are added before picReSize runs.
+                        // PictureFiles entry are added before picReSize runs.
                         try
                         {
                             lock (this)
@@ -406,7 +406,7 @@ namespace dalbevex
                                 this.PicNameStatusLabel2.Text = "正在读入..." + Path.GetFileName(fn);
                                 ListViewItem newItem = new ListViewItem(Path.GetFileName(fn));
                                 this.listView1.Items.Add(newItem);
-                                this.Pictures2.Add(fn);
+                                this.PictureFiles.Add(fn);
                                 picReSize(fn);
                             }
                         }
@@ -538,7 +538,7 @@ namespace dalbevex
             this.timer1.Stop();
             this.CurPicture = 0;
             this.Pictures.Clear();
-            this.Pictures2.Clear();
+            this.PictureFiles.Clear();
             this.listView1.Items.Clear();
 
             try
@@ -558,7 +558,7 @@ namespace dalbevex
                                 this.PicNameStatusLabel2.Text = "正在读入..." + Path.GetFileName(fn);
                                 ListViewItem newItem = new ListViewItem(Path.GetFileName(fn));
                                 this.listView1.Items.Add(newItem);
-                                this.Pictures2.Add(fn);
+                                this.PictureFiles.Add(fn);
                                 picReSize(fn);
                             }
                         }
@@ -648,12 +648,12 @@ namespace dalbevex
             if (this.listView1.FocusedItem != null)
             {
                 int FocusedIndex = 0;
-                // The same index is removed from listView1, Pictures and Pictures2, which only
+                // The same index is removed from listView1, Pictures and PictureFiles, which only
                 // works while the three stay aligned.
                 FocusedIndex = this.listView1.FocusedItem.Index;
                 this.listView1.Items[FocusedIndex].Remove();
                 this.Pictures.RemoveAt(FocusedIndex);
-                this.Pictures2.RemoveAt(FocusedIndex);
+                this.PictureFiles.RemoveAt(FocusedIndex);
                 if (this.Pictures.Count == 0)
                 {
                     this.PicNameStatusLabel2.Text = "没有任何图片！";
@@ -683,7 +683,7 @@ namespace dalbevex
                 this.保存ToolStripMenuItem.Enabled = true;
                 this.listView1.Items.Clear();
                 this.Pictures.Clear();
-                this.Pictures2.Clear();
+                this.PictureFiles.Clear();
                 if (this.Pictures.Count == 0)
                 {
                     this.PicNameStatusLabel2.Text = "没有任何图片！";

@@ -188,7 +188,7 @@ namespace dalbevex
         /// The TopMost and timer states are kept in the registry while the form is inactive, and
         /// the slide timer does not run meanwhile.
         /// </summary>
-        private void Form3_Deactivate(object sender, System.EventArgs e)
+        private void mainForm_Deactivate(object sender, System.EventArgs e)
         {
             try
             {
@@ -201,7 +201,7 @@ namespace dalbevex
             }
         }
 
-        private void Form3_Activated(object sender, System.EventArgs e)
+        private void mainForm_Activated(object sender, System.EventArgs e)
         {
             try
             {
@@ -323,19 +323,19 @@ namespace dalbevex
         {
             try
             {
-                if (ve != null)
+                if (recorder != null)
                 {
                     // Mode 1 follows the form's screen position, so the rectangle is recomputed on
                     // every move. Mode 0 uses a fixed origin and mode 2 is left alone.
-                    switch (ve.isScreen)
+                    switch (recorder.isScreen)
                     {
                         case 2:
                             break;
                         case 0:
-                            ve.setWindow(3, 0, this.axPicShowX1.Width, this.axPicShowX1.Height);
+                            recorder.setWindow(3, 0, this.axPicShowX1.Width, this.axPicShowX1.Height);
                             break;
                         case 1:
-                            ve.setWindow(this.splitContainer1.Panel2.Left + 5 + this.Location.X + this.panel1.Width, splitContainer1.Panel2.Top + this.Location.Y + 28, this.axPicShowX1.Width - 1, this.axPicShowX1.Height);
+                            recorder.setWindow(this.splitContainer1.Panel2.Left + 5 + this.Location.X + this.panel1.Width, splitContainer1.Panel2.Top + this.Location.Y + 28, this.axPicShowX1.Width - 1, this.axPicShowX1.Height);
                             break;
                     }
                 }

@@ -535,7 +535,7 @@ namespace dalbevex
                 {
                     this.CurPicture = 0;
                     this.Pictures.Clear();
-                    this.Pictures2.Clear();
+                    this.PictureFiles.Clear();
                     this.listView1.Items.Clear();
                 }
                 foreach (string file in this.openFileDialog1.FileNames)
@@ -547,7 +547,7 @@ namespace dalbevex
                             this.PicNameStatusLabel2.Text = "正在读入..." + Path.GetFileName(file);
                             ListViewItem item = new ListViewItem(Path.GetFileName(file));
                             this.listView1.Items.Add(item);
-                            this.Pictures2.Add(file);
+                            this.PictureFiles.Add(file);
                             this.picReSize(file);
                         }
                     }
@@ -652,8 +652,8 @@ namespace dalbevex
                 {
                     this.Pictures.RemoveAt(this.Pictures.Count - 1);
                 }
-                this.Pictures2.RemoveAt(this.Pictures2.Count - 1);
-                this.listView1.Items.RemoveAt(this.Pictures2.Count);
+                this.PictureFiles.RemoveAt(this.PictureFiles.Count - 1);
+                this.listView1.Items.RemoveAt(this.PictureFiles.Count);
                 MessageBox.Show(exception.Message);
             }
         }
@@ -692,7 +692,7 @@ namespace dalbevex
                         }
                         this.PicInfo = (picInfo) this.Pictures[this.CurPicture];
                         this.LoadedImage = this.PicInfo.fn;
-                        this.ShownImage = (string) this.Pictures2[this.CurPicture];
+                        this.ShownImage = (string) this.PictureFiles[this.CurPicture];
                         if (!this.logined)
                         {
                             string directoryName = Path.GetDirectoryName(this.LoadedImage);

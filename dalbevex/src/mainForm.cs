@@ -56,7 +56,7 @@ namespace dalbevex
         #region MEMBERS
         private picInfo PicInfo;
         private Control播放器 背景音乐play;
-        private my录制class ve;
+        private my录制class recorder;
 
         /// <summary>
         /// Components registered with this container are released through it in Dispose.
@@ -88,7 +88,7 @@ namespace dalbevex
         private GraphicsPath regionPath;
 
         private int diameter;
-        private int Distance;
+        private int radius;
         private SplitContainer splitContainer1;
         private AxPicShowX3XControl1.AxPicShowX3 axPicShowX1;
         private CusTextBox cusTextBox1;
@@ -231,7 +231,7 @@ namespace dalbevex
         /// fails only at that cast.
         /// </summary>
         private ArrayList Pictures;
-        private ArrayList Pictures2;
+        private ArrayList PictureFiles;
         private int CurPicture;
 
         private rtfToPicClass prtf;
